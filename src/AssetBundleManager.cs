@@ -1,0 +1,7 @@
+/// <summary>
+/// Loads art assets.
+/// </summary>
+public class AssetBundleManager
+{
+    public static AssetLoader loader = new AssetLoader();
+}

@@ -1,0 +1,25 @@
+using System.IO;
+using System.Xml.Serialization;
+using UnityEngine;
+
+/// <summary>
+/// Settings of this client: where the game server is and which role to play. Read from Config/Setting.xml.
+/// </summary>
+[XmlRoot("Setting")]
+public class GameSetting
+{
+    [XmlAttribute("ServerHost")]
+    public string ServerHost;
+    [XmlAttribute("ServerPort")]
+    public int ServerPort;
+    [XmlAttribute("RoleID")]
+    public uint RoleID;
+
+    public static GameSetting Load()
+    {
+        using (FileStream fs = File.OpenRead(Path.Combine(Application.dataPath, "Config", "Setting.xml")))
+        {
+            return (GameSetting)new XmlSerializer(typeof(GameSetting)).Deserialize(fs);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Log switches.
+/// </summary>
+public class LOG
+{
+    public static bool LogError = true;
+}

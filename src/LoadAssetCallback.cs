@@ -1,0 +1,4 @@
+/// <summary>
+/// Called when an asset load has finished.
+/// </summary>
+public delegate void LoadAssetCallback(AssetBundleLoadAssetOperation operation);

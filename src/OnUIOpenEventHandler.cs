@@ -1,0 +1,3 @@
+public delegate void OnUIOpenEventHandler(int uiId);
+
+public delegate void MessageTipCallback(MessageDisposType type, bool bCheck, EBtnType btn);

@@ -1,0 +1,7 @@
+/// <summary>
+/// The pet a player has out.
+/// </summary>
+public class PetShowData
+{
+    public int PetID;
+}

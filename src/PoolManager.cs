@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// One pool per asset name. Assets load from Resources/&lt;AssetType&gt;/&lt;name&gt;.
+/// </summary>
+public class PoolManager : UnitySingleton<PoolManager>
+{
+    private Dictionary<string, Pool> pools = new Dictionary<string, Pool>();
+
+    public void TryGetPoolObjct(string name, AssetType type, PoolLoadCallback done)
+    {
+        if (string.IsNullOrEmpty(name))
+        {
+            done(null);
+            return;
+        }
+        Pool pool;
+        if (!pools.TryGetValue(name, out pool))
+        {
+            pool = new Pool(name, Resources.Load(type + "/" + name) as GameObject);
+            pools[name] = pool;
+        }
+        done(pool);
+    }
+
+    /// <summary>
+    /// An object whose pool is gone is destroyed.
+    /// </summary>
+    public void BackPool(string name, GameObject go)
+    {
+        Pool pool;
+        if (pools.TryGetValue(name, out pool))
+        {
+            pool.BackObject(go);
+        }
+        else
+        {
+            Destroy(go);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace GameEvent
+{
+    /// <summary>
+    /// Recharge window (UI_ID_NAME.UIRechargeSystem). wantOpenUI is the page to open next;
+    /// HaveRedTip is set by the network handler.
+    /// </summary>
+    public class UIRechargeSyetem : UIWindow
+    {
+        public static bool HaveRedTip = false;
+        public static UIRecSyetem_Type wantOpenUI = UIRecSyetem_Type.CumulativeRecharge;
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Mount window. sub_type_id is the page to open next; HaveRedTip is set by the network handler.
+/// </summary>
+public class UIRideSystem : UIWindow
+{
+    public static bool HaveRedTip = false;
+    public static int sub_type_id = 0;
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Holy-mark window (UI_ID_NAME.UIShenghen). The network handler lists the marks that can be
+/// raised; SetAllCheckRed turns that into the red dot.
+/// </summary>
+public class UIshenghen : UIWindow
+{
+    public static bool HaveRedTip = false;
+    public static List<int> canUpList = new List<int>();
+
+    public static void SetAllCheckRed()
+    {
+        HaveRedTip = canUpList.Count > 0;
+    }
+}

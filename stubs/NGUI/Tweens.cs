@@ -1,0 +1,71 @@
+// Stand-in for NGUI's tweens (NGUI): while enabled they move their transform from `from` to `to` over `duration`, then stop.
+using UnityEngine;
+
+public abstract class UITweener : MonoBehaviour
+{
+    public float duration = 1f;
+    private float elapsed;
+
+    /// <summary>Back to the start: the transform takes the `from` value.</summary>
+    public void ResetToBeginning()
+    {
+        elapsed = 0f;
+        OnUpdate(0f);
+    }
+
+    public void PlayForward()
+    {
+        enabled = true;
+    }
+
+    protected virtual void Update()
+    {
+        elapsed += Time.deltaTime;
+        float factor = duration > 0f && elapsed < duration ? elapsed / duration : 1f;
+        OnUpdate(factor);
+        if (factor >= 1f)
+        {
+            enabled = false;
+        }
+    }
+
+    protected abstract void OnUpdate(float factor);
+
+    protected static Vector3 Lerp(Vector3 from, Vector3 to, float factor)
+    {
+        return from * (1f - factor) + to * factor;
+    }
+}
+
+public class TweenPosition : UITweener
+{
+    public Vector3 from;
+    public Vector3 to;
+
+    protected override void OnUpdate(float factor)
+    {
+        transform.localPosition = Lerp(from, to, factor);
+    }
+}
+
+public class TweenRotation : UITweener
+{
+    public Vector3 from;
+    public Vector3 to;
+
+    protected override void OnUpdate(float factor)
+    {
+        transform.localRotation = Quaternion.Euler(Lerp(from, to, factor));
+    }
+}
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    protected override void OnUpdate(float factor)
+    {
+        transform.localScale = Lerp(from, to, factor);
+    }
+}

@@ -1,0 +1,82 @@
+// Stand-in for NGUI's widgets (NGUI): UIRect, UIWidget, UILabel, sprites, textures, progress bars, NGUIText. Art is not drawn; they hold their state.
+using UnityEngine;
+
+public static class NGUIText
+{
+    public enum Alignment
+    {
+        Automatic,
+        Left,
+        Center,
+        Right,
+        Justified,
+    }
+}
+
+public class UIRect : MonoBehaviour
+{
+}
+
+public class UIWidget : UIRect
+{
+    public int width = 100;
+    public int height = 100;
+
+    /// <summary>
+    /// Snaps the position to whole pixels and the scale to 1 (keeping its sign), as NGUI's UIWidget does.
+    /// </summary>
+    public void MakePixelPerfect()
+    {
+        Vector3 p = transform.localPosition;
+        transform.localPosition = new Vector3(Mathf.RoundToInt(p.x), Mathf.RoundToInt(p.y), Mathf.RoundToInt(p.z));
+        Vector3 s = transform.localScale;
+        transform.localScale = new Vector3(s.x < 0f ? -1f : 1f, s.y < 0f ? -1f : 1f, 1f);
+    }
+}
+
+public class UILabel : UIWidget
+{
+    public string text = "";
+    public int fontSize = 20;
+    public Color color = new Color(1f, 1f, 1f, 1f);
+
+    /// <summary>
+    /// The size the text takes on screen: each character half the font size wide, one line high.
+    /// </summary>
+    public Vector2 printedSize
+    {
+        get { return new Vector2(text.Length * fontSize / 2f, fontSize); }
+    }
+}
+
+public class UIBasicSprite : UIWidget
+{
+    public enum Flip
+    {
+        Nothing,
+        Horizontally,
+        Vertically,
+        Both,
+    }
+
+    public Flip flip = Flip.Nothing;
+}
+
+public class UISprite : UIBasicSprite
+{
+    public string spriteName;
+}
+
+public class UITexture : UIBasicSprite
+{
+    public Texture mainTexture;
+}
+
+public class UIProgressBar : UIWidget
+{
+    public float value;
+}
+
+public class UISlider : UIProgressBar
+{
+}
