@@ -21,6 +21,11 @@ public partial class NetManager : UnitySingleton<NetManager>
         gameNet.Connect(host, port);
     }
 
+    void OnDisable()
+    {
+        gameNet.Close();
+    }
+
     public void SendMsg<T>() where T : new()
     {
         SendMsg(new T());

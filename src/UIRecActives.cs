@@ -14,7 +14,7 @@ public class UIRecActives : MonoBehaviour
     public static MSGS2C_PRE_QUESTCUMUCOSTINFO UITotalCost;
 
     /// <summary>
-    /// A reward of that list waits to be claimed; the network handler sets these with the reply.
+    /// A reward of that list can be claimed; CheckAllRed sets these from the replies.
     /// </summary>
     public static bool bDayCumuRed = false;
     public static bool bTCumuRed = false;
@@ -36,14 +36,15 @@ public class UIRecActives : MonoBehaviour
     private bool bInit = false;
 
     /// <summary>
-    /// A list without data has no red dot.
+    /// Recomputes the red dots and the window button from the replies (the network handler calls it,
+    /// through UIRechargeActive.CheckRed, when a reply arrives).
     /// </summary>
     public static void CheckAllRed()
     {
-        bDayCumuRed = bDayCumuRed && UIDayCumu != null;
-        bTCumuRed = bTCumuRed && UITotalCumu != null;
-        bDayCostRed = bDayCostRed && UIDayCost != null;
-        bTCostRed = bTCostRed && UITotalCost != null;
+        bDayCumuRed = UIDayCumu != null && UIDayCumu.canlist.Count > 0;
+        bTCumuRed = UITotalCumu != null && UITotalCumu.canlist.Count > 0;
+        bDayCostRed = UIDayCost != null && UIDayCost.canlist.Count > 0;
+        bTCostRed = UITotalCost != null && UITotalCost.canlist.Count > 0;
         HaveRedTip = bDayCumuRed || bTCumuRed || bDayCostRed || bTCostRed;
         HaveRecActive = UIDayCumu != null || UITotalCumu != null || UIDayCost != null || UITotalCost != null
             || UIRecARank.rechargeRankMsg != null || UIRecARank.costRankMsg != null
