@@ -19,7 +19,7 @@ public static class TestGame
         Server = new GameServerStub(script);
         Server.Start(GameSetting.Load().ServerPort);
         new GameObject("App").AddComponent<App>();
-        RunUntil(delegate { return GameObject.Find("UIRoot/UIMainHUD") != null; });
+        RunUntil(delegate { return UnitySingleton<PlayerManager>.Instance.MainPlayer != null; });
     }
 
     /// <summary>
