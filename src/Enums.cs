@@ -198,6 +198,7 @@ public enum UI_ID_NAME
     UIWorldBOSS = 45,
     UICharmValue = 46,
     UIMail = 47,
+    UISocialNew = 48,
     UIFashion = 90,
     UIRideSystem = 126,
     UIMedal = 146,

@@ -93,6 +93,30 @@ public class IntDataInfo
     public int value;
 }
 
+/// <summary>
+/// Int variables of the main player that changed.
+/// </summary>
+[ProtoContract]
+public class MSGS2C_INTDATA
+{
+    [ProtoMember(1)]
+    public List<IntDataInfo> data = new List<IntDataInfo>();
+}
+
+/// <summary>
+/// An activity's state (4: running) and its end time in server seconds.
+/// </summary>
+[ProtoContract]
+public class MSGS2C_ACTIVE_STATE
+{
+    [ProtoMember(1)]
+    public int activeid;
+    [ProtoMember(2)]
+    public int state;
+    [ProtoMember(3)]
+    public uint endtime;
+}
+
 [ProtoContract]
 public class MSGC2S_MISC_WORLDLEVEL
 {
@@ -106,6 +130,70 @@ public class MSGS2C_MISC_WORLDLEVEL
     // Experience bonus in percent below the world level.
     [ProtoMember(2)]
     public int factor;
+}
+
+#endregion
+
+#region Scene and rooms
+
+/// <summary>
+/// The scene the player is in: its map, its server scene type and the values of its region scripts.
+/// </summary>
+[ProtoContract]
+public class MSGS2C_SCENE_INFO
+{
+    [ProtoMember(1)]
+    public uint mapid;
+    [ProtoMember(2)]
+    public ServerSceneType scenetype;
+    [ProtoMember(3)]
+    public List<MSGS2C_SCENE_REGION> regions = new List<MSGS2C_SCENE_REGION>();
+}
+
+/// <summary>
+/// The value of one region script of the scene, sent again when it changes.
+/// </summary>
+[ProtoContract]
+public class MSGS2C_SCENE_REGION
+{
+    [ProtoMember(1)]
+    public string script;
+    [ProtoMember(2)]
+    public long value;
+}
+
+/// <summary>
+/// The room is over: the player is sent out after this many seconds.
+/// </summary>
+[ProtoContract]
+public class MSGS2C_COPYROOM_EXITCOUNTDOWN
+{
+    [ProtoMember(1)]
+    public int seconds;
+}
+
+/// <summary>
+/// A drop in the blood room: who got how many of which goods.
+/// </summary>
+[ProtoContract]
+public class MSGS2C_COPYROOM_BLOODWAR_DROP
+{
+    [ProtoMember(1)]
+    public string rolename;
+    [ProtoMember(2)]
+    public int goodsid;
+    [ProtoMember(3)]
+    public int num;
+}
+
+/// <summary>
+/// The NPCs of the room on map 403 (all of them on entering, one when it changes).
+/// </summary>
+[ProtoContract]
+public class MSGS2C_MISC_DEVILLACEY_NPCSTATE
+{
+    [ProtoMember(1)]
+    public List<ServerScSwNpcState> npcs = new List<ServerScSwNpcState>();
 }
 
 #endregion
@@ -195,7 +283,7 @@ public class MailInfo
     public string sztitle;
     [ProtoMember(4)]
     public string szsendtime;
-    // 1: read.
+    // 1: unread.
     [ProtoMember(5)]
     public int nState;
     [ProtoMember(6)]
@@ -284,7 +372,7 @@ public class MSGS2C_MC_OURTREASURE_GETREWARD
 {
     [ProtoMember(1)]
     public int id;
-    // 0: claimed.
+    // 1: claimed.
     [ProtoMember(2)]
     public int result;
 }
@@ -302,6 +390,9 @@ public class MSGS2C_PRE_QUESTCUMURECHARGEINFO
     public int nValue;
     [ProtoMember(3)]
     public List<int> canlist = new List<int>();
+    // Days until the cumulative recharge ends (nType 0), 0 when it is over.
+    [ProtoMember(4)]
+    public int nEndDay;
 }
 
 /// <summary>
@@ -369,6 +460,11 @@ public class MSGS2C_PRE_QUESTREVELRYINFO
     public int nValue;
     [ProtoMember(2)]
     public List<int> canlist = new List<int>();
+    // When the celebration runs (server seconds).
+    [ProtoMember(3)]
+    public uint nStartTime;
+    [ProtoMember(4)]
+    public uint nEndTime;
 }
 
 #endregion
@@ -476,6 +572,16 @@ public class MSGS2C_MSERVERANSWER_SELFINFO
 [ProtoContract]
 public class MSGC2S_LEAVETEAM
 {
+}
+
+/// <summary>
+/// The player's team leader, 0 when the player is in no team.
+/// </summary>
+[ProtoContract]
+public class MSGS2C_TEAM_INFO
+{
+    [ProtoMember(1)]
+    public long leaderid;
 }
 
 [ProtoContract]

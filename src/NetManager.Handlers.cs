@@ -21,6 +21,88 @@ public partial class NetManager
             {
                 UIOtherInfo.SetUpdateInfo();
             }
+            else
+            {
+                // The main player's data changed: the attributes panel and the tab dots redraw.
+                UIRoleProperty.CheckAllRed();
+                UIRoleProperty.refreshAllData = true;
+                UIRoleMainCtrl.bRefreshRedTip = true;
+            }
+        });
+
+        On<MSGS2C_INTDATA>(delegate(MSGS2C_INTDATA msg)
+        {
+            for (int i = 0; i < msg.data.Count; i++)
+            {
+                UnitySingleton<PlayerManager>.Instance.MainPlayer.SetIntData(msg.data[i].key, msg.data[i].value);
+            }
+            UIKfbf_ZC.refresh = true;
+        });
+        On<MSGS2C_ACTIVE_STATE>(delegate(MSGS2C_ACTIVE_STATE msg)
+        {
+            UnitySingleton<ActiveManager>.Instance.ActiveStates[msg.activeid] = msg.state;
+            UnitySingleton<ActiveManager>.Instance.ActiveEndTimes[msg.activeid] = msg.endtime;
+        });
+        On<MSGS2C_TEAM_INFO>(delegate(MSGS2C_TEAM_INFO msg)
+        {
+            UnitySingleton<TeamManager>.Instance.teamLeaderID = msg.leaderid;
+        });
+
+        // Scene and rooms: the HUD's top-right bar lays itself out again for a new scene.
+        On<MSGS2C_SCENE_INFO>(delegate(MSGS2C_SCENE_INFO msg)
+        {
+            SceneManager.CurMapID = msg.mapid;
+            SceneManager.CurServerSceneType = msg.scenetype;
+            SceneManager.RegionValues.Clear();
+            for (int i = 0; i < msg.regions.Count; i++)
+            {
+                SceneManager.RegionValues[msg.regions[i].script] = msg.regions[i].value;
+            }
+            if (UnitySingleton<UIManager>.Instance.HasThisUI(UI_ID_NAME.UIMainHUD))
+            {
+                UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIMainHUD);
+            }
+        });
+        On<MSGS2C_SCENE_REGION>(delegate(MSGS2C_SCENE_REGION msg)
+        {
+            SceneManager.RegionValues[msg.script] = msg.value;
+            UITopRight_Btn bar = UIMainHUD.GetTopRight();
+            if (bar != null)
+            {
+                bar.UpdateBloodBtnShow();
+            }
+        });
+        On<MSGS2C_COPYROOM_EXITCOUNTDOWN>(delegate(MSGS2C_COPYROOM_EXITCOUNTDOWN msg)
+        {
+            UITopRight_Btn.ExitCountdown = msg.seconds;
+            UITopRight_Btn.bStartCountDown = true;
+        });
+        On<MSGS2C_COPYROOM_BLOODWAR_DROP>(delegate(MSGS2C_COPYROOM_BLOODWAR_DROP msg)
+        {
+            Goods goods = UnitySingleton<GoodsManager>.Instance.GetGoods(msg.goodsid);
+            UnitySingleton<DataManager>.Instance.BloodDropRecord.Add(UnitySingleton<DataManager>.Instance.Format(531088, msg.rolename, goods != null ? goods.name : msg.goodsid.ToString(), msg.num));
+            UITopRight_Btn.bDropDes = true;
+        });
+        On<MSGS2C_MISC_DEVILLACEY_NPCSTATE>(delegate(MSGS2C_MISC_DEVILLACEY_NPCSTATE msg)
+        {
+            for (int i = 0; i < msg.npcs.Count; i++)
+            {
+                ScSwRoomManager.NpcStates[msg.npcs[i].nIndex] = msg.npcs[i];
+            }
+            // One NPC that changed flashes its button; a full list redraws all three.
+            if (msg.npcs.Count == 1)
+                UITopRight_Btn.UpdateScSwBtnIndex = msg.npcs[0].nIndex;
+            else
+                UITopRight_Btn.InitScSwBtnIndex = true;
+        });
+        On<CloudBuyServerInfo>(delegate(CloudBuyServerInfo msg)
+        {
+            UnitySingleton<DataManager>.Instance.cloudBuyServerInfo = msg;
+            UITopRight_Btn bar = UIMainHUD.GetTopRight();
+            if (bar != null)
+            {
+                bar.SetCloudBuyShow(msg.activeEndTime > Global.ServerTimeForSecond);
+            }
         });
 
         // Cross-server arena
@@ -75,11 +157,60 @@ public partial class NetManager
             UIFirstRecharge.curInfo = msg.info;
             UIFirstRecharge.State = msg.info.nStatus;
             UIFirstRecharge.bUpdate = true;
+            UITopRight_Btn.up_red_tip = true;
         });
         On<MSGS2C_MC_FSTCHARGE_REWARD>(delegate(MSGS2C_MC_FSTCHARGE_REWARD msg)
         {
             UIFirstRecharge.State = 2;
             UIFirstRecharge.bUpdateReward = true;
+            UITopRight_Btn.up_red_tip = true;
+        });
+        On<MSGS2C_PRE_QUESTCUMURECHARGEINFO>(delegate(MSGS2C_PRE_QUESTCUMURECHARGEINFO msg)
+        {
+            if (msg.nType == 1)
+                UIRecActives.UIDayCumu = msg;
+            else
+            {
+                UIRecActives.UITotalCumu = msg;
+                UnitySingleton<DataManager>.Instance.nCumuRechargeEndDay = msg.nEndDay;
+            }
+            UIRecActives.bRefresh = true;
+            RecActiveChanged();
+        });
+        On<MSGS2C_PRE_QUESTCUMUCOSTINFO>(delegate(MSGS2C_PRE_QUESTCUMUCOSTINFO msg)
+        {
+            if (msg.nType == 1)
+                UIRecActives.UIDayCost = msg;
+            else
+                UIRecActives.UITotalCost = msg;
+            UIRecActives.bRefresh = true;
+            RecActiveChanged();
+        });
+        On<MSGS2C_PRE_QUESTRANKINFO>(delegate(MSGS2C_PRE_QUESTRANKINFO msg)
+        {
+            if (msg.nType == 1)
+                UIRecARank.costRankMsg = msg;
+            else
+                UIRecARank.rechargeRankMsg = msg;
+            UIRecARank.bRefresh = true;
+            RecActiveChanged();
+        });
+        On<MSGS2C_PRE_QUESTRANKREWARD>(delegate(MSGS2C_PRE_QUESTRANKREWARD msg)
+        {
+            if (msg.nType == 1)
+                UIRecARank.myCostRankRewardM = msg;
+            else
+                UIRecARank.myRechareRankR = msg;
+            UIRecARank.bRefresh = true;
+            RecActiveChanged();
+        });
+        On<MSGS2C_PRE_QUESTREVELRYINFO>(delegate(MSGS2C_PRE_QUESTREVELRYINFO msg)
+        {
+            UIRevelry.RevelryMsg = msg;
+            UnitySingleton<DataManager>.Instance.nStartTime = msg.nStartTime;
+            UnitySingleton<DataManager>.Instance.nEndTime = msg.nEndTime;
+            UIRevelry.bRefresh = true;
+            RecActiveChanged();
         });
 
         // Role
@@ -125,5 +256,16 @@ public partial class NetManager
             UIMailPanel.mailList = msg.data;
             UIMailPanel.bRefresh = true;
         });
+    }
+
+    /// <summary>
+    /// A recharge-activity reply: the red dots are recomputed and the open window shows them.
+    /// </summary>
+    private static void RecActiveChanged()
+    {
+        UIRechargeActive.CheckRed();
+        UIRechargeActive.bRefreshRed = true;
+        UITopRight_Btn.refreshRecActiveShow = true;
+        UITopRight_Btn.up_red_tip = true;
     }
 }

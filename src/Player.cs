@@ -129,6 +129,22 @@ public class Player : MonoBehaviour
         return 0;
     }
 
+    public void SetIntData(string key, int value)
+    {
+        for (int i = 0; i < intDataList.Count; i++)
+        {
+            if (intDataList[i].key == key)
+            {
+                intDataList[i].value = value;
+                return;
+            }
+        }
+        IntDataInfo info = new IntDataInfo();
+        info.key = key;
+        info.value = value;
+        intDataList.Add(info);
+    }
+
     public long GetPlayerFightProperty(uint id)
     {
         for (int i = 0; i < fightPropList.Count; i++)

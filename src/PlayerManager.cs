@@ -62,12 +62,15 @@ public class PlayerManager : UnitySingleton<PlayerManager>
 
     /// <summary>
     /// A copy of src's object (model and data) named after the id and turned angle degrees about Y.
+    /// Instantiate copies only plain fields, so the clone is given src's worn equipment.
     /// </summary>
     public Player CreatePlayerClone(uint id, Player src, RoleState state, ModelSpecialType type, int angle, bool b1, bool b2)
     {
         GameObject go = (GameObject)Instantiate(src.gameObject);
         go.name = "Player_" + id;
         go.transform.localRotation = Quaternion.Euler(new Vector3(0, angle, 0));
-        return go.GetComponent<Player>();
+        Player clone = go.GetComponent<Player>();
+        clone.equipList = src.equipList;
+        return clone;
     }
 }

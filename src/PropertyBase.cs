@@ -19,10 +19,10 @@ public class PropertyBase
     [XmlAttribute("PeiShiTypeValue")]
     public int PeiShiTypeValue;
     /// <summary>
-    /// NonSerialized only affects binary serialization; XmlSerializer still writes public fields,
-    /// so this needs XmlIgnore to stay out of XML.
+    /// NonSerialized only affects binary serialization; XmlIgnore keeps it out of XML.
     /// </summary>
     [NonSerialized]
+    [XmlIgnore]
     public int Value2;
 
     /// <summary>

@@ -247,10 +247,11 @@ public class UIKFQA : UIWindow
         _labTime.text = string.Format(DataManager.Instance.GetString(540092),
             Helper.SetColor(Helper.TimeToString((int)_lastTime), _currentTimeColor));
 
-        if (_lastTime <= _ackTime)
+        if (_lastTime <= _ackTime && _lastTime > _statTime)
         {
-            // AnswerSelect allows one more pick in this state and then locks the answer.
-            _canChangeAnswer = KfqyAnswerState.OnlyOnceTime;
+            // AnswerSelect allows one more pick in this state and then locks the answer. Only
+            // Unlimited moves to it, so the lock holds on later ticks.
+            if (_canChangeAnswer == KfqyAnswerState.Unlimited) _canChangeAnswer = KfqyAnswerState.OnlyOnceTime;
             if (_ackColor != 0)
             {
                 _currentTimeColor = MyColor.GetColor((EMyColor)_ackColor);

@@ -302,6 +302,7 @@ public class UIKfbf_MRT : MonoBehaviour
                 // Only six reward slots exist, so extra goods are not shown.
                 if(i < 6)
                 {
+                    MyReward[i].gameObject.SetActive(true);
                     MyReward[i].SetData(UnitySingleton<GoodsManager>.Instance.GetGoods(GoodsList[i].Index), GoodsList[i].Count, false);
                 }
             }

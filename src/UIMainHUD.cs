@@ -14,6 +14,15 @@ public class UIMainHUD : UIWindow
         base.InitUI();
     }
 
+    /// <summary>
+    /// The top-right bar of the HUD; null until the HUD has opened.
+    /// </summary>
+    public static UITopRight_Btn GetTopRight()
+    {
+        GameObject hud = UnitySingleton<UIManager>.Instance.GetUIByID(UI_ID_NAME.UIMainHUD);
+        return hud == null ? null : hud.GetComponent<UIMainHUD>().topRight;
+    }
+
     public override void Show()
     {
         base.Show();

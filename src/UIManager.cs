@@ -66,6 +66,11 @@ public class UIManager : UnitySingleton<UIManager>
 
     void Update()
     {
+        // The new-player gift's time left runs down with game time.
+        if (TimeForNPG > 0f)
+        {
+            TimeForNPG -= Time.deltaTime;
+        }
         while (pendingOpen.Count > 0)
         {
             UI_ID_NAME id = pendingOpen[0];

@@ -124,7 +124,7 @@ public class UIOtherInfo : UIWindow
 			OnModelCraeteEnd(pRole.transform);
 		}
 		
-		for (EQUIP_POS eqPos = EQUIP_POS.EPOS_WEAPON; (int)eqPos < 13; eqPos++)
+		for (EQUIP_POS eqPos = EQUIP_POS.EPOS_WEAPON; (int)eqPos <= 13; eqPos++)
 		{
 			// With no clone, every slot shows empty.
 			if (pRole != null && pRole.HaveEquipByPos(eqPos))

@@ -334,7 +334,7 @@ public class UIRechargeActive : UIWindow
         {
             // An open window switches tabs on its next FixedUpdate. A closed one picks the tab up
             // through wantOpenUI on its next Show.
-            if (UnitySingleton<UIManager>.Instance.HasThisUI(UI_ID_NAME.UIRechargeSystem))
+            if (UnitySingleton<UIManager>.Instance.HasThisUI(UI_ID_NAME.UIRecActives))
             {
                 UIRechargeActive.openGoUIType = (UIRecAcitve_Type)gwInfo.SpecialType;
             }

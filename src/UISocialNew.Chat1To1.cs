@@ -123,6 +123,7 @@ public class UIChat1To1 : MonoBehaviour
 		else
 		{
 			labState.text = UnitySingleton<DataManager>.Instance.GetString(160077); //not friend
+			ShowIntimacyStar(false);
 		}
 
 		//name

@@ -36,7 +36,7 @@ public class Item_RoleProHelp : MonoBehaviour
 			if (gbpi.isFloat == 1)
 			{
 				float playerFightPropertyF = gbpi.FloatScale * UnitySingleton<PlayerManager>.Instance.MainPlayer.GetPlayerFightPropertyF(gbpi.ServerAddID);
-				this.labValue.text = ((gbpi.ShowPercent != 1) ? playerFightPropertyF.ToString() : (playerFightPropertyF * gbpi.FloatScale).ToString("P1"));
+				this.labValue.text = ((gbpi.ShowPercent != 1) ? playerFightPropertyF.ToString() : playerFightPropertyF.ToString("P1"));
 			}
 			else
 			{
@@ -51,7 +51,7 @@ public class Item_RoleProHelp : MonoBehaviour
 			if (gbpi.isFloat == 1)
 			{
 				float playerFightPropertyF2 = gbpi.FloatScale * UnitySingleton<PlayerManager>.Instance.MainPlayer.GetPlayerFightPropertyF(gbpi.ServerAddID2);
-				this.labValue.text += ((gbpi.ShowPercent != 1) ? playerFightPropertyF2.ToString() : (playerFightPropertyF2 * gbpi.FloatScale).ToString("P1"));
+				this.labValue.text += ((gbpi.ShowPercent != 1) ? playerFightPropertyF2.ToString() : playerFightPropertyF2.ToString("P1"));
 			}
 			else
 			{

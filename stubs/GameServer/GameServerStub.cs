@@ -41,9 +41,15 @@ public class GameServerStub
             }
             string key = line.Substring(0, colon).Trim();
             string reply = line.Substring(colon + 1).Trim();
-            if (MySerializer.FindType(ReplyName(reply)) == null)
+            Type type = MySerializer.FindType(ReplyName(reply));
+            if (type == null)
             {
                 throw new FormatException("no message class " + ReplyName(reply) + ": " + line);
+            }
+            Warm(type);
+            if (MySerializer.FindType(key) != null)
+            {
+                Warm(MySerializer.FindType(key));
             }
             if (!rules.ContainsKey(key))
             {
@@ -156,6 +162,15 @@ public class GameServerStub
             GameNet.WriteFrame(s, MySerializer.Serialize(msg));
             Console.WriteLine("send " + name);
         }
+    }
+
+    /// <summary>
+    /// Builds the JSON and protobuf models of a message class now, or the first reply comes late.
+    /// </summary>
+    private static void Warm(Type type)
+    {
+        object msg = MySerializer.Deserialize(MySerializer.Serialize(JsonSerializer.Deserialize("{}", type, json)));
+        Fill(JsonSerializer.Serialize(msg, type, json), "{}");
     }
 
     private static string ReplyName(string reply)

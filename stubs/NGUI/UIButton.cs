@@ -10,9 +10,15 @@ public class UIButton : MonoBehaviour
     /// <summary>
     /// Calls the handler on the nearest MonoBehaviour that has it, on this object first and then up
     /// its parents: with this object's name when it takes one parameter, without when it takes none.
+    /// Nothing happens while the object's collider is switched off.
     /// </summary>
     public void Click()
     {
+        Collider collider = GetComponent<Collider>();
+        if (collider != null && !collider.enabled)
+        {
+            return;
+        }
         for (Transform t = transform; t != null; t = t.parent)
         {
             foreach (Component c in t.gameObject.components.ToArray())
