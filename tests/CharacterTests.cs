@@ -13,12 +13,13 @@ public class CharacterTests
     private const string Tabs = "UIRoot/UIRoleMain/Toggles/";
     private const string Panel = "UIRoot/UIRoleProperty";
     private const string Pro = Panel + "/";
-    private const string Rows = "UIRoot/UIRoleProperty/UIProPertyDetail/";
+    private const string Rows = Pro + "UIProPertyDetail/";
+    private const string Gen = Pro + "UIPropertyGeneral/";
 
     // The main player: title 5701, knight 2, properties 1/2 HP, 7-8 and 9-10 attack ranges,
     // 15 crit (percent, scale 0.01) and 17 move speed (float).
     private const string Script =
-        "MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {\"playerid\": $req.playerid, \"rolename\": \"Hero\", \"level\": LV, \"occupation\": OCC, \"power\": 5000, \"knightid\": 2, \"titleid\": 5701, \"proppoint\": PTS, \"fightprop\": [{\"id\": 1, \"value\": 4500}, {\"id\": 2, \"value\": 9000}, {\"id\": 7, \"value\": 100}, {\"id\": 8, \"value\": 200}, {\"id\": 9, \"value\": 300}, {\"id\": 10, \"value\": 400}, {\"id\": 15, \"value\": 25}, {\"id\": 17, \"value\": 25}]}\n" +
+        "MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {\"playerid\": $req.playerid, \"level\": LV, \"occupation\": OCC, \"power\": 5000, \"knightid\": 2, \"titleid\": 5701, \"proppoint\": PTS, \"fightprop\": [{\"id\": 1, \"value\": 4500}, {\"id\": 2, \"value\": 9000}, {\"id\": 7, \"value\": 100}, {\"id\": 8, \"value\": 200}, {\"id\": 9, \"value\": 300}, {\"id\": 10, \"value\": 400}, {\"id\": 15, \"value\": 25}, {\"id\": 17, \"value\": 25}]}\n" +
         "MSGC2S_MISC_WORLDLEVEL: MSGS2C_MISC_WORLDLEVEL {\"worldlevel\": 130, \"factor\": 20}\n";
 
     public CharacterTests()
@@ -51,9 +52,9 @@ public class CharacterTests
         TestGame.Find(path).GetComponent<UIButton>().Click();
     }
 
-    private static float CheckY()
+    private static float Y(string path)
     {
-        return TestGame.Find(Main + "Checkmark").transform.localPosition.y;
+        return TestGame.Find(path).transform.localPosition.y;
     }
 
     private static string Row(string path)
@@ -77,7 +78,7 @@ public class CharacterTests
 
         Assert.True(TestGame.Shown(Pro + "UIPropertyGeneral"));
         Assert.True(TestGame.Shown(Main + "Checkmark"));
-        Assert.Equal(TestGame.Find(Tabs + "ToggleProperty").transform.localPosition.y, CheckY());
+        Assert.Equal(Y(Tabs + "ToggleProperty"), Y(Main + "Checkmark"));
         Assert.True(TestGame.Shown(Tabs + "Toggleshenghen/Lock"));
         Assert.True(TestGame.Shown(Tabs + "Toggleshengwu/Lock"));
         Assert.False(TestGame.Shown(Tabs + "ToggleMedal/Lock"));
@@ -104,7 +105,7 @@ public class CharacterTests
             TestGame.Click(Tabs + "Toggle" + t[0]);
             Assert.True(TestGame.Shown("UIRoot/" + t[1]));
             Assert.False(TestGame.Shown("UIRoot/" + last));
-            Assert.Equal(TestGame.Find(Tabs + "Toggle" + t[0]).transform.localPosition.y, CheckY());
+            Assert.Equal(Y(Tabs + "Toggle" + t[0]), Y(Main + "Checkmark"));
             last = t[1];
         }
     }
@@ -161,7 +162,6 @@ public class CharacterTests
         GoWayInfo info = new GoWayInfo();
         info.SpecialType = (int)type;
         info.SpecialType2 = subType;
-        // Called by the get-way links of the rest of the game.
         typeof(UIRoleMainCtrl).GetMethod("SetGoWayInfo", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { info });
         OpenWindow();
     }
@@ -187,10 +187,10 @@ public class CharacterTests
     {
         Start();
         OpenWindow();
-        Assert.Equal("[ffff00]Big Spender[-]", TestGame.Text(Pro + "UIPropertyGeneral/Btn_LookTitle/Label_CurTitile"));
-        Assert.Equal("5000", TestGame.Text(Pro + "UIPropertyGeneral/Label_FightPower"));
-        Assert.Equal("4500/9000", TestGame.Text(Pro + "UIPropertyGeneral/ProgressHP/Label_PNum"));
-        Assert.Equal(0.5f, TestGame.Find(Pro + "UIPropertyGeneral/ProgressHP").GetComponent<UISlider>().value);
+        Assert.Equal("[ffff00]Big Spender[-]", TestGame.Text(Gen + "Btn_LookTitle/Label_CurTitile"));
+        Assert.Equal("5000", TestGame.Text(Gen + "Label_FightPower"));
+        Assert.Equal("4500/9000", TestGame.Text(Gen + "ProgressHP/Label_PNum"));
+        Assert.Equal(0.5f, TestGame.Find(Gen + "ProgressHP").GetComponent<UISlider>().value);
         Assert.Equal("Physical attack", TestGame.Text(Rows + "BaseProperty/Item_Base1/LabelName"));
         Assert.Equal("HP", TestGame.Text(Rows + "BaseProperty/Item_Base2/LabelName"));
 
@@ -201,7 +201,7 @@ public class CharacterTests
         msg.occupation = 1;
         msg.power = 7777;
         Receive(msg);
-        Assert.Equal("7777", TestGame.Text(Pro + "UIPropertyGeneral/Label_FightPower"));
+        Assert.Equal("7777", TestGame.Text(Gen + "Label_FightPower"));
         Assert.Equal("0", Row("BaseProperty/Item_Base2"));
         Assert.False(UIRoleProperty.refreshAllData);
     }
@@ -234,16 +234,16 @@ public class CharacterTests
     {
         Start();
         OpenWindow();
-        TestGame.Click(Pro + "UIPropertyGeneral/Btn_WorldLv");
-        TestGame.RunUntil(delegate { return TestGame.Shown(Pro + "UIPropertyGeneral/ObjWorldInfo"); });
-        Assert.Equal("130", TestGame.Text(Pro + "UIPropertyGeneral/ObjWorldInfo/labWorldLv"));
-        Assert.Equal("20%", TestGame.Text(Pro + "UIPropertyGeneral/ObjWorldInfo/LabExpUp"));
+        TestGame.Click(Gen + "Btn_WorldLv");
+        TestGame.RunUntil(delegate { return TestGame.Shown(Gen + "ObjWorldInfo"); });
+        Assert.Equal("130", TestGame.Text(Gen + "ObjWorldInfo/labWorldLv"));
+        Assert.Equal("20%", TestGame.Text(Gen + "ObjWorldInfo/LabExpUp"));
 
-        TestGame.Click(Pro + "UIPropertyGeneral/ObjWorldInfo/Btn_CloseWorld");
-        Assert.False(TestGame.Shown(Pro + "UIPropertyGeneral/ObjWorldInfo"));
-        TestGame.Click(Pro + "UIPropertyGeneral/Btn_WorldLv");
-        Assert.True(TestGame.Shown(Pro + "UIPropertyGeneral/ObjWorldInfo"));
-        Assert.Single(TestGame.Server.Received.FindAll(delegate(string r) { return r.StartsWith("recv MSGC2S_MISC_WORLDLEVEL"); }));
+        TestGame.Click(Gen + "ObjWorldInfo/Btn_CloseWorld");
+        Assert.False(TestGame.Shown(Gen + "ObjWorldInfo"));
+        TestGame.Click(Gen + "Btn_WorldLv");
+        Assert.True(TestGame.Shown(Gen + "ObjWorldInfo"));
+        Assert.Single(TestGame.Server.Received, delegate(string r) { return r.StartsWith("recv MSGC2S_MISC_WORLDLEVEL"); });
     }
 
     [Fact]
@@ -259,7 +259,7 @@ public class CharacterTests
             p.byLevel = (uint)c[0];
             msg.worldlevel = c[1];
             Receive(msg);
-            Assert.Equal(c[2] + "%", TestGame.Text(Pro + "UIPropertyGeneral/ObjWorldInfo/LabExpUp"));
+            Assert.Equal(c[2] + "%", TestGame.Text(Gen + "ObjWorldInfo/LabExpUp"));
         }
     }
 
@@ -269,7 +269,7 @@ public class CharacterTests
         Start();
         OpenWindow();
         Assert.True(TestGame.Shown(Rows + "Btn_AddProperty/sprRed"));
-        TestGame.Click(Pro + "UIPropertyGeneral/Btn_ShowKnight");
+        TestGame.Click(Gen + "Btn_ShowKnight");
         Assert.Equal("Viscount", TestGame.Text(Pro + "UIKnight/Label_Name"));
         TestGame.Click(Rows + "Btn_AddProperty");
         Assert.Equal("5", TestGame.Text(Pro + "UIAddProperty/Label_Point"));
@@ -288,8 +288,8 @@ public class CharacterTests
         Start(30, 1, 0);
         OpenWindow();
         Assert.False(TestGame.Shown(Rows + "Btn_AddProperty/sprRed"));
-        Assert.True(TestGame.Shown(Pro + "UIPropertyGeneral/Btn_ShowKnight/Lock"));
-        TestGame.Click(Pro + "UIPropertyGeneral/Btn_ShowKnight");
+        Assert.True(TestGame.Shown(Gen + "Btn_ShowKnight/Lock"));
+        TestGame.Click(Gen + "Btn_ShowKnight");
         Assert.False(TestGame.Shown(Pro + "UIKnight"));
         Assert.Equal("Unlocks at level 35", TestGame.Text("UIRoot/UITip/Label_Text"));
     }

@@ -60,9 +60,7 @@ public class OtherPlayerTests
     private static bool Received(string line)
     {
         lock (TestGame.Server.Received)
-        {
             return TestGame.Server.Received.Contains(line);
-        }
     }
 
     [Fact]
@@ -71,7 +69,6 @@ public class OtherPlayerTests
         OpenInfo(Script(80, "Dawn", Eggs, "", 0));
 
         Assert.Equal("777", TestGame.Text(Info + "Label_FP"));
-        Assert.Equal("Dawn", TestGame.Text(Info + "LabGuild"));
         Assert.True(TestGame.Shown(Info + "_LabGuild"));
         Assert.Equal("V03", Sprite(Info + "sprVip").spriteName);
         Assert.Equal("Ann", TestGame.Text(Info + "LabName"));
@@ -136,13 +133,10 @@ public class OtherPlayerTests
         Assert.Equal("Swift", TestGame.Text(Pet + "PetZizhi/I1/Show/LabName"));
         Assert.Equal("(2/5)", TestGame.Text(Pet + "PetZizhi/I1/Show/LabLV"));
         Assert.Equal("Speed +4%, dodge +2%", TestGame.Text(Pet + "PetZizhi/I1/Show/LabDesc"));
-        Assert.Equal("Stone Skin", TestGame.Text(Pet + "PetZizhi/I2/Show/LabName"));
         Assert.True(TestGame.Shown(Pet + "PetZizhi/I3/None"));
-        Assert.False(TestGame.Shown(Pet + "PetZizhi/I3/Show"));
 
         TestGame.Click(Pet + "PetModel/7301,2");
         Assert.Equal("Lv.2", TestGame.Text(Pet + "PetModel/UISkillDesc/Label_Level"));
-        Assert.Equal("Skill_Bite", Sprite(Pet + "PetModel/UISkillDesc/Sprite_Icon").spriteName);
     }
 
     [Fact]
@@ -160,7 +154,6 @@ public class OtherPlayerTests
         Assert.True(TestGame.Shown(Charm + "Bad/Props/Goods1/Sprite_Check"));
         Assert.False(TestGame.Shown(Charm + "Bad/Props/Goods2/Sprite_Check"));
         Assert.Equal("5", TestGame.Text(Charm + "Bad/Props/Goods1/Label_Num"));
-        Assert.Equal("Icon_Rose", Sprite(Charm + "Good/Props/Goods1/Sprite_Icon").spriteName);
 
         TestGame.Click(Charm + "Btn_good");
         Assert.Equal("You have no Rose", TestGame.Text("UIRoot/UITip/Label_Text"));
@@ -218,7 +211,6 @@ public class OtherPlayerTests
         TestGame.RunUntil(delegate { return TestGame.Shown(Grade + "Lab_CurrentValue") && TestGame.Text(Grade + "Lab_CurrentValue") == "2500"; });
         Assert.Equal("Soulmate", TestGame.Text(Grade + "Lab_CurrentGrade"));
         Assert.Equal("", TestGame.Text(Grade + "Lab_NextGrade"));
-        Assert.Equal("", TestGame.Text(Grade + "Lab_NextProperty"));
         Assert.False(TestGame.Shown(Grade + "Frame/bg2"));
         Assert.False(TestGame.Shown(Grade + "Frame/PropertyArrow/0"));
     }

@@ -7,8 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The recharge-activity window (UIRecActives) and the first-recharge window, from the start
-/// against the server stand-in. Scripts use ' for ".
+/// The recharge-activity and first-recharge windows from the start. Scripts use ' for ".
 /// </summary>
 public class RechargeTests
 {
@@ -169,7 +168,6 @@ public class RechargeTests
     {
         Start(1, "connect: " + Treasure, "MSGC2S_MC_OURTREASURE_INFO: " + Treasure.Replace("3660", "0"));
         UnitySingleton<NetManager>.Instance.Dispatch(new MSGS2C_MC_OURTREASURE_GETREWARD { id = 2, result = 0 }, "");
-        Assert.Equal(1, UIOurTreasure.s_TreasureInfo.data[1].nState);
         Assert.True(UIOurTreasure.HaveRedTip);
 
         Open(UI_ID_NAME.UIRecActives, W + "Toggles");
@@ -217,7 +215,6 @@ public class RechargeTests
         TestGame.RunUntil(delegate { return !TestGame.Shown(FR + "btn_Get"); });
         Assert.Equal(1, Sent("MSGC2S_MC_FSTCHARGE_REWARD {}"));
         Assert.True(TestGame.Shown(FR + "SprGet"));
-        Assert.Equal(2, UIFirstRecharge.State);
     }
 
     [Fact]

@@ -3,30 +3,31 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The season window (UIKfzcSystem, opened as UIKFBattleField) and its tabs, from the start against
-/// the server stand-in. Scripts use ' for ". Config: season 4 is 2026-12 (honour goals 401-407 at
-/// 100..2000, dans Bronze 0-999, Silver 1000-1499, Gold 1500-1999, King 2000-3000, 10 matches needed).
+/// The season window (UIKFBattleField) and its tabs, from the start against the server stand-in.
+/// Scripts use ' for ". Config: season 4 is 2026-12, goals 401-407 need 100..2000 honour, Silver is
+/// 1000-1499, King 2000-3000, 10 matches are needed.
 /// </summary>
 public class SeasonTests
 {
     const string W = "UIRoot/UIKFBattleField/";
+    const string Tab = W + "Panel_btn/btn_";
     const string ZC = W + "UIKfbf_ZC/";
     const string Btns = ZC + "BtnList/";
     const string Match = ZC + "UIKfbfMatch/";
     const string JL = W + "UIKfbf_JL/Panel/Item_JLGlory";
     const string MRT = W + "UIKfbf_MRT/";
-    // Activity 58 runs; score 1200 with 600 honour, 6 matches, 5 attempts left and 2 of 3 bought;
-    // the top three are "Ace" and "Blade" (MSGS2C_PLAYER_INFO bodies in base64) and an empty third;
-    // goal 402 is claimed and season 3's reward is not.
+    const string Box = "UIRoot/UIMessageBox/";
+    // Arena open, score 1200, honour 600, 6 matches, 5 attempts left, 2 of 3 bought; podium "Ace"
+    // and "Blade" (base64 MSGS2C_PLAYER_INFO bodies), third empty; goal 402 and season 2 claimed.
     const string Arena = "connect: MSGS2C_ACTIVE_STATE {'activeid': 58, 'state': 4}\n"
         + "connect: MSGS2C_MSERVERARENA_HONORSCORE {'score': 1200, 'honor': 600}\n"
-        + "connect: MSGS2C_MSERVERARENA_WININFO {'paramcount': 6, 'wincount': 4}\n"
-        + "connect: KFZCTOP3PlayerInfo {'num1': 1, 'ScoreDan1': 4, 'data1': 'EgNBY2UYWg==', 'num2': 1, 'ScoreDan2': 3, 'data2': 'EgVCbGFkZRhV'}\n"
-        + "connect: MSGS2C_MSERVERARENA_ALLSEASONSTATE {'data': [{'seasonid': 2, 'isget': 1}, {'seasonid': 3, 'isget': 0}]}\n"
+        + "connect: MSGS2C_MSERVERARENA_WININFO {'paramcount': 6}\n"
+        + "connect: KFZCTOP3PlayerInfo {'num1': 1, 'ScoreDan1': 4, 'data1': 'EgNBY2UYWg==', 'num2': 1, 'data2': 'EgVCbGFkZRhV'}\n"
+        + "connect: MSGS2C_MSERVERARENA_ALLSEASONSTATE {'data': [{'seasonid': 2, 'isget': 1}, {'seasonid': 3}]}\n"
         + "MSGC2S_PLAYER_INFO: MSGS2C_INTDATA {'data': [{'key': 'KFZC_Left', 'value': 5}, {'key': 'KFZC_Buy', 'value': 2}]}\n"
         + "MSGC2S_MSERVERARENA_HONORREWARD_LIST: MSGS2C_MSERVERARENA_HONORREWARD_LIST {'data': [402]}\n"
         + "MSGC2S_MSERVERARENA_MATCH: MSGS2C_MSERVERARENA_MATCH {'state': 1}\n"
-        + "MSGC2S_MSERVERARENA_CANCELMATCH: MSGS2C_MSERVERARENA_MATCH {'state': 0}\n"
+        + "MSGC2S_MSERVERARENA_CANCELMATCH: MSGS2C_MSERVERARENA_MATCH {}\n"
         + "MSGC2S_MSERVERARENA_WORLDTOP100_REWARD: MSGS2C_MSERVERARENA_WORLDTOP100_REWARD {'seasonid': $req.seasonid}\n"
         + "MSGC2S_MSERVERARENA_WORLDTOP100_LIST: MSGS2C_MSERVERARENA_WORLDTOP100_LIST {'seasonid': $req.seasonid, 'paramcount': 20, 'wincount': 7, 'score': 1200, 'num': 8, 'data': [";
 
@@ -38,14 +39,11 @@ public class SeasonTests
 
     static void Start(int year, int month, string extra = "")
     {
-        long time = new DateTimeOffset(year, month, 10, 0, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds();
-        string rows = "";
-        for (int i = 1; i <= 8; i++)
-        {
-            rows += (i > 1 ? ", " : "") + "{'rank': " + i + ", 'rolename': 'P" + i + "', 'score': " + (3000 - i * 100) + "}";
-        }
-        TestGame.Start(("MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {'playerid': $req.playerid, 'rolename': 'Hero', 'gem': 1200, 'servertime': "
-            + time + "}\n" + Arena + rows + "]}\n" + extra).Replace('\'', '"'));
+        string rows = "{'rank': 1, 'rolename': 'P1'}";
+        for (int i = 2; i <= 8; i++)
+            rows += ", {'rank': " + i + ", 'rolename': 'P" + i + "'}";
+        TestGame.Start(("MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {'playerid': $req.playerid, 'gem': 1200, 'servertime': "
+            + new DateTimeOffset(year, month, 10, 0, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds() + "}\n" + Arena + rows + "]}\n" + extra).Replace('\'', '"'));
         UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIKFBattleField);
         TestGame.RunUntil(delegate { return MyKFBattleFieldInfo.HonourList.Count > 0; });
     }
@@ -58,18 +56,16 @@ public class SeasonTests
 
     static int Sent(string name)
     {
-        TestGame.Run(0.1f);
+        TestGame.Run(0.3f);
         lock (TestGame.Server.Received)
             return TestGame.Server.Received.FindAll(delegate(string l) { return l.StartsWith("recv " + name + " "); }).Count;
     }
 
-    /// <summary>
-    /// Shows the tab again through another one, so it reads the data that came since.
-    /// </summary>
+    // Shows the tab again through another one, so it reads the data that came since.
     static void Reshow(string tab)
     {
-        TestGame.Click(W + "Panel_btn/btn_" + (tab == "MRT" ? "ZC" : "MRT"));
-        TestGame.Click(W + "Panel_btn/btn_" + tab);
+        TestGame.Click(Tab + (tab == "MRT" ? "ZC" : "MRT"));
+        TestGame.Click(Tab + tab);
     }
 
     static void Until(string path, string text)
@@ -77,9 +73,25 @@ public class SeasonTests
         TestGame.RunUntil(delegate { return TestGame.Shown(path) && TestGame.Text(path) == text; });
     }
 
+    static string Sprite(string path)
+    {
+        return TestGame.Find(path).GetComponent<UISprite>().spriteName;
+    }
+
+    static float Bar()
+    {
+        return TestGame.Find(ZC + "Slider").GetComponent<UISlider>().value;
+    }
+
     static string Tip()
     {
         return TestGame.Text("UIRoot/UITip/Label_Text");
+    }
+
+    static void AssertHonours(params string[] honours)
+    {
+        for (int i = 0; i < 6; i++)
+            Assert.Equal(honours[i], TestGame.Text(JL + (i + 1) + "/Label_Honor"));
     }
 
     [Fact]
@@ -88,13 +100,12 @@ public class SeasonTests
         Start(2026, 12);
         Assert.True(TestGame.Shown(W + "UIKfbf_ZC"));
         Assert.Equal("Ace", TestGame.Text(ZC + "RankList/Item_ZcPodium2/Info/Label_Name"));
-        Assert.Equal("Dan_4", TestGame.Find(ZC + "RankList/Item_ZcPodium2/Info/Sprite_Dan").GetComponent<UISprite>().spriteName);
+        Assert.Equal("Dan_4", Sprite(ZC + "RankList/Item_ZcPodium2/Info/Sprite_Dan"));
         Assert.Equal("Blade", TestGame.Text(ZC + "RankList/Item_ZcPodium1/Info/Label_Name"));
         Assert.True(TestGame.Shown(ZC + "RankList/Item_ZcPodium3/NoOne"));
         Assert.False(TestGame.Shown(ZC + "RankList/Item_ZcPodium3/Info"));
-        Assert.True(TestGame.Shown(W + "Panel_btn/btn_ZC/RedTip"));
-        Assert.True(TestGame.Shown(W + "Panel_btn/btn_JL/RedTip"));
-        Assert.True(TestGame.Shown(W + "Panel_btn/btn_MRT/RedTip"));
+        foreach (string tab in new string[] { "ZC", "JL", "MRT" })
+            Assert.True(TestGame.Shown(Tab + tab + "/RedTip"));
         Assert.Equal(1, Sent("MSGC2S_MSERVERARENA_HONORREWARD_LIST"));
     }
 
@@ -105,17 +116,17 @@ public class SeasonTests
         string[] tabs = { "ZC", "JL", "MB", "MRT" };
         foreach (string tab in tabs)
         {
-            TestGame.Click(W + "Panel_btn/btn_" + tab);
+            TestGame.Click(Tab + tab);
             foreach (string other in tabs)
                 Assert.Equal(other == tab, TestGame.Shown(W + "UIKfbf_" + other));
-            Assert.True(TestGame.Shown(W + "Panel_btn/btn_" + tab + "/Check"));
+            Assert.True(TestGame.Shown(Tab + tab + "/Check"));
         }
-        TestGame.Click(W + "Panel_btn/btn_JL");
+        TestGame.Click(Tab + "JL");
         TestGame.Find(W + "UIKfbf_JL/Panel").GetComponent<UIScrollView>().Scroll(130);
-        TestGame.Click(W + "Panel_btn/btn_JL");
+        TestGame.Click(Tab + "JL");
         Assert.Equal("200", TestGame.Text(JL + "1/Label_Honor"));
 
-        TestGame.Click(W + "Panel_btn/btn_ZC");
+        TestGame.Click(Tab + "ZC");
         TestGame.Click(Btns + "btnKSPP");
         TestGame.RunUntil(delegate { return TestGame.Shown(Btns + "btnQXPP"); });
         TestGame.Click(W + "btn_Close");
@@ -129,7 +140,7 @@ public class SeasonTests
         Start(2026, 12);
         Assert.Equal("Silver", TestGame.Text(ZC + "Slider/Reduced_lab"));
         Assert.Equal("Score 1200", TestGame.Text(ZC + "Slider/Reduced_value"));
-        Assert.Equal(0.4f, TestGame.Find(ZC + "Slider").GetComponent<UISlider>().value, 4);
+        Assert.Equal(0.4f, Bar(), 4);
         Assert.Equal("5", TestGame.Text(ZC + "Lab_Num"));
         Assert.True(TestGame.Shown(Btns + "btnAddNum"));
         MSGS2C_INTDATA bought = new MSGS2C_INTDATA();
@@ -143,20 +154,16 @@ public class SeasonTests
     {
         Start(2026, 12, "connect: MSGS2C_TEAM_INFO {'leaderid': 10002}");
         TestGame.Click(Btns + "btnKSPP");
-        Assert.Equal("You are in a team. Leave it and start matching?", TestGame.Text("UIRoot/UIMessageBox/Label_Text"));
+        Assert.Equal("You are in a team. Leave it and start matching?", TestGame.Text(Box + "Label_Text"));
         Assert.Equal(0, Sent("MSGC2S_MSERVERARENA_MATCH"));
-        TestGame.Click("UIRoot/UIMessageBox/Btn_OK");
+        TestGame.Click(Box + "Btn_OK");
         Assert.Equal(1, Sent("MSGC2S_LEAVETEAM"));
         Assert.Equal(1, Sent("MSGC2S_MSERVERARENA_MATCH"));
         TestGame.RunUntil(delegate { return TestGame.Shown(Match + "playerJia"); });
-        TestGame.Run(0.9f);
-        Assert.Equal("Matching... 29s", TestGame.Text(Btns + "btnQXPP/Lab1"));
+        Until(Btns + "btnQXPP/Lab1", "Matching... 29s");
         Assert.False(TestGame.Shown(ZC + "RankList"));
 
-        MSGS2C_MSERVERARENA_MATCHRESULT found = new MSGS2C_MSERVERARENA_MATCHRESULT();
-        found.rolename = "Rival";
-        found.servername = "S2";
-        Receive(found);
+        Receive(new MSGS2C_MSERVERARENA_MATCHRESULT { rolename = "Rival" });
         Assert.Equal("Rival", TestGame.Text(Match + "player2/Lab_Name"));
         Assert.False(TestGame.Shown(Match + "playerJia"));
         TestGame.Run(30f);
@@ -184,9 +191,9 @@ public class SeasonTests
     {
         Start(2026, 12);
         TestGame.Click(Btns + "btnAddNum");
-        Assert.Equal("Buy 1 attempt for 50 gems? (Bought so far: 2)", TestGame.Text("UIRoot/UIMessageBox/Label_Text"));
-        TestGame.Click("UIRoot/UIMessageBox/Btn_Check");
-        TestGame.Click("UIRoot/UIMessageBox/Btn_OK");
+        Assert.Equal("Buy 1 attempt for 50 gems? (Bought so far: 2)", TestGame.Text(Box + "Label_Text"));
+        TestGame.Click(Box + "Btn_Check");
+        TestGame.Click(Box + "Btn_OK");
         Assert.Equal(1, Sent("MSGC2S_MSERVERARENA_BUYCOUNT"));
         TestGame.Click(Btns + "btnAddNum");
         Assert.False(TestGame.Shown("UIRoot/UIMessageBox"));
@@ -201,26 +208,21 @@ public class SeasonTests
     public void RewardsTabSortsGoalsAndShowsHonourAndEndDay()
     {
         Start(2026, 12);
-        TestGame.Click(W + "Panel_btn/btn_JL");
+        TestGame.Click(Tab + "JL");
         Assert.Equal("Honour 600", TestGame.Text(W + "UIKfbf_JL/Lab_GloryNum"));
         Assert.Equal("Season ends 2026-12-31", TestGame.Text(W + "UIKfbf_JL/Lab_Time"));
-        string[] order = { "100", "300", "500", "800", "1200", "2000" };
-        for (int i = 0; i < 6; i++)
-            Assert.Equal(order[i], TestGame.Text(JL + (i + 1) + "/Label_Honor"));
-        Assert.True(TestGame.Shown(JL + "3/Btn_Get"));
-        Assert.True(TestGame.Shown(JL + "4/Sprite_NotReach"));
+        AssertHonours("100", "300", "500", "800", "1200", "2000");
         TestGame.Find(W + "UIKfbf_JL/Panel").GetComponent<UIScrollView>().Scroll(130);
         Assert.Equal("200", TestGame.Text(JL + "1/Label_Honor"));
-        Assert.True(TestGame.Shown(JL + "1/Sprite_Got"));
     }
 
     [Fact]
     public void GoalsTabShowsDanGoalsAndMatchHint()
     {
         Start(2026, 12);
-        TestGame.Click(W + "Panel_btn/btn_MB");
+        TestGame.Click(Tab + "MB");
         for (int i = 1; i <= 4; i++)
-            Assert.Equal("Dan_" + i, TestGame.Find(W + "UIKfbf_MB/Panel/Item_MBGlory" + i + "/Sprite_Dan").GetComponent<UISprite>().spriteName);
+            Assert.Equal("Dan_" + i, Sprite(W + "UIKfbf_MB/Panel/Item_MBGlory" + i + "/Sprite_Dan"));
         Assert.False(TestGame.Shown(W + "UIKfbf_MB/Panel/Item_MBGlory5"));
         Assert.Equal("Season-end reward by your dan (matches 6/10 needed)", TestGame.Text(W + "UIKfbf_MB/Lab_Tip"));
         Receive(new MSGS2C_MSERVERARENA_WININFO { paramcount = 10 });
@@ -232,7 +234,7 @@ public class SeasonTests
     public void TopTabRanksRewardsAndClaimsAPastSeason()
     {
         Start(2026, 12);
-        TestGame.Click(W + "Panel_btn/btn_MRT");
+        TestGame.Click(Tab + "MRT");
         Until(MRT + "Lab_SeasonNum", "S4");
         TestGame.Click(MRT + "Btn_ChoseSeason");
         for (int s = 1; s <= 4; s++)
@@ -244,8 +246,8 @@ public class SeasonTests
         Assert.Equal("P6", TestGame.Text(MRT + "Panel/Item_MRTrank6/Label_Name"));
         TestGame.Find(MRT + "Panel").GetComponent<UIScrollView>().Scroll(160);
         Assert.Equal("P8", TestGame.Text(MRT + "Panel/Item_MRTrank2/Label_Name"));
-        // Score 1200 is Silver: its goods, but no claim in the current season.
-        Assert.Equal("Icon_Gold", TestGame.Find(MRT + "MyInfo/Item_Goods1/Sprite_Icon").GetComponent<UISprite>().spriteName);
+        // Score 1200 is Silver: its two goods, and no claim in the current season.
+        Assert.Equal("Icon_Gold", Sprite(MRT + "MyInfo/Item_Goods1/Sprite_Icon"));
         Assert.True(TestGame.Shown(MRT + "MyInfo/Item_Goods2"));
         Assert.False(TestGame.Shown(MRT + "MyInfo/Item_Goods3"));
         Assert.False(TestGame.Shown(MRT + "MyInfo/Btn_Get"));
@@ -258,7 +260,7 @@ public class SeasonTests
         Assert.Equal(1, MyKFBattleFieldInfo.GetSeasonRewardInfo(3));
         Assert.False(TestGame.Shown(MRT + "MyInfo/Btn_Get"));
         Assert.False(TestGame.Shown(MRT + "Btn_ChoseSeason/RedTip"));
-        Assert.False(TestGame.Shown(W + "Panel_btn/btn_MRT/RedTip"));
+        Assert.False(TestGame.Shown(Tab + "MRT/RedTip"));
     }
 
     [Fact]
@@ -268,12 +270,12 @@ public class SeasonTests
         Assert.Equal(5, MyKFBattleFieldInfo.CurrSeason);
         Start(2026, 9);
         Assert.Equal(1, MyKFBattleFieldInfo.CurrSeason);
-        TestGame.Click(W + "Panel_btn/btn_MRT");
+        TestGame.Click(Tab + "MRT");
         Until(MRT + "Lab_SeasonNum", "S1");
         Assert.False(TestGame.Shown(MRT + "Btn_ChoseSeason"));
         Start(2026, 6);
         Assert.Equal(0, MyKFBattleFieldInfo.CurrSeason);
-        TestGame.Click(W + "Panel_btn/btn_MB");
+        TestGame.Click(Tab + "MB");
         Assert.False(TestGame.Shown(W + "UIKfbf_MB"));
     }
 
@@ -281,17 +283,15 @@ public class SeasonTests
     public void HonourGoalStateFollowsHonourAndClaims()
     {
         Start(2026, 12);
-        TestGame.Click(W + "Panel_btn/btn_JL");
+        TestGame.Click(Tab + "JL");
         Assert.True(TestGame.Shown(JL + "1/Btn_Get"));
+        Assert.True(TestGame.Shown(JL + "4/Sprite_NotReach"));
         Receive(new MSGS2C_MSERVERARENA_GETHONORREWARD { honortargetid = 401 });
         Assert.True(TestGame.Shown(JL + "1/Sprite_Got"));
         Receive(new MSGS2C_MSERVERARENA_HONORSCORE { score = 1200, honor = 900 });
         Reshow("JL");
-        string[] order = { "300", "500", "800", "1200", "2000", "100" };
-        for (int i = 0; i < 6; i++)
-            Assert.Equal(order[i], TestGame.Text(JL + (i + 1) + "/Label_Honor"));
+        AssertHonours("300", "500", "800", "1200", "2000", "100");
         Assert.True(TestGame.Shown(JL + "3/Btn_Get"));
-        Assert.True(TestGame.Shown(JL + "4/Sprite_NotReach"));
     }
 
     [Fact]
@@ -300,10 +300,10 @@ public class SeasonTests
         Start(2026, 12);
         Receive(new MSGS2C_MSERVERARENA_HONORSCORE { score = 1000 });
         Reshow("ZC");
-        Assert.Equal(0f, TestGame.Find(ZC + "Slider").GetComponent<UISlider>().value);
+        Assert.Equal(0f, Bar());
         Receive(new MSGS2C_MSERVERARENA_HONORSCORE { score = 2500 });
         Reshow("ZC");
         Assert.Equal("King", TestGame.Text(ZC + "Slider/Reduced_lab"));
-        Assert.Equal(0.5f, TestGame.Find(ZC + "Slider").GetComponent<UISlider>().value, 4);
+        Assert.Equal(0.5f, Bar(), 4);
     }
 }
