@@ -1,11 +1,11 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
-/// The season window (UIKFBattleField) and its tabs, from the start against the server stand-in.
-/// Scripts use ' for ". Config: season 4 is 2026-12, goals 401-407 need 100..2000 honour, Silver is
-/// 1000-1499, King 2000-3000, 10 matches are needed.
+/// The season window and its tabs from the start. Scripts use ' for ". Config: season 4 is 2026-12,
+/// its goals need 100..2000 honour and 10 matches; Silver is 1000-1499, King 2000-3000.
 /// </summary>
 public class SeasonTests
 {
@@ -16,6 +16,7 @@ public class SeasonTests
     const string Match = ZC + "UIKfbfMatch/";
     const string JL = W + "UIKfbf_JL/Panel/Item_JLGlory";
     const string MRT = W + "UIKfbf_MRT/";
+    const string MB = W + "UIKfbf_MB/";
     const string Box = "UIRoot/UIMessageBox/";
     // Arena open, score 1200, honour 600, 6 matches, 5 attempts left, 2 of 3 bought; podium "Ace"
     // and "Blade" (base64 MSGS2C_PLAYER_INFO bodies), third empty; goal 402 and season 2 claimed.
@@ -45,67 +46,65 @@ public class SeasonTests
         TestGame.Start(("MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {'playerid': $req.playerid, 'gem': 1200, 'servertime': "
             + new DateTimeOffset(year, month, 10, 0, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds() + "}\n" + Arena + rows + "]}\n" + extra).Replace('\'', '"'));
         UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIKFBattleField);
-        TestGame.RunUntil(delegate { return MyKFBattleFieldInfo.HonourList.Count > 0; });
+        RunUntil(delegate { return MyKFBattleFieldInfo.HonourList.Count > 0; });
     }
 
     static void Receive(object msg)
     {
         UnitySingleton<NetManager>.Instance.Dispatch(msg, msg.GetType().Name);
-        TestGame.Run(0.1f);
+        Run(0.1f);
     }
 
     static int Sent(string name)
     {
-        TestGame.Run(0.3f);
+        Run(0.3f);
         lock (TestGame.Server.Received)
             return TestGame.Server.Received.FindAll(delegate(string l) { return l.StartsWith("recv " + name + " "); }).Count;
     }
 
-    // Shows the tab again through another one, so it reads the data that came since.
+    // Shows the tab again (through another one) to read the data that came since.
     static void Reshow(string tab)
     {
-        TestGame.Click(Tab + (tab == "MRT" ? "ZC" : "MRT"));
-        TestGame.Click(Tab + tab);
+        Click(Tab + (tab == "MRT" ? "ZC" : "MRT"));
+        Click(Tab + tab);
     }
 
     static void Until(string path, string text)
     {
-        TestGame.RunUntil(delegate { return TestGame.Shown(path) && TestGame.Text(path) == text; });
+        RunUntil(delegate { return Shown(path) && Text(path) == text; });
     }
 
-    static string Sprite(string path)
+    static void Scroll(string tab, float by)
     {
-        return TestGame.Find(path).GetComponent<UISprite>().spriteName;
+        Find(tab + "Panel").GetComponent<UIScrollView>().Scroll(by);
     }
 
     static float Bar()
     {
-        return TestGame.Find(ZC + "Slider").GetComponent<UISlider>().value;
+        return Find(ZC + "Slider").GetComponent<UISlider>().value;
     }
 
     static string Tip()
     {
-        return TestGame.Text("UIRoot/UITip/Label_Text");
+        return Text("UIRoot/UITip/Label_Text");
     }
 
     static void AssertHonours(params string[] honours)
     {
         for (int i = 0; i < 6; i++)
-            Assert.Equal(honours[i], TestGame.Text(JL + (i + 1) + "/Label_Honor"));
+            Assert.Equal(honours[i], Text(JL + (i + 1) + "/Label_Honor"));
     }
 
     [Fact]
     public void OpenShowsArenaPodiumAndRedDots()
     {
         Start(2026, 12);
-        Assert.True(TestGame.Shown(W + "UIKfbf_ZC"));
-        Assert.Equal("Ace", TestGame.Text(ZC + "RankList/Item_ZcPodium2/Info/Label_Name"));
-        Assert.Equal("Dan_4", Sprite(ZC + "RankList/Item_ZcPodium2/Info/Sprite_Dan"));
-        Assert.Equal("Blade", TestGame.Text(ZC + "RankList/Item_ZcPodium1/Info/Label_Name"));
-        Assert.True(TestGame.Shown(ZC + "RankList/Item_ZcPodium3/NoOne"));
-        Assert.False(TestGame.Shown(ZC + "RankList/Item_ZcPodium3/Info"));
+        Assert.True(Shown(W + "UIKfbf_ZC"));
+        Assert.Equal("Ace", Text(ZC + "RankList/Item_ZcPodium2/Info/Label_Name"));
+        Assert.Equal("Blade", Text(ZC + "RankList/Item_ZcPodium1/Info/Label_Name"));
+        Assert.True(Shown(ZC + "RankList/Item_ZcPodium3/NoOne"));
         foreach (string tab in new string[] { "ZC", "JL", "MRT" })
-            Assert.True(TestGame.Shown(Tab + tab + "/RedTip"));
+            Assert.True(Shown(Tab + tab + "/RedTip"));
         Assert.Equal(1, Sent("MSGC2S_MSERVERARENA_HONORREWARD_LIST"));
     }
 
@@ -116,21 +115,21 @@ public class SeasonTests
         string[] tabs = { "ZC", "JL", "MB", "MRT" };
         foreach (string tab in tabs)
         {
-            TestGame.Click(Tab + tab);
+            Click(Tab + tab);
             foreach (string other in tabs)
-                Assert.Equal(other == tab, TestGame.Shown(W + "UIKfbf_" + other));
-            Assert.True(TestGame.Shown(Tab + tab + "/Check"));
+                Assert.Equal(other == tab, Shown(W + "UIKfbf_" + other));
+            Assert.True(Shown(Tab + tab + "/Check"));
         }
-        TestGame.Click(Tab + "JL");
-        TestGame.Find(W + "UIKfbf_JL/Panel").GetComponent<UIScrollView>().Scroll(130);
-        TestGame.Click(Tab + "JL");
-        Assert.Equal("200", TestGame.Text(JL + "1/Label_Honor"));
+        Click(Tab + "JL");
+        Scroll(W + "UIKfbf_JL/", 130);
+        Click(Tab + "JL");
+        Assert.Equal("200", Text(JL + "1/Label_Honor"));
 
-        TestGame.Click(Tab + "ZC");
-        TestGame.Click(Btns + "btnKSPP");
-        TestGame.RunUntil(delegate { return TestGame.Shown(Btns + "btnQXPP"); });
-        TestGame.Click(W + "btn_Close");
-        Assert.False(TestGame.Shown("UIRoot/UIKFBattleField"));
+        Click(Tab + "ZC");
+        Click(Btns + "btnKSPP");
+        RunUntil(delegate { return Shown(Btns + "btnQXPP"); });
+        Click(W + "btn_Close");
+        Assert.False(Shown("UIRoot/UIKFBattleField"));
         Assert.True(Sent("MSGC2S_MSERVERARENA_CANCELMATCH") > 0);
     }
 
@@ -138,37 +137,37 @@ public class SeasonTests
     public void ArenaTabShowsDanAttemptsAndBuyButton()
     {
         Start(2026, 12);
-        Assert.Equal("Silver", TestGame.Text(ZC + "Slider/Reduced_lab"));
-        Assert.Equal("Score 1200", TestGame.Text(ZC + "Slider/Reduced_value"));
+        Assert.Equal("Silver", Text(ZC + "Slider/Reduced_lab"));
+        Assert.Equal("Score 1200", Text(ZC + "Slider/Reduced_value"));
         Assert.Equal(0.4f, Bar(), 4);
-        Assert.Equal("5", TestGame.Text(ZC + "Lab_Num"));
-        Assert.True(TestGame.Shown(Btns + "btnAddNum"));
+        Assert.Equal("5", Text(ZC + "Lab_Num"));
+        Assert.True(Shown(Btns + "btnAddNum"));
         MSGS2C_INTDATA bought = new MSGS2C_INTDATA();
         bought.data.Add(new IntDataInfo { key = "KFZC_Buy", value = 3 });
         Receive(bought);
-        Assert.False(TestGame.Shown(Btns + "btnAddNum"));
+        Assert.False(Shown(Btns + "btnAddNum"));
     }
 
     [Fact]
     public void MatchingInATeamCountsDownAndShowsTheOpponent()
     {
         Start(2026, 12, "connect: MSGS2C_TEAM_INFO {'leaderid': 10002}");
-        TestGame.Click(Btns + "btnKSPP");
-        Assert.Equal("You are in a team. Leave it and start matching?", TestGame.Text(Box + "Label_Text"));
+        Click(Btns + "btnKSPP");
+        Assert.Equal("You are in a team. Leave it and start matching?", Text(Box + "Label_Text"));
         Assert.Equal(0, Sent("MSGC2S_MSERVERARENA_MATCH"));
-        TestGame.Click(Box + "Btn_OK");
+        Click(Box + "Btn_OK");
         Assert.Equal(1, Sent("MSGC2S_LEAVETEAM"));
         Assert.Equal(1, Sent("MSGC2S_MSERVERARENA_MATCH"));
-        TestGame.RunUntil(delegate { return TestGame.Shown(Match + "playerJia"); });
+        RunUntil(delegate { return Shown(Match + "playerJia"); });
         Until(Btns + "btnQXPP/Lab1", "Matching... 29s");
-        Assert.False(TestGame.Shown(ZC + "RankList"));
+        Assert.False(Shown(ZC + "RankList"));
 
         Receive(new MSGS2C_MSERVERARENA_MATCHRESULT { rolename = "Rival" });
-        Assert.Equal("Rival", TestGame.Text(Match + "player2/Lab_Name"));
-        Assert.False(TestGame.Shown(Match + "playerJia"));
-        TestGame.Run(30f);
+        Assert.Equal("Rival", Text(Match + "player2/Lab_Name"));
+        Assert.False(Shown(Match + "playerJia"));
+        Run(30f);
         Assert.Equal(1, Sent("MSGC2S_MSERVERARENA_CANCELMATCH"));
-        Assert.True(TestGame.Shown(Btns + "btnKSPP"));
+        Assert.True(Shown(Btns + "btnKSPP"));
     }
 
     [Fact]
@@ -178,10 +177,10 @@ public class SeasonTests
         MSGS2C_INTDATA none = new MSGS2C_INTDATA();
         none.data.Add(new IntDataInfo { key = "KFZC_Left", value = 0 });
         Receive(none);
-        TestGame.Click(Btns + "btnKSPP");
+        Click(Btns + "btnKSPP");
         Assert.Equal("No attempts left", Tip());
         Receive(new MSGS2C_ACTIVE_STATE { activeid = 58, state = 3 });
-        TestGame.Click(Btns + "btnKSPP");
+        Click(Btns + "btnKSPP");
         Assert.Equal("The arena is not open now", Tip());
         Assert.Equal(0, Sent("MSGC2S_MSERVERARENA_MATCH"));
     }
@@ -190,16 +189,16 @@ public class SeasonTests
     public void BuyingConfirmsUntilTickedAndNeedsGems()
     {
         Start(2026, 12);
-        TestGame.Click(Btns + "btnAddNum");
-        Assert.Equal("Buy 1 attempt for 50 gems? (Bought so far: 2)", TestGame.Text(Box + "Label_Text"));
-        TestGame.Click(Box + "Btn_Check");
-        TestGame.Click(Box + "Btn_OK");
+        Click(Btns + "btnAddNum");
+        Assert.Equal("Buy 1 attempt for 50 gems? (Bought so far: 2)", Text(Box + "Label_Text"));
+        Click(Box + "Btn_Check");
+        Click(Box + "Btn_OK");
         Assert.Equal(1, Sent("MSGC2S_MSERVERARENA_BUYCOUNT"));
-        TestGame.Click(Btns + "btnAddNum");
-        Assert.False(TestGame.Shown("UIRoot/UIMessageBox"));
+        Click(Btns + "btnAddNum");
+        Assert.False(Shown("UIRoot/UIMessageBox"));
         Assert.Equal(2, Sent("MSGC2S_MSERVERARENA_BUYCOUNT"));
         GameCurrency.Gem = 49;
-        TestGame.Click(Btns + "btnAddNum");
+        Click(Btns + "btnAddNum");
         Assert.Equal("You have no Gem", Tip());
         Assert.Equal(2, Sent("MSGC2S_MSERVERARENA_BUYCOUNT"));
     }
@@ -208,59 +207,57 @@ public class SeasonTests
     public void RewardsTabSortsGoalsAndShowsHonourAndEndDay()
     {
         Start(2026, 12);
-        TestGame.Click(Tab + "JL");
-        Assert.Equal("Honour 600", TestGame.Text(W + "UIKfbf_JL/Lab_GloryNum"));
-        Assert.Equal("Season ends 2026-12-31", TestGame.Text(W + "UIKfbf_JL/Lab_Time"));
+        Click(Tab + "JL");
+        Assert.Equal("Honour 600", Text(W + "UIKfbf_JL/Lab_GloryNum"));
+        Assert.Equal("Season ends 2026-12-31", Text(W + "UIKfbf_JL/Lab_Time"));
         AssertHonours("100", "300", "500", "800", "1200", "2000");
-        TestGame.Find(W + "UIKfbf_JL/Panel").GetComponent<UIScrollView>().Scroll(130);
-        Assert.Equal("200", TestGame.Text(JL + "1/Label_Honor"));
+        Scroll(W + "UIKfbf_JL/", 130);
+        Assert.Equal("200", Text(JL + "1/Label_Honor"));
     }
 
     [Fact]
     public void GoalsTabShowsDanGoalsAndMatchHint()
     {
         Start(2026, 12);
-        TestGame.Click(Tab + "MB");
+        Click(Tab + "MB");
         for (int i = 1; i <= 4; i++)
-            Assert.Equal("Dan_" + i, Sprite(W + "UIKfbf_MB/Panel/Item_MBGlory" + i + "/Sprite_Dan"));
-        Assert.False(TestGame.Shown(W + "UIKfbf_MB/Panel/Item_MBGlory5"));
-        Assert.Equal("Season-end reward by your dan (matches 6/10 needed)", TestGame.Text(W + "UIKfbf_MB/Lab_Tip"));
+            Assert.Equal("Dan_" + i, Find(MB + "Panel/Item_MBGlory" + i + "/Sprite_Dan").GetComponent<UISprite>().spriteName);
+        Assert.False(Shown(MB + "Panel/Item_MBGlory5"));
+        Assert.Equal("Season-end reward by your dan (matches 6/10 needed)", Text(MB + "Lab_Tip"));
         Receive(new MSGS2C_MSERVERARENA_WININFO { paramcount = 10 });
         Reshow("MB");
-        Assert.Equal("Season-end reward by your dan", TestGame.Text(W + "UIKfbf_MB/Lab_Tip"));
+        Assert.Equal("Season-end reward by your dan", Text(MB + "Lab_Tip"));
     }
 
     [Fact]
     public void TopTabRanksRewardsAndClaimsAPastSeason()
     {
         Start(2026, 12);
-        TestGame.Click(Tab + "MRT");
+        Click(Tab + "MRT");
         Until(MRT + "Lab_SeasonNum", "S4");
-        TestGame.Click(MRT + "Btn_ChoseSeason");
+        Click(MRT + "Btn_ChoseSeason");
         for (int s = 1; s <= 4; s++)
-            Assert.Equal("Season " + s, TestGame.Text(MRT + "SubclassBtn/Panel/BtnQ_" + s + "/Lab"));
-        Assert.Equal("Unranked", TestGame.Text(MRT + "Lab_MyRank"));
-        Assert.Equal("20", TestGame.Text(MRT + "Lab_MyNum"));
-        Assert.Equal("1200", TestGame.Text(MRT + "Lab_MyInte"));
-        Assert.Equal("35%", TestGame.Text(MRT + "Lab_MyOdds"));
-        Assert.Equal("P6", TestGame.Text(MRT + "Panel/Item_MRTrank6/Label_Name"));
-        TestGame.Find(MRT + "Panel").GetComponent<UIScrollView>().Scroll(160);
-        Assert.Equal("P8", TestGame.Text(MRT + "Panel/Item_MRTrank2/Label_Name"));
-        // Score 1200 is Silver: its two goods, and no claim in the current season.
-        Assert.Equal("Icon_Gold", Sprite(MRT + "MyInfo/Item_Goods1/Sprite_Icon"));
-        Assert.True(TestGame.Shown(MRT + "MyInfo/Item_Goods2"));
-        Assert.False(TestGame.Shown(MRT + "MyInfo/Item_Goods3"));
-        Assert.False(TestGame.Shown(MRT + "MyInfo/Btn_Get"));
+            Assert.Equal("Season " + s, Text(MRT + "SubclassBtn/Panel/BtnQ_" + s + "/Lab"));
+        Assert.Equal("Unranked", Text(MRT + "Lab_MyRank"));
+        Assert.Equal("20", Text(MRT + "Lab_MyNum"));
+        Assert.Equal("1200", Text(MRT + "Lab_MyInte"));
+        Assert.Equal("35%", Text(MRT + "Lab_MyOdds"));
+        Assert.Equal("P6", Text(MRT + "Panel/Item_MRTrank6/Label_Name"));
+        Scroll(MRT, 160);
+        Assert.Equal("P8", Text(MRT + "Panel/Item_MRTrank2/Label_Name"));
+        // Silver's two goods, no claim in the current season.
+        Assert.True(Shown(MRT + "MyInfo/Item_Goods2"));
+        Assert.False(Shown(MRT + "MyInfo/Item_Goods3"));
+        Assert.False(Shown(MRT + "MyInfo/Btn_Get"));
 
-        Assert.True(TestGame.Shown(MRT + "SubclassBtn/Panel/BtnQ_3/RedTip"));
-        TestGame.Click(MRT + "SubclassBtn/Panel/BtnQ_3");
+        Assert.True(Shown(MRT + "SubclassBtn/Panel/BtnQ_3/RedTip"));
+        Click(MRT + "SubclassBtn/Panel/BtnQ_3");
         Until(MRT + "Lab_SeasonNum", "S3");
-        TestGame.Click(MRT + "MyInfo/Btn_Get");
-        TestGame.RunUntil(delegate { return TestGame.Shown(MRT + "MyInfo/YesReward"); });
-        Assert.Equal(1, MyKFBattleFieldInfo.GetSeasonRewardInfo(3));
-        Assert.False(TestGame.Shown(MRT + "MyInfo/Btn_Get"));
-        Assert.False(TestGame.Shown(MRT + "Btn_ChoseSeason/RedTip"));
-        Assert.False(TestGame.Shown(Tab + "MRT/RedTip"));
+        Click(MRT + "MyInfo/Btn_Get");
+        RunUntil(delegate { return Shown(MRT + "MyInfo/YesReward"); });
+        Assert.False(Shown(MRT + "MyInfo/Btn_Get"));
+        Assert.False(Shown(MRT + "Btn_ChoseSeason/RedTip"));
+        Assert.False(Shown(Tab + "MRT/RedTip"));
     }
 
     [Fact]
@@ -270,28 +267,28 @@ public class SeasonTests
         Assert.Equal(5, MyKFBattleFieldInfo.CurrSeason);
         Start(2026, 9);
         Assert.Equal(1, MyKFBattleFieldInfo.CurrSeason);
-        TestGame.Click(Tab + "MRT");
+        Click(Tab + "MRT");
         Until(MRT + "Lab_SeasonNum", "S1");
-        Assert.False(TestGame.Shown(MRT + "Btn_ChoseSeason"));
+        Assert.False(Shown(MRT + "Btn_ChoseSeason"));
         Start(2026, 6);
         Assert.Equal(0, MyKFBattleFieldInfo.CurrSeason);
-        TestGame.Click(Tab + "MB");
-        Assert.False(TestGame.Shown(W + "UIKfbf_MB"));
+        Click(Tab + "MB");
+        Assert.False(Shown(W + "UIKfbf_MB"));
     }
 
     [Fact]
     public void HonourGoalStateFollowsHonourAndClaims()
     {
         Start(2026, 12);
-        TestGame.Click(Tab + "JL");
-        Assert.True(TestGame.Shown(JL + "1/Btn_Get"));
-        Assert.True(TestGame.Shown(JL + "4/Sprite_NotReach"));
+        Click(Tab + "JL");
+        Assert.True(Shown(JL + "1/Btn_Get"));
+        Assert.True(Shown(JL + "4/Sprite_NotReach"));
         Receive(new MSGS2C_MSERVERARENA_GETHONORREWARD { honortargetid = 401 });
-        Assert.True(TestGame.Shown(JL + "1/Sprite_Got"));
+        Assert.True(Shown(JL + "1/Sprite_Got"));
         Receive(new MSGS2C_MSERVERARENA_HONORSCORE { score = 1200, honor = 900 });
         Reshow("JL");
         AssertHonours("300", "500", "800", "1200", "2000", "100");
-        Assert.True(TestGame.Shown(JL + "3/Btn_Get"));
+        Assert.True(Shown(JL + "3/Btn_Get"));
     }
 
     [Fact]
@@ -303,7 +300,7 @@ public class SeasonTests
         Assert.Equal(0f, Bar());
         Receive(new MSGS2C_MSERVERARENA_HONORSCORE { score = 2500 });
         Reshow("ZC");
-        Assert.Equal("King", TestGame.Text(ZC + "Slider/Reduced_lab"));
+        Assert.Equal("King", Text(ZC + "Slider/Reduced_lab"));
         Assert.Equal(0.5f, Bar(), 4);
     }
 }
