@@ -129,6 +129,9 @@ public class HudTests
     public void ClicksOpenWindowsOrRefuse()
     {
         Start(Script(1001, 0));
+        // The character window's Hide clears its static tab state left by earlier tests.
+        Click("Btn_HeadShow");
+        UnitySingleton<UIManager>.Instance.CloseUIByID(UI_ID_NAME.UIRoleMain);
         Click("Btn_HeadShow");
         Until(() => TestGame.Shown("UIRoot/UIRoleProperty"));
         Click(F + "Btn_FirstRecharge");

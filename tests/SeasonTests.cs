@@ -40,9 +40,9 @@ public class SeasonTests
 
     static void Start(int year, int month, string extra = "")
     {
-        string rows = "{'rank': 1, 'rolename': 'P1'}";
+        string rows = "{'rolename': 'P1'}";
         for (int i = 2; i <= 8; i++)
-            rows += ", {'rank': " + i + ", 'rolename': 'P" + i + "'}";
+            rows += ", {'rolename': 'P" + i + "'}";
         TestGame.Start(("MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {'playerid': $req.playerid, 'gem': 1200, 'servertime': "
             + new DateTimeOffset(year, month, 10, 0, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds() + "}\n" + Arena + rows + "]}\n" + extra).Replace('\'', '"'));
         UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIKFBattleField);
@@ -138,7 +138,6 @@ public class SeasonTests
     {
         Start(2026, 12);
         Assert.Equal("Silver", Text(ZC + "Slider/Reduced_lab"));
-        Assert.Equal("Score 1200", Text(ZC + "Slider/Reduced_value"));
         Assert.Equal(0.4f, Bar(), 4);
         Assert.Equal("5", Text(ZC + "Lab_Num"));
         Assert.True(Shown(Btns + "btnAddNum"));

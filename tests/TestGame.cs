@@ -45,12 +45,28 @@ public static class TestGame
             throw new TimeoutException("the game did not get there in " + maxSeconds + " s");
         }
         Run(0.1f);
+        Settle();
+    }
+
+    /// <summary>
+    /// Waits until the server has read what the game sent.
+    /// </summary>
+    private static void Settle()
+    {
+        int count;
+        do
+        {
+            count = Server.Received.Count;
+            Thread.Sleep(10);
+        }
+        while (count != Server.Received.Count);
     }
 
     public static void Click(string path)
     {
         Find(path).GetComponent<UIButton>().Click();
         Run(0.1f);
+        Settle();
     }
 
     public static GameObject Find(string path)
