@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The HUD's top-right bar (UITopRight_Btn) from the start against the server stand-in.
-public class HudTests
+public class HudTests : IDisposable
 {
     const string Bar = "UIRoot/UIMainHUD/UITopRight_Btn";
     const string F = "FunctionBtnList/Btn_Base/";
@@ -20,8 +20,14 @@ public class HudTests
 
     UITopRight_Btn bar;
 
-    public HudTests()
+    public HudTests() { Dispose(); }
+
+    // The statics other windows and the scene own start and end cleared.
+    public void Dispose()
     {
+        SceneManager.CurMapID = 0;
+        SceneManager.CurServerSceneType = 0;
+        UITopRight_Btn.bHaveNPGift = false;
         UIFirstRecharge.State = UIQmKamPo.HaveThisActive = MoneyPurchaseMSG.HaveThisActive = 0;
         UIBeginActive.CheckBeginActive = UIBeginActive.HaveRedTip = UIRecActives.HaveRecActive = UIRecActives.HaveRedTip = false;
         UIWelfare.HaveRedTip = UITradeBattle.HaveRedTip = UIRankTitle.RedTip = UILottery.RedTip = UIRechargeSyetem.HaveRedTip = UIRevelry.HaveRevelryRedTip = false;
@@ -217,7 +223,6 @@ public class HudTests
         Assert.False(On(G + "effect") || On(G + "Icon_red"));
         Until(() => On(G + "Icon_red") && On(G + "effect"), 3f);
         Assert.Equal(S(190700), Text(G + "Lab_CountDown"));
-        UITopRight_Btn.bHaveNPGift = false;
     }
 
     [Fact]
