@@ -11,7 +11,12 @@ internal static class Program
     public static void Main(string[] args)
     {
         new GameObject("App").AddComponent<App>();
-        Run(1f);
+        // Up to 5 s of real time for the main player to arrive and the HUD to open.
+        for (int i = 0; i < 250 && GameObject.Find("UIRoot/UIMainHUD") == null; i++)
+        {
+            Run(0.02f);
+            Thread.Sleep(20);
+        }
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -49,19 +49,23 @@ public class DataManager : UnitySingleton<DataManager>
     private Dictionary<int, PetGood> petGoodDict = new Dictionary<int, PetGood>();
     private Dictionary<int, SkillInfo> skillDict = new Dictionary<int, SkillInfo>();
     private Dictionary<int, ModelInfo> modelDict = new Dictionary<int, ModelInfo>();
+    private Dictionary<int, GoodsInfo> goodsDict = new Dictionary<int, GoodsInfo>();
+    private Dictionary<int, CurrencyInfo> currencyDict = new Dictionary<int, CurrencyInfo>();
+    private Dictionary<int, OccupationInfo> occupationDict = new Dictionary<int, OccupationInfo>();
+    private Dictionary<int, MapInfo> mapDict = new Dictionary<int, MapInfo>();
+    private Dictionary<int, KFGHZFightTimeInfo> fightTimeDict = new Dictionary<int, KFGHZFightTimeInfo>();
     // Sorted by their lower bound.
     private List<IntimacyInfo> intimacyList = new List<IntimacyInfo>();
     private List<KfScoreDan> scoreDanList = new List<KfScoreDan>();
     private List<VipInfo> vipList = new List<VipInfo>();
     private List<OccstageupStageModel> firstRechargeModelList = new List<OccstageupStageModel>();
-    private List<KFQY_Active_Config> kfqyConfigList = new List<KFQY_Active_Config>();
     private TitleInfo title;
     private int maxAwakeStage;
 
     /// <summary>
     /// Reads the rows of Config/ROWCLASS.xml (root Rows); no file gives no rows.
     /// </summary>
-    public static List<T> LoadTable<T>()
+    private static List<T> LoadTable<T>()
     {
         string path = Path.Combine(Path.Combine(Application.dataPath, "Config"), typeof(T).Name + ".xml");
         if (!File.Exists(path))
@@ -101,8 +105,7 @@ public class DataManager : UnitySingleton<DataManager>
             roleTitleDict[row.ID] = row;
         foreach (KFSeasonList row in LoadTable<KFSeasonList>())
             seasonDict[row.SeasonID] = row;
-        kfqyConfigList = LoadTable<KFQY_Active_Config>();
-        foreach (KFQY_Active_Config row in kfqyConfigList)
+        foreach (KFQY_Active_Config row in LoadTable<KFQY_Active_Config>())
             kfqyConfigDict[row.id] = row;
         foreach (OnePetInfo row in LoadTable<OnePetInfo>())
             petDict[row.Index] = row;
@@ -114,6 +117,16 @@ public class DataManager : UnitySingleton<DataManager>
             skillDict[row.ID] = row;
         foreach (ModelInfo row in LoadTable<ModelInfo>())
             modelDict[row.ID] = row;
+        foreach (GoodsInfo row in LoadTable<GoodsInfo>())
+            goodsDict[row.Index] = row;
+        foreach (CurrencyInfo row in LoadTable<CurrencyInfo>())
+            currencyDict[row.Type] = row;
+        foreach (OccupationInfo row in LoadTable<OccupationInfo>())
+            occupationDict[row.ID] = row;
+        foreach (MapInfo row in LoadTable<MapInfo>())
+            mapDict[row.ID] = row;
+        foreach (KFGHZFightTimeInfo row in LoadTable<KFGHZFightTimeInfo>())
+            fightTimeDict[row.ID] = row;
 
         intimacyList = LoadTable<IntimacyInfo>();
         intimacyList.Sort(delegate(IntimacyInfo a, IntimacyInfo b) { return a.minPoint.CompareTo(b.minPoint); });
@@ -149,7 +162,7 @@ public class DataManager : UnitySingleton<DataManager>
 
     public string GetString(int id, string arg)
     {
-        return GetString(id).Replace("{0}", arg);
+        return Format(id, arg);
     }
 
     public string Format(int id, params object[] args)
@@ -354,6 +367,48 @@ public class DataManager : UnitySingleton<DataManager>
 
     #endregion
 
+    #region Goods, currencies, occupations, maps
+
+    public GoodsInfo GetGoodsInfo(int index)
+    {
+        GoodsInfo info;
+        goodsDict.TryGetValue(index, out info);
+        return info;
+    }
+
+    public CurrencyInfo GetCurrencyInfo(int type)
+    {
+        CurrencyInfo info;
+        currencyDict.TryGetValue(type, out info);
+        return info;
+    }
+
+    public OccupationInfo GetOccupationInfo(int occ)
+    {
+        OccupationInfo info;
+        occupationDict.TryGetValue(occ, out info);
+        return info;
+    }
+
+    public MapInfo GetMapInfo(int mapId)
+    {
+        MapInfo info;
+        mapDict.TryGetValue(mapId, out info);
+        return info;
+    }
+
+    /// <summary>
+    /// The trade league war's fight time of a grade.
+    /// </summary>
+    public KFGHZFightTimeInfo GetKFGHZFightTimeInfo(int grade)
+    {
+        KFGHZFightTimeInfo info;
+        fightTimeDict.TryGetValue(grade, out info);
+        return info;
+    }
+
+    #endregion
+
     #region Pets and skills
 
     public OnePetInfo GetPetInfoByIndex(uint index)
@@ -489,19 +544,24 @@ public class DataManager : UnitySingleton<DataManager>
         return info;
     }
 
+    /// <summary>
+    /// The activity of the quiz (config row 1).
+    /// </summary>
     public int KFQY_ActiveID()
     {
-        return kfqyConfigList.Count > 0 ? kfqyConfigList[0].activeID : 0;
+        KFQY_Active_Config info = KFQY_GetActiveConfigByID(1);
+        return info != null ? info.activeID : 0;
     }
 
     /// <summary>
-    /// The lengths of the side rank list and of the full rank list.
+    /// The lengths of the side rank list and of the full rank list (config row 1).
     /// </summary>
     public int[] KFQY_RankLengthSetting()
     {
-        if (kfqyConfigList.Count == 0)
+        KFQY_Active_Config info = KFQY_GetActiveConfigByID(1);
+        if (info == null)
             return new int[2];
-        return new int[] { kfqyConfigList[0].leftRankLength, kfqyConfigList[0].rankLength };
+        return new int[] { info.leftRankLength, info.rankLength };
     }
 
     #endregion

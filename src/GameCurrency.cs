@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// The main player's money, as the server sends it. Currency types: 51 gold, 52 gem, 53 coupons;
 /// each has a goods (Config/CurrencyInfo.xml) that gives its name.
@@ -13,8 +11,6 @@ public class GameCurrency
     public static long Gold;
     public static long Gem;
     public static long Coupons;
-
-    private static Dictionary<int, CurrencyInfo> currencyDict;
 
     /// <summary>
     /// False for a currency this client does not hold.
@@ -39,16 +35,8 @@ public class GameCurrency
     /// </summary>
     public static int GetCurrencyGoodsIndex(int type)
     {
-        if (currencyDict == null)
-        {
-            currencyDict = new Dictionary<int, CurrencyInfo>();
-            foreach (CurrencyInfo row in DataManager.LoadTable<CurrencyInfo>())
-            {
-                currencyDict[row.Type] = row;
-            }
-        }
-        CurrencyInfo info;
-        return currencyDict.TryGetValue(type, out info) ? info.GoodsIndex : 0;
+        CurrencyInfo info = UnitySingleton<DataManager>.Instance.GetCurrencyInfo(type);
+        return info != null ? info.GoodsIndex : 0;
     }
 
     /// <summary>

@@ -15,11 +15,6 @@ public class GameNet
     private NetworkStream stream;
     private Queue<byte[]> received = new Queue<byte[]>();
 
-    public bool Connected
-    {
-        get { return client != null && client.Connected; }
-    }
-
     public void Connect(string host, int port)
     {
         client = new TcpClient(host, port);

@@ -1,27 +1,15 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// Makes goods from the goods table (Config/GoodsInfo.xml, read on first use).
+/// Makes goods from the goods table.
 /// </summary>
 public class GoodsManager : UnitySingleton<GoodsManager>
 {
-    private Dictionary<int, GoodsInfo> goodsDict;
-
     /// <summary>
     /// A new Goods of that index with its name, icon and quality; null when the table has no row.
     /// </summary>
     public Goods GetGoods(int index)
     {
-        if (goodsDict == null)
-        {
-            goodsDict = new Dictionary<int, GoodsInfo>();
-            foreach (GoodsInfo row in DataManager.LoadTable<GoodsInfo>())
-            {
-                goodsDict[row.Index] = row;
-            }
-        }
-        GoodsInfo info;
-        if (!goodsDict.TryGetValue(index, out info))
+        GoodsInfo info = UnitySingleton<DataManager>.Instance.GetGoodsInfo(index);
+        if (info == null)
         {
             return null;
         }

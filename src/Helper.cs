@@ -75,8 +75,7 @@ public class Helper : MySingleton<Helper>
     }
 
     /// <summary>
-    /// Fills the role labels under root that it has: Label_Name, Label_Lv and, when bPower is set,
-    /// Label_FightPower.
+    /// Fills the role labels under root: Label_Name, Label_Lv and, when bPower is set, Label_FightPower.
     /// </summary>
     public static void SetProp(Transform root, Player p, bool bPower)
     {
@@ -90,11 +89,7 @@ public class Helper : MySingleton<Helper>
 
     private static void SetLabel(Transform root, string path, string text)
     {
-        Transform t = root.FindChild(path);
-        if (t != null)
-        {
-            t.GetComponent<UILabel>().text = text;
-        }
+        root.FindChild(path).GetComponent<UILabel>().text = text;
     }
 
     /// <summary>

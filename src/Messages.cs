@@ -791,3 +791,45 @@ public class MSGS2C_MSERVERARENA_WORLDTOP100_LIST
 }
 
 #endregion
+
+#region HUD
+
+/// <summary>
+/// The player's quests: the ones taken and the ones on offer.
+/// </summary>
+[ProtoContract]
+public class MSGS2C_QUEST_LIST
+{
+    [ProtoMember(1)]
+    public List<GameEvent.QuestInfo> nowlist = new List<GameEvent.QuestInfo>();
+    [ProtoMember(2)]
+    public List<GameEvent.QuestCanGetInfo> cangetlist = new List<GameEvent.QuestCanGetInfo>();
+}
+
+/// <summary>
+/// The trade league war: its state (3: on), the player's own place (none when null) and the leagues.
+/// </summary>
+[ProtoContract]
+public class MSGS2C_TRADELEAGUE_INFO
+{
+    [ProtoMember(1)]
+    public int state;
+    [ProtoMember(2)]
+    public MyTradeLWInfo myinfo;
+    [ProtoMember(3)]
+    public List<TradeLeagueWarInfo> leagues = new List<TradeLeagueWarInfo>();
+}
+
+/// <summary>
+/// Which purchase offers are on: the direct purchase and the money purchase (1).
+/// </summary>
+[ProtoContract]
+public class MSGS2C_PURCHASE_STATE
+{
+    [ProtoMember(1)]
+    public bool directpurchase;
+    [ProtoMember(2)]
+    public int moneypurchase;
+}
+
+#endregion

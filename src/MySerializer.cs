@@ -37,7 +37,7 @@ public class MySerializer
         {
             return null;
         }
-        int offset = 2 + Encoding.UTF8.GetByteCount(name);
+        int offset = 2 + (data[0] | (data[1] << 8));
         using (MemoryStream ms = new MemoryStream(data, offset, data.Length - offset))
         {
             return Serializer.NonGeneric.Deserialize(type, ms);

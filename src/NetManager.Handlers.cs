@@ -58,10 +58,25 @@ public partial class NetManager
             {
                 SceneManager.RegionValues[msg.regions[i].script] = msg.regions[i].value;
             }
-            if (UnitySingleton<UIManager>.Instance.HasThisUI(UI_ID_NAME.UIMainHUD))
-            {
-                UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIMainHUD);
-            }
+            RelayoutHud();
+        });
+        On<MSGS2C_QUEST_LIST>(delegate(MSGS2C_QUEST_LIST msg)
+        {
+            UnitySingleton<QuestManager>.Instance.NowQuestList = msg.nowlist;
+            UnitySingleton<QuestManager>.Instance.QuestCanGetList = msg.cangetlist;
+        });
+        On<MSGS2C_TRADELEAGUE_INFO>(delegate(MSGS2C_TRADELEAGUE_INFO msg)
+        {
+            UnitySingleton<TradeManager>.Instance.nTimeLeagueState = msg.state;
+            UnitySingleton<TradeManager>.Instance.myTradeLWInfo = msg.myinfo;
+            UnitySingleton<TradeManager>.Instance.tradeLeagueList = msg.leagues;
+            RelayoutHud();
+        });
+        On<MSGS2C_PURCHASE_STATE>(delegate(MSGS2C_PURCHASE_STATE msg)
+        {
+            UnitySingleton<DataManager>.Instance.NeedShowZGInfo = msg.directpurchase;
+            MoneyPurchaseMSG.HaveThisActive = msg.moneypurchase;
+            RelayoutHud();
         });
         On<MSGS2C_SCENE_REGION>(delegate(MSGS2C_SCENE_REGION msg)
         {
@@ -136,7 +151,10 @@ public partial class NetManager
         On<MSGS2C_MSERVERANSWER_RANKLIST>(UIKFQY_Rank.S2C_Response);
         On<MSGS2C_MSERVERANSWER_SELECT>(delegate(MSGS2C_MSERVERANSWER_SELECT msg)
         {
-            UIKFQA.AnswerSelectSuccess = true;
+            if (msg.result == 0)
+            {
+                UIKFQA.AnswerSelectSuccess = true;
+            }
         });
         On<MSGS2C_MSERVERANSWER_SELFINFO>(delegate(MSGS2C_MSERVERANSWER_SELFINFO msg)
         {
@@ -161,6 +179,10 @@ public partial class NetManager
         });
         On<MSGS2C_MC_FSTCHARGE_REWARD>(delegate(MSGS2C_MC_FSTCHARGE_REWARD msg)
         {
+            if (msg.result != 0)
+            {
+                return;
+            }
             UIFirstRecharge.State = 2;
             UIFirstRecharge.bUpdateReward = true;
             UITopRight_Btn.up_red_tip = true;
@@ -267,5 +289,16 @@ public partial class NetManager
         UIRechargeActive.bRefreshRed = true;
         UITopRight_Btn.refreshRecActiveShow = true;
         UITopRight_Btn.up_red_tip = true;
+    }
+
+    /// <summary>
+    /// The HUD's top-right bar lays itself out again when it shows.
+    /// </summary>
+    private void RelayoutHud()
+    {
+        if (UnitySingleton<UIManager>.Instance.HasThisUI(UI_ID_NAME.UIMainHUD))
+        {
+            UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIMainHUD);
+        }
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// A player (the main player or one being looked at), filled from MSGS2C_PLAYER_INFO. Its data is
-/// kept in public fields, so a model clone made with Instantiate carries it too.
+/// kept in public fields, so a model clone made with Instantiate carries the plain ones too.
 /// </summary>
 public class Player : MonoBehaviour
 {

@@ -24,19 +24,8 @@ public class PoolManager : UnitySingleton<PoolManager>
         done(pool);
     }
 
-    /// <summary>
-    /// An object whose pool is gone is destroyed.
-    /// </summary>
     public void BackPool(string name, GameObject go)
     {
-        Pool pool;
-        if (pools.TryGetValue(name, out pool))
-        {
-            pool.BackObject(go);
-        }
-        else
-        {
-            Destroy(go);
-        }
+        pools[name].BackObject(go);
     }
 }

@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The scene the player is in, as the server reports it, and the map table
-/// (Config/MapInfo.xml, read on first use).
+/// The scene the player is in, as the server reports it.
 /// </summary>
 public class SceneManager : UnitySingleton<SceneManager>
 {
@@ -14,8 +13,6 @@ public class SceneManager : UnitySingleton<SceneManager>
     /// Values of the current scene's region scripts, by script name.
     /// </summary>
     public static Dictionary<string, long> RegionValues = new Dictionary<string, long>();
-
-    private Dictionary<int, MapInfo> mapDict;
 
     /// <summary>
     /// In the cross-server trade league war.
@@ -45,15 +42,7 @@ public class SceneManager : UnitySingleton<SceneManager>
 
     public int GetMapRoomOutTipDes(int mapId)
     {
-        if (mapDict == null)
-        {
-            mapDict = new Dictionary<int, MapInfo>();
-            foreach (MapInfo row in DataManager.LoadTable<MapInfo>())
-            {
-                mapDict[row.ID] = row;
-            }
-        }
-        MapInfo info;
-        return mapDict.TryGetValue(mapId, out info) ? info.RoomOutTipDes : 0;
+        MapInfo info = UnitySingleton<DataManager>.Instance.GetMapInfo(mapId);
+        return info != null ? info.RoomOutTipDes : 0;
     }
 }

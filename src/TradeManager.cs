@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The trade league war: what the server sends about it, and its fight times by grade
-/// (Config/KFGHZFightTimeInfo.xml, read on first use).
+/// The trade league war: what the server sends about it, and its fight times by grade.
 /// </summary>
 public class TradeManager : UnitySingleton<TradeManager>
 {
@@ -18,8 +17,6 @@ public class TradeManager : UnitySingleton<TradeManager>
 
     public List<TradeLeagueWarInfo> tradeLeagueList = new List<TradeLeagueWarInfo>();
 
-    private Dictionary<int, KFGHZFightTimeInfo> fightTimeDict;
-
     public int GetCurrTimeLeagueState()
     {
         return nTimeLeagueState;
@@ -27,17 +24,7 @@ public class TradeManager : UnitySingleton<TradeManager>
 
     public KFGHZFightTimeInfo GetKFZFightTimeInfoByID(int grade)
     {
-        if (fightTimeDict == null)
-        {
-            fightTimeDict = new Dictionary<int, KFGHZFightTimeInfo>();
-            foreach (KFGHZFightTimeInfo row in DataManager.LoadTable<KFGHZFightTimeInfo>())
-            {
-                fightTimeDict[row.ID] = row;
-            }
-        }
-        KFGHZFightTimeInfo info;
-        fightTimeDict.TryGetValue(grade, out info);
-        return info;
+        return UnitySingleton<DataManager>.Instance.GetKFGHZFightTimeInfo(grade);
     }
 
     public TradeLeagueWarInfo GetTradeLeagueInfoByID(int unionId)

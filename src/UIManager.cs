@@ -10,21 +10,13 @@ public class UIManager : UnitySingleton<UIManager>
     public static float TimeForNPG = 0f;
     public object SelectObject;
 
-    private class ReOpenData
-    {
-        public UI_ID_NAME from;
-        public object param;
-    }
-
     private GameObject uiRoot;
     private Dictionary<UI_ID_NAME, GameObject> uiList = new Dictionary<UI_ID_NAME, GameObject>();
     private List<UI_ID_NAME> pendingOpen = new List<UI_ID_NAME>();
     private Dictionary<int, List<OnUIOpenEventHandler>> openEvents = new Dictionary<int, List<OnUIOpenEventHandler>>();
-    private static Dictionary<UI_ID_NAME, ReOpenData> reOpenList = new Dictionary<UI_ID_NAME, ReOpenData>();
-    // The param handed on when a window reopens, read by that window.
-    public static object ReOpenParam;
+    private static Dictionary<UI_ID_NAME, UI_ID_NAME> reOpenList = new Dictionary<UI_ID_NAME, UI_ID_NAME>();
 
-    public GameObject UIRoot
+    private GameObject UIRoot
     {
         get
         {
@@ -41,10 +33,7 @@ public class UIManager : UnitySingleton<UIManager>
     /// </summary>
     public static void SetUIReOpenData(UI_ID_NAME from, UI_ID_NAME to, object param = null)
     {
-        ReOpenData data = new ReOpenData();
-        data.from = from;
-        data.param = param;
-        reOpenList[to] = data;
+        reOpenList[to] = from;
     }
 
     public void AddOpenEvent(int uiId, OnUIOpenEventHandler handler)
@@ -82,7 +71,8 @@ public class UIManager : UnitySingleton<UIManager>
     private void LoadAndShow(UI_ID_NAME id)
     {
         GameObject go = GetUIByID(id);
-        if (go == null)
+        bool bNew = go == null;
+        if (bNew)
         {
             GameObject prefab = Resources.Load("UI/" + id) as GameObject;
             if (prefab == null)
@@ -94,21 +84,20 @@ public class UIManager : UnitySingleton<UIManager>
             go.name = id.ToString();
             go.transform.parent = UIRoot.transform;
             uiList[id] = go;
-            UIWindow win = go.GetComponent<UIWindow>();
-            if (win != null)
-            {
-                win.windowID = id;
-                win.InitUI();
-            }
         }
         UIWindow window = go.GetComponent<UIWindow>();
-        if (window != null)
+        if (window == null)
         {
-            window.Show();
+            go.SetActive(true);
         }
         else
         {
-            go.SetActive(true);
+            if (bNew)
+            {
+                window.windowID = id;
+                window.InitUI();
+            }
+            window.Show();
         }
         List<OnUIOpenEventHandler> handlers;
         if (openEvents.TryGetValue((int)id, out handlers))
@@ -193,12 +182,11 @@ public class UIManager : UnitySingleton<UIManager>
     /// </summary>
     public void OnWindowHide(UI_ID_NAME id)
     {
-        ReOpenData data;
-        if (reOpenList.TryGetValue(id, out data))
+        UI_ID_NAME from;
+        if (reOpenList.TryGetValue(id, out from))
         {
             reOpenList.Remove(id);
-            ReOpenParam = data.param;
-            Open(data.from);
+            Open(from);
         }
     }
 
@@ -214,7 +202,6 @@ public class UIManager : UnitySingleton<UIManager>
 
     public void ShowTip(TIPS_TYPE type, string text)
     {
-        Debug.Log("tip: " + text);
         GetPopup("UITip").transform.FindChild("Label_Text").GetComponent<UILabel>().text = text;
     }
 

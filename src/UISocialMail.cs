@@ -1,18 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// Entry to the social and mail window, which belongs to the rest of the game.
+/// Entry to the social and mail window. Its social page is the UISocialNew window; the other pages
+/// belong to the rest of the game.
 /// </summary>
 public class UISocialMail : MonoBehaviour
 {
     /// <summary>
-    /// Opens the window on a page with a list selected (UISocialNew.SelectType). The window has no
-    /// view in this project, so only the list choice is kept.
+    /// Opens the social page with the list selectType shown (UISocialNew.SelectType). The HUD asks
+    /// for page 0, the social page, which is the only page this project has.
     /// </summary>
     public static void Open(int page, int selectType)
     {
         UISocialNew.SelectType = selectType;
-        Debug.Log("UISocialMail: page " + page + " belongs to the rest of the game and has no view here");
+        UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UISocialNew);
     }
 
     /// <summary>

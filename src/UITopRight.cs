@@ -32,10 +32,6 @@ namespace GameEvent
                 case ServerSceneType.ROOM_USAGE_SPECIALCOPY:
                     return TopRightBtnType.Btn_Room;
             }
-            if (SceneManager.NowInCrossBattlefield || SceneManager.IsKFTradeWarType)
-            {
-                return TopRightBtnType.Btn_Room;
-            }
             return TopRightBtnType.Btn_Function;
         }
     }

@@ -1,7 +1,6 @@
-using System;
 using System.Reflection;
-using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// The character window (UIRoleMainCtrl), its attributes panel (UIRoleProperty) and its sub-pages,
@@ -18,54 +17,40 @@ public class CharacterTests
 
     // The main player: title 5701, knight 2, properties 1/2 HP, 7-8 and 9-10 attack ranges,
     // 15 crit (percent, scale 0.01) and 17 move speed (float).
-    private const string Script =
-        "MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {\"playerid\": $req.playerid, \"level\": LV, \"occupation\": OCC, \"power\": 5000, \"knightid\": 2, \"titleid\": 5701, \"proppoint\": PTS, \"fightprop\": [{\"id\": 1, \"value\": 4500}, {\"id\": 2, \"value\": 9000}, {\"id\": 7, \"value\": 100}, {\"id\": 8, \"value\": 200}, {\"id\": 9, \"value\": 300}, {\"id\": 10, \"value\": 400}, {\"id\": 15, \"value\": 25}, {\"id\": 17, \"value\": 25}]}\n" +
-        "MSGC2S_MISC_WORLDLEVEL: MSGS2C_MISC_WORLDLEVEL {\"worldlevel\": 130, \"factor\": 20}\n";
+    private const string Script = "MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {'playerid': $req.playerid, 'level': LV, 'occupation': OCC, "
+        + "'power': 5000, 'knightid': 2, 'titleid': 5701, 'proppoint': PTS, 'fightprop': [{'id': 1, 'value': 4500}, {'id': 2, 'value': 9000}, "
+        + "{'id': 7, 'value': 100}, {'id': 8, 'value': 200}, {'id': 9, 'value': 300}, {'id': 10, 'value': 400}, {'id': 15, 'value': 25}, {'id': 17, 'value': 25}]}\n"
+        + "MSGC2S_MISC_WORLDLEVEL: MSGS2C_MISC_WORLDLEVEL {'worldlevel': 130, 'factor': 20}\n";
 
     public CharacterTests()
     {
-        // The windows keep their state in statics, which outlive the scene between tests.
-        foreach (Type t in new Type[] { typeof(UIRoleMainCtrl), typeof(UIRoleProperty), typeof(UIMedal), typeof(UIRideSystem), typeof(UIKnight) })
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                if (f.FieldType.IsValueType && !f.IsLiteral)
-                    f.SetValue(null, Activator.CreateInstance(f.FieldType));
-            }
-        }
         UIshenghen.canUpList.Clear();
     }
 
     private static void Start(int level = 120, int occ = 1, int points = 5)
     {
-        TestGame.Start(Script.Replace("LV", level.ToString()).Replace("OCC", occ.ToString()).Replace("PTS", points.ToString()));
+        TestGame.Start(Script.Replace("LV", level.ToString()).Replace("OCC", occ.ToString()).Replace("PTS", points.ToString()).Replace('\'', '"'));
     }
 
     private static void OpenWindow()
     {
         UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIRoleMain);
-        TestGame.Run(0.2f);
+        Run(0.2f);
     }
 
     private static void ClickNow(string path)
     {
-        TestGame.Find(path).GetComponent<UIButton>().Click();
+        Find(path).GetComponent<UIButton>().Click();
     }
 
     private static float Y(string path)
     {
-        return TestGame.Find(path).transform.localPosition.y;
+        return Find(path).transform.localPosition.y;
     }
 
     private static string Row(string path)
     {
-        return TestGame.Text(Rows + path + "/LabelPro");
-    }
-
-    private static void Receive(object msg)
-    {
-        UnitySingleton<NetManager>.Instance.Dispatch(msg, msg.GetType().Name);
-        TestGame.Run(0.1f);
+        return Text(Rows + path + "/LabelPro");
     }
 
     [Fact]
@@ -74,23 +59,23 @@ public class CharacterTests
         Start(80);
         UIMedal.HaveRedTip = true;
         UIshenghen.canUpList.Add(1);
-        TestGame.Click("UIRoot/UIMainHUD/UITopRight_Btn/Btn_HeadShow");
+        Click("UIRoot/UIMainHUD/UITopRight_Btn/Btn_HeadShow");
 
-        Assert.True(TestGame.Shown(Pro + "UIPropertyGeneral"));
-        Assert.True(TestGame.Shown(Main + "Checkmark"));
+        Assert.True(Shown(Pro + "UIPropertyGeneral"));
+        Assert.True(Shown(Main + "Checkmark"));
         Assert.Equal(Y(Tabs + "ToggleProperty"), Y(Main + "Checkmark"));
-        Assert.True(TestGame.Shown(Tabs + "Toggleshenghen/Lock"));
-        Assert.True(TestGame.Shown(Tabs + "Toggleshengwu/Lock"));
-        Assert.False(TestGame.Shown(Tabs + "ToggleMedal/Lock"));
-        Assert.True(TestGame.Shown(Tabs + "ToggleMedal/sprRedTip"));
-        Assert.True(TestGame.Shown(Tabs + "ToggleProperty/sprRedTip"));
+        Assert.True(Shown(Tabs + "Toggleshenghen/Lock"));
+        Assert.True(Shown(Tabs + "Toggleshengwu/Lock"));
+        Assert.False(Shown(Tabs + "ToggleMedal/Lock"));
+        Assert.True(Shown(Tabs + "ToggleMedal/sprRedTip"));
+        Assert.True(Shown(Tabs + "ToggleProperty/sprRedTip"));
         // A locked function keeps its dot off.
-        Assert.False(TestGame.Shown(Tabs + "Toggleshenghen/sprRedTip"));
+        Assert.False(Shown(Tabs + "Toggleshenghen/sprRedTip"));
 
         UIRideSystem.HaveRedTip = true;
         UIRoleMainCtrl.bRefreshRedTip = true;
-        TestGame.Run(0.1f);
-        Assert.True(TestGame.Shown(Tabs + "ToggleRide/sprRedTip"));
+        Run(0.1f);
+        Assert.True(Shown(Tabs + "ToggleRide/sprRedTip"));
     }
 
     [Fact]
@@ -102,9 +87,9 @@ public class CharacterTests
         foreach (string tab in new string[] { "Ride:UIRideSystem", "Medal:UIMedal", "Wardrobe:UIFashion", "shenghen:UIShenghen", "shengwu:UIShengWu", "Property:UIRoleProperty" })
         {
             string[] t = tab.Split(':');
-            TestGame.Click(Tabs + "Toggle" + t[0]);
-            Assert.True(TestGame.Shown("UIRoot/" + t[1]));
-            Assert.False(TestGame.Shown("UIRoot/" + last));
+            Click(Tabs + "Toggle" + t[0]);
+            Assert.True(Shown("UIRoot/" + t[1]));
+            Assert.False(Shown("UIRoot/" + last));
             Assert.Equal(Y(Tabs + "Toggle" + t[0]), Y(Main + "Checkmark"));
             last = t[1];
         }
@@ -117,16 +102,16 @@ public class CharacterTests
         OpenWindow();
         ClickNow(Tabs + "ToggleRide");
         ClickNow(Tabs + "ToggleWardrobe");
-        TestGame.Run(0.1f);
-        Assert.True(TestGame.Shown("UIRoot/UIRideSystem"));
-        Assert.False(TestGame.Shown("UIRoot/UIFashion"));
+        Run(0.1f);
+        Assert.True(Shown("UIRoot/UIRideSystem"));
+        Assert.False(Shown("UIRoot/UIFashion"));
 
         // The shown tab does not reopen, so it does not hold up the next click.
         ClickNow(Tabs + "ToggleRide");
         ClickNow(Tabs + "ToggleProperty");
-        TestGame.Run(0.1f);
-        Assert.True(TestGame.Shown(Panel));
-        Assert.False(TestGame.Shown("UIRoot/UIRideSystem"));
+        Run(0.1f);
+        Assert.True(Shown(Panel));
+        Assert.False(Shown("UIRoot/UIRideSystem"));
     }
 
     [Fact]
@@ -134,10 +119,10 @@ public class CharacterTests
     {
         Start(80);
         OpenWindow();
-        TestGame.Click(Tabs + "Toggleshenghen");
-        Assert.Equal("Unlocks at level 90", TestGame.Text("UIRoot/UITip/Label_Text"));
-        Assert.False(TestGame.Shown("UIRoot/UIShenghen"));
-        Assert.True(TestGame.Shown(Panel));
+        Click(Tabs + "Toggleshenghen");
+        Assert.Equal("Unlocks at level 90", Text("UIRoot/UITip/Label_Text"));
+        Assert.False(Shown("UIRoot/UIShenghen"));
+        Assert.True(Shown(Panel));
     }
 
     [Fact]
@@ -147,14 +132,14 @@ public class CharacterTests
         OpenWindow();
         ClickNow(Tabs + "ToggleMedal");
         ClickNow(Main + "Btn_CloseUI");
-        TestGame.Run(0.2f);
-        Assert.False(TestGame.Shown("UIRoot/UIRoleMain"));
-        Assert.False(TestGame.Shown(Panel));
-        Assert.False(TestGame.Shown("UIRoot/UIMedal"));
+        Run(0.2f);
+        Assert.False(Shown("UIRoot/UIRoleMain"));
+        Assert.False(Shown(Panel));
+        Assert.False(Shown("UIRoot/UIMedal"));
 
         // The next open starts again on the attributes panel.
         OpenWindow();
-        Assert.True(TestGame.Shown(Panel));
+        Assert.True(Shown(Panel));
     }
 
     private static void GoWay(EMainUIType type, int subType)
@@ -171,14 +156,14 @@ public class CharacterTests
     {
         Start();
         GoWay(EMainUIType.UIRoleProperty, 2);
-        Assert.True(TestGame.Shown(Pro + "UIAddProperty"));
-        Assert.False(TestGame.Shown(Pro + "UIKnight"));
-        TestGame.Click(Main + "Btn_CloseUI");
+        Assert.True(Shown(Pro + "UIAddProperty"));
+        Assert.False(Shown(Pro + "UIKnight"));
+        Click(Main + "Btn_CloseUI");
         GoWay(EMainUIType.UIRoleProperty, 1);
-        Assert.True(TestGame.Shown(Pro + "UIKnight"));
-        TestGame.Click(Main + "Btn_CloseUI");
+        Assert.True(Shown(Pro + "UIKnight"));
+        Click(Main + "Btn_CloseUI");
         GoWay(EMainUIType.UIMedel, 7);
-        Assert.True(TestGame.Shown("UIRoot/UIMedal"));
+        Assert.True(Shown("UIRoot/UIMedal"));
         Assert.Equal(7u, UIMedal.NowMedalID);
     }
 
@@ -187,12 +172,12 @@ public class CharacterTests
     {
         Start();
         OpenWindow();
-        Assert.Equal("[ffff00]Big Spender[-]", TestGame.Text(Gen + "Btn_LookTitle/Label_CurTitile"));
-        Assert.Equal("5000", TestGame.Text(Gen + "Label_FightPower"));
-        Assert.Equal("4500/9000", TestGame.Text(Gen + "ProgressHP/Label_PNum"));
-        Assert.Equal(0.5f, TestGame.Find(Gen + "ProgressHP").GetComponent<UISlider>().value);
-        Assert.Equal("Physical attack", TestGame.Text(Rows + "BaseProperty/Item_Base1/LabelName"));
-        Assert.Equal("HP", TestGame.Text(Rows + "BaseProperty/Item_Base2/LabelName"));
+        Assert.Equal("[ffff00]Big Spender[-]", Text(Gen + "Btn_LookTitle/Label_CurTitile"));
+        Assert.Equal("5000", Text(Gen + "Label_FightPower"));
+        Assert.Equal("4500/9000", Text(Gen + "ProgressHP/Label_PNum"));
+        Assert.Equal(0.5f, Find(Gen + "ProgressHP").GetComponent<UISlider>().value);
+        Assert.Equal("Physical attack", Text(Rows + "BaseProperty/Item_Base1/LabelName"));
+        Assert.Equal("HP", Text(Rows + "BaseProperty/Item_Base2/LabelName"));
 
         // A new player data message redraws the open panel once.
         MSGS2C_PLAYER_INFO msg = new MSGS2C_PLAYER_INFO();
@@ -201,7 +186,7 @@ public class CharacterTests
         msg.occupation = 1;
         msg.power = 7777;
         Receive(msg);
-        Assert.Equal("7777", TestGame.Text(Gen + "Label_FightPower"));
+        Assert.Equal("7777", Text(Gen + "Label_FightPower"));
         Assert.Equal("0", Row("BaseProperty/Item_Base2"));
         Assert.False(UIRoleProperty.refreshAllData);
     }
@@ -212,7 +197,7 @@ public class CharacterTests
         Start(120, 2);
         OpenWindow();
         // Magic occupation: the first row is the magic attack range.
-        Assert.Equal("Magic attack", TestGame.Text(Rows + "BaseProperty/Item_Base1/LabelName"));
+        Assert.Equal("Magic attack", Text(Rows + "BaseProperty/Item_Base1/LabelName"));
         Assert.Equal("300-400", Row("BaseProperty/Item_Base1"));
         Assert.Equal("9000", Row("BaseProperty/Item_Base2"));
         Assert.Equal("25.0", Row("BaseProperty/Item_Base6"));
@@ -224,9 +209,9 @@ public class CharacterTests
     {
         Start();
         UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIRoleProperty);
-        TestGame.Run(0.2f);
+        Run(0.2f);
         Assert.NotNull(UnitySingleton<UIManager>.Instance.GetUIByID(UI_ID_NAME.UIRoleProperty));
-        Assert.False(TestGame.Shown(Panel));
+        Assert.False(Shown(Panel));
     }
 
     [Fact]
@@ -234,16 +219,16 @@ public class CharacterTests
     {
         Start();
         OpenWindow();
-        TestGame.Click(Gen + "Btn_WorldLv");
-        TestGame.RunUntil(delegate { return TestGame.Shown(Gen + "ObjWorldInfo"); });
-        Assert.Equal("130", TestGame.Text(Gen + "ObjWorldInfo/labWorldLv"));
-        Assert.Equal("20%", TestGame.Text(Gen + "ObjWorldInfo/LabExpUp"));
+        Click(Gen + "Btn_WorldLv");
+        RunUntil(delegate { return Shown(Gen + "ObjWorldInfo"); });
+        Assert.Equal("130", Text(Gen + "ObjWorldInfo/labWorldLv"));
+        Assert.Equal("20%", Text(Gen + "ObjWorldInfo/LabExpUp"));
 
-        TestGame.Click(Gen + "ObjWorldInfo/Btn_CloseWorld");
-        Assert.False(TestGame.Shown(Gen + "ObjWorldInfo"));
-        TestGame.Click(Gen + "Btn_WorldLv");
-        Assert.True(TestGame.Shown(Gen + "ObjWorldInfo"));
-        Assert.Single(TestGame.Server.Received, delegate(string r) { return r.StartsWith("recv MSGC2S_MISC_WORLDLEVEL"); });
+        Click(Gen + "ObjWorldInfo/Btn_CloseWorld");
+        Assert.False(Shown(Gen + "ObjWorldInfo"));
+        Click(Gen + "Btn_WorldLv");
+        Assert.True(Shown(Gen + "ObjWorldInfo"));
+        Assert.Equal(1, Sent("MSGC2S_MISC_WORLDLEVEL"));
     }
 
     [Fact]
@@ -259,7 +244,7 @@ public class CharacterTests
             p.byLevel = (uint)c[0];
             msg.worldlevel = c[1];
             Receive(msg);
-            Assert.Equal(c[2] + "%", TestGame.Text(Gen + "ObjWorldInfo/LabExpUp"));
+            Assert.Equal(c[2] + "%", Text(Gen + "ObjWorldInfo/LabExpUp"));
         }
     }
 
@@ -268,18 +253,18 @@ public class CharacterTests
     {
         Start();
         OpenWindow();
-        Assert.True(TestGame.Shown(Rows + "Btn_AddProperty/sprRed"));
-        TestGame.Click(Gen + "Btn_ShowKnight");
-        Assert.Equal("Viscount", TestGame.Text(Pro + "UIKnight/Label_Name"));
-        TestGame.Click(Rows + "Btn_AddProperty");
-        Assert.Equal("5", TestGame.Text(Pro + "UIAddProperty/Label_Point"));
-        Assert.Equal("9000", TestGame.Text(Pro + "UIAddProperty/Item_RPA1/LabelPro"));
-        Assert.Equal("0", TestGame.Text(Pro + "UIAddProperty/Item_RPA1/LabelAdd"));
-        TestGame.Click(Rows + "Btn_HelpD");
-        Assert.Equal("Crit rate", TestGame.Text(Pro + "UIProHelp/Item10/LabPropertyInfo"));
-        Assert.Equal("Chance of a critical hit", TestGame.Text(Pro + "UIProHelp/Item10/LabPropertyDesc"));
+        Assert.True(Shown(Rows + "Btn_AddProperty/sprRed"));
+        Click(Gen + "Btn_ShowKnight");
+        Assert.Equal("Viscount", Text(Pro + "UIKnight/Label_Name"));
+        Click(Rows + "Btn_AddProperty");
+        Assert.Equal("5", Text(Pro + "UIAddProperty/Label_Point"));
+        Assert.Equal("9000", Text(Pro + "UIAddProperty/Item_RPA1/LabelPro"));
+        Assert.Equal("0", Text(Pro + "UIAddProperty/Item_RPA1/LabelAdd"));
+        Click(Rows + "Btn_HelpD");
+        Assert.Equal("Crit rate", Text(Pro + "UIProHelp/Item10/LabPropertyInfo"));
+        Assert.Equal("Chance of a critical hit", Text(Pro + "UIProHelp/Item10/LabPropertyDesc"));
         // The percent shows the same on the help page as in the property rows.
-        Assert.Equal(Row("HighProperty/Item_Base3"), TestGame.Text(Pro + "UIProHelp/Item10/LabPropertyValue"));
+        Assert.Equal(Row("HighProperty/Item_Base3"), Text(Pro + "UIProHelp/Item10/LabPropertyValue"));
     }
 
     [Fact]
@@ -287,10 +272,10 @@ public class CharacterTests
     {
         Start(30, 1, 0);
         OpenWindow();
-        Assert.False(TestGame.Shown(Rows + "Btn_AddProperty/sprRed"));
-        Assert.True(TestGame.Shown(Gen + "Btn_ShowKnight/Lock"));
-        TestGame.Click(Gen + "Btn_ShowKnight");
-        Assert.False(TestGame.Shown(Pro + "UIKnight"));
-        Assert.Equal("Unlocks at level 35", TestGame.Text("UIRoot/UITip/Label_Text"));
+        Assert.False(Shown(Rows + "Btn_AddProperty/sprRed"));
+        Assert.True(Shown(Gen + "Btn_ShowKnight/Lock"));
+        Click(Gen + "Btn_ShowKnight");
+        Assert.False(Shown(Pro + "UIKnight"));
+        Assert.Equal("Unlocks at level 35", Text("UIRoot/UITip/Label_Text"));
     }
 }

@@ -1,11 +1,10 @@
-using System;
-using System.IO;
 using GameEvent;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 // The HUD's top-right bar (UITopRight_Btn) from the start against the server stand-in.
-public class HudTests : IDisposable
+public class HudTests
 {
     const string Bar = "UIRoot/UIMainHUD/UITopRight_Btn";
     const string F = "FunctionBtnList/Btn_Base/";
@@ -14,41 +13,30 @@ public class HudTests : IDisposable
     const string B = R + "BloodRoomBtn/";
     const string G = A + "Btn_NewPlayerGift/";
     const string Box = "UIRoot/UIMessageBox";
-    const string Blood = "[{\"script\": \"BB_GoldGun\", \"value\": 2}, {\"script\": \"BB_SurplusGun\", \"value\": 3}]";
+    const string Blood = "[{'script': 'BB_GoldGun', 'value': 2}, {'script': 'BB_SurplusGun', 'value': 3}]";
     const string Run = "MSGC2S_COPYROOM_RUN_BLOODWAR_SCRIPT";
     const string Leave = "MSGC2S_LEAVECOPYROOM";
 
     UITopRight_Btn bar;
 
-    public HudTests() { Dispose(); }
-
-    // The statics other windows and the scene own start and end cleared.
-    public void Dispose()
+    public HudTests()
     {
-        SceneManager.CurMapID = 0;
-        SceneManager.CurServerSceneType = 0;
-        UITopRight_Btn.bHaveNPGift = false;
-        UIFirstRecharge.State = UIQmKamPo.HaveThisActive = MoneyPurchaseMSG.HaveThisActive = 0;
-        UIBeginActive.CheckBeginActive = UIBeginActive.HaveRedTip = UIRecActives.HaveRecActive = UIRecActives.HaveRedTip = false;
-        UIWelfare.HaveRedTip = UITradeBattle.HaveRedTip = UIRankTitle.RedTip = UILottery.RedTip = UIRechargeSyetem.HaveRedTip = UIRevelry.HaveRevelryRedTip = false;
-        UISeckilling.nEndTime = 0;
-        UITopRight_Btn.ClearSpecialEffectState();
         LocalSetting.SetOnlineSetting("Key_BloodGG", -1);
         LocalSetting.SetOnlineSetting("Key_BloodCB", 1);
     }
 
     static string Script(int map, int type, string regions = "[]", string player = "")
     {
-        return "MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {\"playerid\": $req.playerid, \"level\": 80, \"coupons\": 300, \"servertime\": $now" + player + "}\n"
-            + "connect: MSGS2C_SCENE_INFO {\"mapid\": " + map + ", \"scenetype\": " + type + ", \"regions\": " + regions + "}\n"
-            + Leave + ": MSGS2C_SCENE_INFO {\"mapid\": 1001}\n";
+        return "MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {'playerid': $req.playerid, 'level': 80, 'coupons': 300, 'servertime': $now" + player + "}\n"
+            + "connect: MSGS2C_SCENE_INFO {'mapid': " + map + ", 'scenetype': " + type + ", 'regions': " + regions + "}\n"
+            + Leave + ": MSGS2C_SCENE_INFO {'mapid': 1001}\n";
     }
 
     void Start(string script)
     {
-        TestGame.Start(script);
-        Until(() => TestGame.Shown(Bar));
-        bar = TestGame.Find(Bar).GetComponent<UITopRight_Btn>();
+        TestGame.Start(script.Replace('\'', '"'));
+        RunUntil(() => Shown(Bar));
+        bar = Find(Bar).GetComponent<UITopRight_Btn>();
     }
 
     GameObject Go(string path) { return bar.transform.Find(path).gameObject; }
@@ -59,29 +47,20 @@ public class HudTests : IDisposable
     static string S(int id) { return UnitySingleton<DataManager>.Instance.GetString(id); }
     static string Tip() { return TestGame.Text("UIRoot/UITip/Label_Text"); }
     static string BoxText() { return TestGame.Text(Box + "/Label_Text"); }
-    static int Sent(string name) { return TestGame.Server.Received.FindAll(s => s.StartsWith("recv " + name + " ")).Count; }
-    static void Until(Func<bool> done, float max = 5f) { TestGame.RunUntil(done, max); }
-
-    // A window without a view logs its opening.
-    static string Log(Action act)
-    {
-        TextWriter old = Console.Out;
-        StringWriter sw = new StringWriter();
-        Console.SetOut(sw);
-        act();
-        Console.SetOut(old);
-        return sw.ToString();
-    }
 
     [Fact]
     public void LayoutAndChargePriority()
     {
         UIBeginActive.CheckBeginActive = true;
-        Start(Script(1001, 0) + "connect: CloudBuyServerInfo {\"activeEndTime\": $now+600}\nconnect: MSGS2C_PRE_QUESTCUMURECHARGEINFO {\"nEndDay\": 3}\n");
+        Start(Script(1001, 0) + "connect: CloudBuyServerInfo {'activeEndTime': $now+600}\nconnect: MSGS2C_PRE_QUESTCUMURECHARGEINFO {'nEndDay': 3}\n"
+            + "connect: MSGS2C_PURCHASE_STATE {'moneypurchase': 1}\nconnect: MSGS2C_TRADELEAGUE_INFO {'state': 3, 'myinfo': {'nGrade': 1}}\n");
         Assert.Equal("Btn_FirstRecharge", Charge());
         Assert.Equal("-240,0", Pos(F + "Btn_BeginActive"));
         Assert.False(On(A + "Btn_TradeBattleCity"));
         Assert.True(On(A + "Btn_CloudBuy"));
+        Assert.True(On(A + "Btn_MoneyPurchase"));
+        Assert.False(On(A + "Btn_DirectPurchase"));
+        Assert.True(On(A + "Btn_KFActive/effect_xuanzhuan"));
         Assert.Equal("-80,-80", Pos(F + "Btn_Awake"));
         Assert.Equal("-320,0", Pos(A + "Btn_Auction"));
         Assert.Equal("-160,-80", Pos(A + "Btn_Lottery"));
@@ -100,7 +79,7 @@ public class HudTests : IDisposable
     [Fact]
     public void RedDotsFollowTheirFlags()
     {
-        Start(Script(1001, 0) + "connect: MSGS2C_MC_FSTCHARGE_QUERY {\"info\": {\"nStatus\": 1}}\n");
+        Start(Script(1001, 0) + "connect: MSGS2C_MC_FSTCHARGE_QUERY {'info': {'nStatus': 1}}\n");
         Assert.True(On(F + "Btn_FirstRecharge/Icon_red") && On(F + "Icon_red"));
         UIFirstRecharge.State = 0;
         UIRankTitle.RedTip = UITopRight_Btn.up_red_tip = true;
@@ -135,18 +114,15 @@ public class HudTests : IDisposable
     public void ClicksOpenWindowsOrRefuse()
     {
         Start(Script(1001, 0));
-        // The character window's Hide clears its static tab state left by earlier tests.
         Click("Btn_HeadShow");
-        UnitySingleton<UIManager>.Instance.CloseUIByID(UI_ID_NAME.UIRoleMain);
-        Click("Btn_HeadShow");
-        Until(() => TestGame.Shown("UIRoot/UIRoleProperty"));
+        RunUntil(() => Shown("UIRoot/UIRoleProperty"));
         Click(F + "Btn_FirstRecharge");
-        Until(() => Sent("MSGC2S_MC_FSTCHARGE_QUERY") == 1 && TestGame.Shown("UIRoot/UIFirstRecharge"));
+        RunUntil(() => Sent("MSGC2S_MC_FSTCHARGE_QUERY") == 1 && Shown("UIRoot/UIFirstRecharge"));
         Click(F + "Btn_Awake");
         Assert.Equal(S(530829), Tip());
-        QuestInfo job = new QuestInfo();
-        job.m_nQuestType = EQuestType.QUESTTYPE_JOB;
-        UnitySingleton<QuestManager>.Instance.NowQuestList.Add(job);
+        MSGS2C_QUEST_LIST quests = new MSGS2C_QUEST_LIST();
+        quests.cangetlist.Add(new QuestCanGetInfo { nQuestType = EQuestType.QUESTTYPE_JOB });
+        Receive(quests);
         Assert.Contains("UIAwakeSystem", Log(() => Click(F + "Btn_Awake")));
         Click(A + "Btn_KFActive");
         Assert.Contains("UIKFBoss", Log(() => TestGame.Run(0.2f)));
@@ -154,8 +130,7 @@ public class HudTests : IDisposable
         Start(Script(905, 9));
         bar.OnClick("Btn_Recharge");
         Assert.Equal(S(540100), Tip());
-        Start(Script(3201, 1, "[]", ", \"intdata\": [{\"key\": \"MUGUANG_01\", \"value\": 10}]"));
-        UIExpRoomBuy.wantShowType = 0;
+        Start(Script(3201, 1, "[]", ", 'intdata': [{'key': 'MUGUANG_01', 'value': 10}]"));
         Click(R + "Btn_RoomGuWu");
         Assert.Equal(S(900209), Tip());
         UnitySingleton<PlayerManager>.Instance.MainPlayer.SetIntData("MUGUANG_01", 9);
@@ -183,16 +158,16 @@ public class HudTests : IDisposable
         Assert.Equal(S(199966), Text(R + "Btn_leave/Lab"));
         Assert.Equal("Btn_leave Btn_RoomGuWu", RoomShows(Script(3201, 1)));
         Assert.Equal("Btn_leave BtnRoomHelp BloodRoomBtn", RoomShows(Script(10002, 1, Blood)
-            + "connect: MSGS2C_COPYROOM_BLOODWAR_DROP {\"rolename\": \"Anna\", \"goodsid\": 560003, \"num\": 2}\n"));
+            + "connect: MSGS2C_COPYROOM_BLOODWAR_DROP {'rolename': 'Anna', 'goodsid': 560003, 'num': 2}\n"));
         Assert.True(On(B + "Btn_StartBlood"));
         Click(B + "Btn_BloodRecord");
         Assert.Equal("Anna got Mount Scroll x2", Text(R + "ObjBloodRecord/Panel/LabPro"));
         Assert.Equal("Btn_leave SCSWRoomBtn", RoomShows(Script(403, 5)
-            + "connect: MSGS2C_MISC_DEVILLACEY_NPCSTATE {\"npcs\": [{\"nIndex\": 1, \"ulHP\": 250, \"ulMaxHP\": 1000}, {\"nIndex\": 2}]}\n"));
+            + "connect: MSGS2C_MISC_DEVILLACEY_NPCSTATE {'npcs': [{'nIndex': 1, 'ulHP': 250, 'ulMaxHP': 1000}, {'nIndex': 2}]}\n"));
         Assert.Equal(0.25f, Go(R + "SCSWRoomBtn/Btn_SC_Sz_1/Slider").GetComponent<UISlider>().value);
         Assert.False(On(R + "SCSWRoomBtn/Btn_SC_Sz_3"));
         Assert.Equal("Btn_leave KFQYRoomBtn", RoomShows(Script(6001, 8)
-            + "connect: MSGS2C_ACTIVE_STATE {\"activeid\": 30, \"endtime\": $now+1800}\n"));
+            + "connect: MSGS2C_ACTIVE_STATE {'activeid': 30, 'endtime': $now+1800}\n"));
         Assert.Matches("^00:(29:5\\d|30:00)$", Text(R + "KFQYRoomBtn/UIKFQY_Time/lab"));
     }
 
@@ -204,24 +179,29 @@ public class HudTests : IDisposable
         Assert.Equal(S(531089), BoxText());
         MSGS2C_COPYROOM_EXITCOUNTDOWN exit = new MSGS2C_COPYROOM_EXITCOUNTDOWN();
         exit.seconds = 3;
-        UnitySingleton<NetManager>.Instance.Dispatch(exit, "MSGS2C_COPYROOM_EXITCOUNTDOWN");
-        Until(() => On(R + "Time"));
+        Receive(exit);
+        RunUntil(() => On(R + "Time"));
         Assert.Equal("Leaving the room in 2s", Text(R + "Time"));
-        Until(() => On(F + "Btn_Scale"), 4f);
+        RunUntil(() => On(F + "Btn_Scale"), 4f);
         Assert.Equal(1, Sent(Leave));
         bar.BtnScaleServerType(true, TopRightBtnType.Btn_Arena);
         Click(R + "Btn_LeaveArena");
         Assert.Equal(S(150253), BoxText());
         TestGame.Click(Box + "/Btn_OK");
-        Until(() => Sent(Leave) == 2);
-        UIKFQA.NeedClear = false;
+        RunUntil(() => Sent(Leave) == 2);
+        // Both timers step once a second.
         UITopRight_Btn.KFQY_QuestionTimer(2);
-        Until(() => UIKFQA.NeedClear, 2.1f);
+        TestGame.Run(0.9f);
+        Assert.False(UIKFQA.NeedClear);
+        TestGame.Run(1.2f);
+        Assert.True(UIKFQA.NeedClear);
         UIManager.TimeForNPG = 2f;
         UITopRight_Btn.bHaveNPGift = true;
-        Until(() => Text(G + "Lab_CountDown").StartsWith("00:00:0"));
+        TestGame.Run(1.1f);
+        Assert.StartsWith("00:00:0", Text(G + "Lab_CountDown"));
         Assert.False(On(G + "effect") || On(G + "Icon_red"));
-        Until(() => On(G + "Icon_red") && On(G + "effect"), 3f);
+        TestGame.Run(2f);
+        Assert.True(On(G + "Icon_red") && On(G + "effect"));
         Assert.Equal(S(190700), Text(G + "Lab_CountDown"));
     }
 
@@ -231,7 +211,7 @@ public class HudTests : IDisposable
         UIQmKamPo.HaveThisActive = 1;
         UISeckilling.nEndTime = uint.MaxValue;
         UIRecActives.HaveRecActive = true;
-        Start(Script(1001, 0, "[]", ", \"level\": 50"));
+        Start(Script(1001, 0, "[]", ", 'level': 50"));
         // DefaultPos 3; three specials take slots 8 to 10; slot 17 moves to 19 on the third row.
         Assert.Equal("-240,0", Pos(A + "Btn_Auction"));
         Assert.Equal("-240,-80", Pos(A + "Btn_Rank"));
@@ -271,21 +251,21 @@ public class HudTests : IDisposable
     [Fact]
     public void BloodRoomPurchasesAndCurrency()
     {
-        Start(Script(10002, 1, "[{\"script\": \"BB_GoldGun\", \"value\": 2}, {\"script\": \"BB_Start\", \"value\": 1}]")
-            + Run + ": MSGS2C_SCENE_REGION {\"script\": \"BB_GoldGun\", \"value\": 3}\n");
+        Start(Script(10002, 1, "[{'script': 'BB_GoldGun', 'value': 2}, {'script': 'BB_Start', 'value': 1}]")
+            + Run + ": MSGS2C_SCENE_REGION {'script': 'BB_GoldGun', 'value': 3}\n");
         Click(B + "Btn_GoldGun");
         Assert.Equal("Buy a gold gun for 100 coupons (or 100 gems)? Coupons are used first.", BoxText());
         TestGame.Click(Box + "/Btn_Check");
         TestGame.Click(Box + "/Btn_OK");
-        Until(() => Text(B + "Btn_GoldGun/Label") == "x3");
+        RunUntil(() => Text(B + "Btn_GoldGun/Label") == "x3");
         Click(B + "Btn_GoldGun");
-        Assert.False(TestGame.Shown(Box));
-        Until(() => Sent(Run) == 2);
+        Assert.False(Shown(Box));
+        RunUntil(() => Sent(Run) == 2);
         Assert.Equal("", Buy(53, 0, 500, 0));
         Assert.Equal("You have no Gem", Buy(53, 0, 300, 300));
         Assert.Equal("You have no Gem", Buy(52, 0, 499, 0));
         Assert.Equal("You have no Gold", Buy(51, 499, 0, 0));
         Assert.Equal(S(150486), Buy(60, 1000, 1000, 1000));
-        Until(() => Sent(Run) == 3);
+        RunUntil(() => Sent(Run) == 3);
     }
 }

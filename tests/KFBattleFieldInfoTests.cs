@@ -1,8 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 /// <summary>
 /// MyKFBattleFieldInfo's state as the server's messages set it through NetManager's dispatch.
 /// </summary>
@@ -14,11 +12,6 @@ public class KFBattleFieldInfoTests
         MyKFBattleFieldInfo.ClearData();
     }
 
-    private static void Receive(object msg)
-    {
-        UnitySingleton<NetManager>.Instance.Dispatch(msg, msg.GetType().Name);
-    }
-
     [Fact]
     public void TopThreeByRankWithAnEmptySlot()
     {
@@ -26,7 +19,7 @@ public class KFBattleFieldInfoTests
         info.num1 = 1; info.data1 = new byte[] { 7 }; info.ScoreDan1 = 5;
         info.num2 = 0; info.data2 = new byte[] { 8 }; info.ScoreDan2 = 4;
         info.num3 = 1; info.data3 = new byte[] { 9 }; info.ScoreDan3 = 3;
-        Receive(info);
+        TestGame.Receive(info);
 
         Assert.Equal(new byte[] { 7 }, MyKFBattleFieldInfo.GetTopThreeInfo(1));
         Assert.Null(MyKFBattleFieldInfo.GetTopThreeInfo(2));
@@ -41,10 +34,10 @@ public class KFBattleFieldInfoTests
     {
         MSGS2C_MSERVERARENA_ALLSEASONSTATE all = new MSGS2C_MSERVERARENA_ALLSEASONSTATE();
         all.data = new KFZCSeasonState[] { new KFZCSeasonState { seasonid = 1, isget = 0 }, new KFZCSeasonState { seasonid = 2, isget = 1 } };
-        Receive(all);
+        TestGame.Receive(all);
         MSGS2C_MSERVERARENA_WORLDTOP100_REWARD claimed = new MSGS2C_MSERVERARENA_WORLDTOP100_REWARD();
         claimed.seasonid = 1;
-        Receive(claimed);
+        TestGame.Receive(claimed);
 
         Assert.Equal(1, MyKFBattleFieldInfo.GetSeasonRewardInfo(1));
         Assert.Equal(1, MyKFBattleFieldInfo.GetSeasonRewardInfo(2));
@@ -57,10 +50,10 @@ public class KFBattleFieldInfoTests
         MyKFBattleFieldInfo.HonourList.Add(99);
         MSGS2C_MSERVERARENA_HONORREWARD_LIST list = new MSGS2C_MSERVERARENA_HONORREWARD_LIST();
         list.data = new int[] { 3, 4 };
-        Receive(list);
+        TestGame.Receive(list);
         MSGS2C_MSERVERARENA_GETHONORREWARD got = new MSGS2C_MSERVERARENA_GETHONORREWARD();
         got.honortargetid = 5;
-        Receive(got);
+        TestGame.Receive(got);
 
         Assert.Equal(new int[] { 3, 4, 5 }, MyKFBattleFieldInfo.HonourList.ToArray());
     }

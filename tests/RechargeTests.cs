@@ -1,10 +1,7 @@
-using System;
-using System.IO;
 using System.Reflection;
 using GameDefine;
-using Logic;
-using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// The recharge-activity and first-recharge windows from the start. Scripts use ' for ".
@@ -24,16 +21,6 @@ public class RechargeTests
     const string TreasureRules = "connect: " + Treasure + "\nMSGC2S_MC_OURTREASURE_INFO: " + Treasure
         + "\nMSGC2S_MC_OURTREASURE_GETREWARD: MSGS2C_MC_OURTREASURE_GETREWARD {'id': $req.id, 'result': 1}";
 
-    public RechargeTests()
-    {
-        UIRechargeActive.ClearAllUIData();
-        UIRechargeActive.wantOpenUI = UIRecAcitve_Type.NULL;
-        UIRechargeActive.openGoUIType = UIRecAcitve_Type.NULL;
-        UIOurTreasure.s_TreasureInfo = null;
-        UIFirstRecharge.curInfo = null;
-        UIFirstRecharge.State = 0;
-    }
-
     static void Start(int occupation, params string[] rules)
     {
         TestGame.Start(("MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {'playerid': $req.playerid, 'occupation': " + occupation
@@ -43,29 +30,14 @@ public class RechargeTests
     static void Open(UI_ID_NAME id, string shown)
     {
         UnitySingleton<UIManager>.Instance.Open(id);
-        TestGame.RunUntil(delegate { return TestGame.Shown(shown); });
-    }
-
-    static int Sent(string line)
-    {
-        lock (TestGame.Server.Received)
-            return TestGame.Server.Received.FindAll(delegate(string l) { return l == "recv " + line; }).Count;
-    }
-
-    static string Log(Action act)
-    {
-        TextWriter old = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try { act(); } finally { Console.SetOut(old); }
-        return log.ToString();
+        RunUntil(delegate { return Shown(shown); });
     }
 
     static void GoWay(int type)
     {
         typeof(UIRechargeActive).GetMethod("SetGoWayInfo", BindingFlags.NonPublic | BindingFlags.Static)
             .Invoke(null, new object[] { new GoWayInfo { SpecialType = type } });
-        TestGame.Run(0.1f);
+        Run(0.1f);
     }
 
     [Fact]
@@ -76,16 +48,16 @@ public class RechargeTests
         Open(UI_ID_NAME.UIRecActives, W + "UIRecAcitves");
 
         foreach (string tab in new string[] { "Toggle_DayRecharge", "Toggle_TRecharge", "Toggle_RRank", "Toggle_CRank", "Toggle_Revelry" })
-            Assert.False(TestGame.Shown(Tabs + tab), tab);
-        Assert.Equal(0f, TestGame.Find(Tabs + "Toggle_DayCost").transform.localPosition.y);
-        Assert.Equal(-90f, TestGame.Find(Tabs + "Toggle_TCost").transform.localPosition.y);
-        Assert.Equal(-180f, TestGame.Find(Tabs + "Toggle_OurTreasure").transform.localPosition.y);
-        Assert.True(TestGame.Shown(Tabs + "Toggle_DayCost/sprCheck"));
+            Assert.False(Shown(Tabs + tab), tab);
+        Assert.Equal(0f, Find(Tabs + "Toggle_DayCost").transform.localPosition.y);
+        Assert.Equal(-90f, Find(Tabs + "Toggle_TCost").transform.localPosition.y);
+        Assert.Equal(-180f, Find(Tabs + "Toggle_OurTreasure").transform.localPosition.y);
+        Assert.True(Shown(Tabs + "Toggle_DayCost/sprCheck"));
         Assert.Equal(1, Sent("MSGC2S_PRE_QUESTCUMUCOSTINFO {\"nType\":1}"));
-        Assert.Equal("120", TestGame.Text(W + "UIRecAcitves/Label_Value"));
-        Assert.True(TestGame.Shown(Tabs + "Toggle_DayCost/sprRedTip"));
-        Assert.False(TestGame.Shown(Tabs + "Toggle_TCost/sprRedTip"));
-        Assert.True(TestGame.Shown(Tabs + "Toggle_OurTreasure/sprRedTip"));
+        Assert.Equal("120", Text(W + "UIRecAcitves/Label_Value"));
+        Assert.True(Shown(Tabs + "Toggle_DayCost/sprRedTip"));
+        Assert.False(Shown(Tabs + "Toggle_TCost/sprRedTip"));
+        Assert.True(Shown(Tabs + "Toggle_OurTreasure/sprRedTip"));
     }
 
     [Fact]
@@ -95,8 +67,8 @@ public class RechargeTests
             "connect: MSGS2C_PRE_QUESTREVELRYINFO {'nValue': 5, 'nStartTime': $now-7200, 'nEndTime': $now-10}");
         Open(UI_ID_NAME.UIRecActives, W + "UIRecAcitves");
 
-        Assert.False(TestGame.Shown(Tabs + "Toggle_Revelry"));
-        Assert.True(TestGame.Shown(Tabs + "Toggle_TRecharge/sprCheck"));
+        Assert.False(Shown(Tabs + "Toggle_Revelry"));
+        Assert.True(Shown(Tabs + "Toggle_TRecharge/sprCheck"));
         Assert.Equal(1, Sent("MSGC2S_PRE_QUESTCUMURECHARGEINFO {\"nType\":0}"));
     }
 
@@ -108,24 +80,24 @@ public class RechargeTests
             "connect: MSGS2C_PRE_QUESTREVELRYINFO {'nValue': 5, 'nStartTime': $now-60, 'nEndTime': $now+3600}");
         Open(UI_ID_NAME.UIRecActives, W + "UIRecAcitves");
 
-        TestGame.Click(Tabs + "Toggle_RRank");
-        Assert.True(TestGame.Shown(W + "UIRecRank"));
-        Assert.False(TestGame.Shown(W + "UIRecAcitves"));
-        Assert.True(TestGame.Shown(Tabs + "Toggle_RRank/sprCheck"));
-        Assert.Equal("Anna", TestGame.Text(W + "UIRecRank/List/Row0/Label_Name"));
-        TestGame.Click(Tabs + "Toggle_DayRecharge");
-        TestGame.Click(Tabs + "Toggle_DayRecharge");
+        Click(Tabs + "Toggle_RRank");
+        Assert.True(Shown(W + "UIRecRank"));
+        Assert.False(Shown(W + "UIRecAcitves"));
+        Assert.True(Shown(Tabs + "Toggle_RRank/sprCheck"));
+        Assert.Equal("Anna", Text(W + "UIRecRank/List/Row0/Label_Name"));
+        Click(Tabs + "Toggle_DayRecharge");
+        Click(Tabs + "Toggle_DayRecharge");
         Assert.Equal(2, Sent("MSGC2S_PRE_QUESTCUMURECHARGEINFO {\"nType\":1}"));
 
         GoWay((int)UIRecAcitve_Type.RevelryActive);
-        Assert.True(TestGame.Shown(W + "UIRevelry"));
-        Assert.True(TestGame.Shown(Tabs + "Toggle_Revelry/sprCheck"));
+        Assert.True(Shown(W + "UIRevelry"));
+        Assert.True(Shown(Tabs + "Toggle_Revelry/sprCheck"));
 
         UnitySingleton<UIManager>.Instance.CloseUIByID(UI_ID_NAME.UIRecActives);
         GoWay((int)UIRecAcitve_Type.RechargeRankA);
-        Assert.False(TestGame.Shown(W + "UIRecRank"));
+        Assert.False(Shown(W + "UIRecRank"));
         Open(UI_ID_NAME.UIRecActives, W + "UIRecRank");
-        Assert.True(TestGame.Shown(Tabs + "Toggle_RRank/sprCheck"));
+        Assert.True(Shown(Tabs + "Toggle_RRank/sprCheck"));
     }
 
     [Fact]
@@ -135,18 +107,18 @@ public class RechargeTests
         Open(UI_ID_NAME.UIRecActives, OT + "Panel");
 
         Assert.Equal(1, Sent("MSGC2S_MC_OURTREASURE_INFO {}"));
-        Assert.Equal("My recharge: 680", TestGame.Text(OT + "LabPersonRecharge"));
-        Assert.Equal("Server recharge: 62000", TestGame.Text(OT + "LabServerRecharge"));
-        Assert.Equal("Time left: 01:01", TestGame.Text(OT + "LabActiveInfo"));
-        Assert.True(TestGame.Shown(OT + "Panel/Row0/IsGet"));
-        Assert.Equal("9", TestGame.Text(OT + "Panel/Row0/ItemRW_1/Label_Num"));
-        Assert.False(TestGame.Shown(OT + "Panel/Row0/ItemRW_2"));
-        Assert.True(TestGame.Shown(OT + "Panel/Row1/Btn_GetReward"));
-        Assert.False(TestGame.Shown(OT + "Panel/Row1/ItemRW_1"));
-        Assert.Equal("Icon_MountScroll", TestGame.Find(OT + "Panel/Row1/ItemRW_2/Sprite_Icon").GetComponent<UISprite>().spriteName);
-        Assert.True(TestGame.Shown(OT + "Panel/Row2/UnReach"));
-        Assert.False(TestGame.Shown(OT + "Panel/Row3"));
-        Assert.True(TestGame.Shown(Tabs + "Toggle_OurTreasure/sprRedTip"));
+        Assert.Equal("My recharge: 680", Text(OT + "LabPersonRecharge"));
+        Assert.Equal("Server recharge: 62000", Text(OT + "LabServerRecharge"));
+        Assert.Equal("Time left: 01:01", Text(OT + "LabActiveInfo"));
+        Assert.True(Shown(OT + "Panel/Row0/IsGet"));
+        Assert.Equal("9", Text(OT + "Panel/Row0/ItemRW_1/Label_Num"));
+        Assert.False(Shown(OT + "Panel/Row0/ItemRW_2"));
+        Assert.True(Shown(OT + "Panel/Row1/Btn_GetReward"));
+        Assert.False(Shown(OT + "Panel/Row1/ItemRW_1"));
+        Assert.Equal("Icon_MountScroll", Find(OT + "Panel/Row1/ItemRW_2/Sprite_Icon").GetComponent<UISprite>().spriteName);
+        Assert.True(Shown(OT + "Panel/Row2/UnReach"));
+        Assert.False(Shown(OT + "Panel/Row3"));
+        Assert.True(Shown(Tabs + "Toggle_OurTreasure/sprRedTip"));
     }
 
     [Fact]
@@ -155,26 +127,27 @@ public class RechargeTests
         Start(1, TreasureRules);
         Open(UI_ID_NAME.UIRecActives, OT + "Panel");
 
-        TestGame.Click(OT + "Panel/Row1/Btn_GetReward");
-        TestGame.RunUntil(delegate { return TestGame.Shown(OT + "Panel/Row1/IsGet"); });
+        Click(OT + "Panel/Row1/Btn_GetReward");
+        RunUntil(delegate { return Shown(OT + "Panel/Row1/IsGet"); });
         Assert.Equal(1, Sent("MSGC2S_MC_OURTREASURE_GETREWARD {\"id\":2}"));
-        Assert.False(TestGame.Shown(OT + "Panel/Row1/Btn_GetReward"));
-        Assert.False(TestGame.Shown(Tabs + "Toggle_OurTreasure/sprRedTip"));
-        TestGame.RunUntil(delegate { return TestGame.Text(OT + "LabActiveInfo") == "Time left: 01:00"; });
+        Assert.False(Shown(OT + "Panel/Row1/Btn_GetReward"));
+        Assert.False(Shown(Tabs + "Toggle_OurTreasure/sprRedTip"));
+        RunUntil(delegate { return Text(OT + "LabActiveInfo") == "Time left: 01:00"; });
     }
 
     [Fact]
     public void FailedClaimKeepsTierAndEndedTreasureClosesWithTip()
     {
         Start(1, "connect: " + Treasure, "MSGC2S_MC_OURTREASURE_INFO: " + Treasure.Replace("3660", "0"));
-        UnitySingleton<NetManager>.Instance.Dispatch(new MSGS2C_MC_OURTREASURE_GETREWARD { id = 2, result = 0 }, "");
+        Receive(new MSGS2C_MC_OURTREASURE_GETREWARD { id = 2, result = 0 });
         Assert.True(UIOurTreasure.HaveRedTip);
 
         Open(UI_ID_NAME.UIRecActives, W + "Toggles");
-        TestGame.RunUntil(delegate { return !TestGame.Shown(OT); });
-        Assert.Equal("Our Treasure has ended", TestGame.Text("UIRoot/UITip/Label_Text"));
+        RunUntil(delegate { return Shown("UIRoot/UITip"); });
+        Assert.False(Shown(OT + "Panel"));
+        Assert.Equal("Our Treasure has ended", Text("UIRoot/UITip/Label_Text"));
         Assert.False(UIOurTreasure.HaveRedTip);
-        Assert.False(TestGame.Shown(Tabs + "Toggle_OurTreasure/sprRedTip"));
+        Assert.False(Shown(Tabs + "Toggle_OurTreasure/sprRedTip"));
     }
 
     [Fact]
@@ -183,14 +156,14 @@ public class RechargeTests
         Start(1, TreasureRules);
         Open(UI_ID_NAME.UIRecActives, OT + "Panel");
 
-        TestGame.Click(OT + "Btn_Help");
-        Assert.Equal("Help", TestGame.Text("UIRoot/UIHelp/Label_Title"));
-        Assert.StartsWith("Recharge to raise the server total.\nA tier", TestGame.Text("UIRoot/UIHelp/Label_Text"));
-        Assert.Contains("UIRechargeSystem", Log(delegate { TestGame.Click(OT + "Btn_Recharge"); }));
+        Click(OT + "Btn_Help");
+        Assert.Equal("Help", Text("UIRoot/UIHelp/Label_Title"));
+        Assert.StartsWith("Recharge to raise the server total.\nA tier", Text("UIRoot/UIHelp/Label_Text"));
+        Assert.Contains("UIRechargeSystem", Log(delegate { Click(OT + "Btn_Recharge"); }));
 
         UnitySingleton<UIManager>.Instance.CloseUIByID(UI_ID_NAME.UIRecActives);
         UnitySingleton<UIManager>.Instance.OnWindowHide(UI_ID_NAME.UIRechargeSystem);
-        TestGame.RunUntil(delegate { return TestGame.Shown(OT + "Panel"); });
+        RunUntil(delegate { return Shown(OT + "Panel"); });
     }
 
     [Fact]
@@ -199,22 +172,22 @@ public class RechargeTests
         string goods = "{'orgname': 560001, 'count': 200}, {'orgname': 560002, 'count': 7}";
         Start(1, "MSGC2S_MC_FSTCHARGE_QUERY: MSGS2C_MC_FSTCHARGE_QUERY {'info': {'nStatus': 1, 'goodsList': [" + goods + ", " + goods + ", " + goods + "]}}",
             "MSGC2S_MC_FSTCHARGE_REWARD: MSGS2C_MC_FSTCHARGE_REWARD {}");
-        TestGame.RunUntil(delegate { return TestGame.Shown(HudFirstRecharge); });
-        TestGame.Click(HudFirstRecharge);
-        TestGame.RunUntil(delegate { return TestGame.Shown(FR + "btn_Get") && TestGame.Text(FR + "btn_Get/Label") != ""; });
+        RunUntil(delegate { return Shown(HudFirstRecharge); });
+        Click(HudFirstRecharge);
+        RunUntil(delegate { return Shown(FR + "btn_Get") && Text(FR + "btn_Get/Label") != ""; });
         Assert.Equal(1, Sent("MSGC2S_MC_FSTCHARGE_QUERY {}"));
 
-        Assert.Equal("Title_BigSpender", TestGame.Find(FR + "Title/ThisTitle").GetComponent<UISprite>().spriteName);
-        Assert.Equal("Power 8800", TestGame.Text(FR + "Label_Value"));
-        Assert.True(TestGame.Shown(FR + "ModelPos/Mpos_Character/MPos/Warrior_Gold"));
-        Assert.True(TestGame.Shown(FR + "ModelPos/Mpos_Weapon/MPos/Sword_Gold"));
-        Assert.Equal("7", TestGame.Text(FR + "Item_Goods3/Label_Num"));
-        Assert.Equal("Claim", TestGame.Text(FR + "btn_Get/Label"));
+        Assert.Equal("Title_BigSpender", Find(FR + "Title/ThisTitle").GetComponent<UISprite>().spriteName);
+        Assert.Equal("Power 8800", Text(FR + "Label_Value"));
+        Assert.True(Shown(FR + "ModelPos/Mpos_Character/MPos/Warrior_Gold"));
+        Assert.True(Shown(FR + "ModelPos/Mpos_Weapon/MPos/Sword_Gold"));
+        Assert.Equal("7", Text(FR + "Item_Goods3/Label_Num"));
+        Assert.Equal("Claim", Text(FR + "btn_Get/Label"));
 
-        TestGame.Click(FR + "btn_Get");
-        TestGame.RunUntil(delegate { return !TestGame.Shown(FR + "btn_Get"); });
+        Click(FR + "btn_Get");
+        RunUntil(delegate { return !Shown(FR + "btn_Get"); });
         Assert.Equal(1, Sent("MSGC2S_MC_FSTCHARGE_REWARD {}"));
-        Assert.True(TestGame.Shown(FR + "SprGet"));
+        Assert.True(Shown(FR + "SprGet"));
     }
 
     [Fact]
@@ -226,13 +199,13 @@ public class RechargeTests
         title.Zhandouli = 0;
         Open(UI_ID_NAME.UIFirstRecharge, FR + "Item_Goods0");
 
-        Assert.Equal("[ff0000]Big Spender[-]", TestGame.Text(FR + "Title/ThisTitleDes"));
-        Assert.Equal("Power ", TestGame.Text(FR + "Label_Value"));
-        Assert.False(TestGame.Shown(FR + "ModelPos/Mpos_Character"));
-        Assert.False(TestGame.Shown(FR + "ModelPos/Mpos_Weapon"));
-        Assert.False(TestGame.Shown(FR + "Item_Goods1"));
-        Assert.Equal("Recharge", TestGame.Text(FR + "btn_Get/Label"));
-        Assert.Contains("UIRechargeSystem", Log(delegate { TestGame.Click(FR + "btn_Get"); }));
+        Assert.Equal("[ff0000]Big Spender[-]", Text(FR + "Title/ThisTitleDes"));
+        Assert.Equal("Power ", Text(FR + "Label_Value"));
+        Assert.False(Shown(FR + "ModelPos/Mpos_Character"));
+        Assert.False(Shown(FR + "ModelPos/Mpos_Weapon"));
+        Assert.False(Shown(FR + "Item_Goods1"));
+        Assert.Equal("Recharge", Text(FR + "btn_Get/Label"));
+        Assert.Contains("UIRechargeSystem", Log(delegate { Click(FR + "btn_Get"); }));
         Assert.Equal(0, Sent("MSGC2S_MC_FSTCHARGE_REWARD {}"));
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 using Xunit;
 using static TestGame;
 
@@ -47,19 +46,6 @@ public class SeasonTests
             + new DateTimeOffset(year, month, 10, 0, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds() + "}\n" + Arena + rows + "]}\n" + extra).Replace('\'', '"'));
         UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIKFBattleField);
         RunUntil(delegate { return MyKFBattleFieldInfo.HonourList.Count > 0; });
-    }
-
-    static void Receive(object msg)
-    {
-        UnitySingleton<NetManager>.Instance.Dispatch(msg, msg.GetType().Name);
-        Run(0.1f);
-    }
-
-    static int Sent(string name)
-    {
-        Run(0.3f);
-        lock (TestGame.Server.Received)
-            return TestGame.Server.Received.FindAll(delegate(string l) { return l.StartsWith("recv " + name + " "); }).Count;
     }
 
     // Shows the tab again (through another one) to read the data that came since.
@@ -210,8 +196,6 @@ public class SeasonTests
         Assert.Equal("Honour 600", Text(W + "UIKfbf_JL/Lab_GloryNum"));
         Assert.Equal("Season ends 2026-12-31", Text(W + "UIKfbf_JL/Lab_Time"));
         AssertHonours("100", "300", "500", "800", "1200", "2000");
-        Scroll(W + "UIKfbf_JL/", 130);
-        Assert.Equal("200", Text(JL + "1/Label_Honor"));
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using System.IO;
 using System.Xml.Serialization;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// The social rows and contact popup (driven as the social window would), the mail window's rows
@@ -9,35 +10,35 @@ using Xunit;
 /// </summary>
 public class SocialMailTests
 {
-    const string Player = "MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {\"playerid\": $req.playerid, \"rolename\": \"Hero\", \"level\": 80}\n";
+    const string Player = "MSGC2S_PLAYER_INFO: MSGS2C_PLAYER_INFO {'playerid': $req.playerid, 'rolename': 'Hero', 'level': 80}\n";
     const string Lists = Player
-        + "connect: MSGS2C_NRELATION_LIST {\"nType\": 1, \"data\": [{\"pid\": 1, \"pname\": \"Anna\", \"lv\": 85, \"junxian_id\": 2, \"intimacy\": 2500, \"online\": true}, {\"pid\": 2, \"pname\": \"Bo\", \"lv\": 42, \"intimacy\": 150}, {\"pid\": 3, \"pname\": \"Zed\", \"lv\": 380}]}\n"
-        + "connect: MSGS2C_NRELATION_LIST {\"nType\": 2, \"data\": [{\"pid\": 1, \"pname\": \"Anna\", \"lv\": 85, \"intimacy\": 2500}, {\"pid\": 4, \"pname\": \"Cy\", \"lv\": 60}]}\n"
-        + "connect: MSGS2C_NRELATION_LIST {\"nType\": 3, \"data\": [{\"pid\": 5, \"pname\": \"Dee\", \"lv\": 77, \"junxian_id\": 3}]}\n"
-        + "connect: MSGS2C_NRELATION_LIST {\"nType\": 4, \"data\": [{\"pid\": 6, \"pname\": \"Eve\", \"lv\": 30}]}\n";
+        + "connect: MSGS2C_NRELATION_LIST {'nType': 1, 'data': [{'pid': 1, 'pname': 'Anna', 'lv': 85, 'junxian_id': 2, 'intimacy': 2500, 'online': true}, {'pid': 2, 'pname': 'Bo', 'lv': 42, 'intimacy': 150}, {'pid': 3, 'pname': 'Zed', 'lv': 380}]}\n"
+        + "connect: MSGS2C_NRELATION_LIST {'nType': 2, 'data': [{'pid': 1, 'pname': 'Anna', 'lv': 85, 'intimacy': 2500}, {'pid': 4, 'pname': 'Cy', 'lv': 60}]}\n"
+        + "connect: MSGS2C_NRELATION_LIST {'nType': 3, 'data': [{'pid': 5, 'pname': 'Dee', 'lv': 77, 'junxian_id': 3}]}\n"
+        + "connect: MSGS2C_NRELATION_LIST {'nType': 4, 'data': [{'pid': 6, 'pname': 'Eve', 'lv': 30}]}\n";
     const string Mails = Player
-        + "connect: MSGS2C_MAIL_LIST {\"data\": [{\"mailid\": 1, \"titlestrid\": 520101, \"sztitle\": \"Arena\", \"szsendtime\": \"05-01\", \"nState\": 1, \"accessory\": 1}, "
-        + "{\"mailid\": 2, \"sztitle\": \"Hi\", \"szsendtime\": \"05-02\", \"nState\": 2}, {\"mailid\": 3, \"sztitle\": \"C\"}, {\"mailid\": 4, \"sztitle\": \"D\"}, {\"mailid\": 5, \"sztitle\": \"E\"}]}\n";
+        + "connect: MSGS2C_MAIL_LIST {'data': [{'mailid': 1, 'titlestrid': 520101, 'sztitle': 'Arena', 'szsendtime': '05-01', 'nState': 1, 'accessory': 1}, "
+        + "{'mailid': 2, 'sztitle': 'Hi', 'szsendtime': '05-02', 'nState': 2}, {'mailid': 3, 'sztitle': 'C'}, {'mailid': 4, 'sztitle': 'D'}, {'mailid': 5, 'sztitle': 'E'}]}\n";
     const string Social = "UIRoot/UISocialNew/";
     const string Mail = "UIRoot/UIMail/MailPanel/";
 
     private static void Open(string script, UI_ID_NAME id)
     {
-        TestGame.Start(script);
+        Start(script.Replace('\'', '"'));
         UnitySingleton<UIManager>.Instance.Open(id);
-        TestGame.Run(0.2f);
+        Run(0.2f);
     }
 
     private static void OpenSocial()
     {
         Open(Lists, UI_ID_NAME.UISocialNew);
-        TestGame.RunUntil(delegate { return UnitySingleton<DataManager>.Instance.BlackList.Count > 0; });
+        RunUntil(delegate { return UnitySingleton<DataManager>.Instance.BlackList.Count > 0; });
     }
 
     private static UIChat1To1 Row(int i, int type, int index)
     {
         UISocialNew.SelectType = type;
-        UIChat1To1 row = TestGame.Find(Social + "Row" + i).GetComponent<UIChat1To1>();
+        UIChat1To1 row = Find(Social + "Row" + i).GetComponent<UIChat1To1>();
         row.SetData(index);
         return row;
     }
@@ -59,18 +60,18 @@ public class SocialMailTests
         Row(1, 1, 1);
         Row(2, 1, 2);
 
-        Assert.Equal("Anna·Viscount", TestGame.Text(Social + "Row0/go/labName"));
-        Assert.Equal("Online", TestGame.Text(Social + "Row0/go/lab1"));
-        Assert.Equal("Lv.85", TestGame.Text(Social + "Row0/go/labLevel"));
-        Assert.Equal(24, TestGame.Find(Social + "Row0/go/IntimacyStar").GetComponent<UISprite>().width);
-        Assert.True(TestGame.Shown(Social + "Row0/go/bg2"));
-        Assert.Equal("Offline", TestGame.Text(Social + "Row1/go/lab1"));
-        Assert.Equal(8, TestGame.Find(Social + "Row1/go/IntimacyStar").GetComponent<UISprite>().width);
-        Assert.False(TestGame.Shown(Social + "Row1/go/bg2"));
+        Assert.Equal("Anna·Viscount", Text(Social + "Row0/go/labName"));
+        Assert.Equal("Online", Text(Social + "Row0/go/lab1"));
+        Assert.Equal("Lv.85", Text(Social + "Row0/go/labLevel"));
+        Assert.Equal(24, Find(Social + "Row0/go/IntimacyStar").GetComponent<UISprite>().width);
+        Assert.True(Shown(Social + "Row0/go/bg2"));
+        Assert.Equal("Offline", Text(Social + "Row1/go/lab1"));
+        Assert.Equal(8, Find(Social + "Row1/go/IntimacyStar").GetComponent<UISprite>().width);
+        Assert.False(Shown(Social + "Row1/go/bg2"));
         // Over the supreme cap: the icon and the level over the cap.
-        Assert.Equal("10", TestGame.Text(Social + "Row2/go/labLevel"));
-        Assert.True(TestGame.Shown(Social + "Row2/go/IconLv"));
-        Assert.False(TestGame.Shown(Social + "Row0/go/IconLv"));
+        Assert.Equal("10", Text(Social + "Row2/go/labLevel"));
+        Assert.True(Shown(Social + "Row2/go/IconLv"));
+        Assert.False(Shown(Social + "Row0/go/IconLv"));
     }
 
     [Fact]
@@ -79,17 +80,17 @@ public class SocialMailTests
         OpenSocial();
         Row(0, 1, 0);
         Row(0, 2, 1);
-        Assert.Equal("Cy", TestGame.Text(Social + "Row0/go/labName"));
-        Assert.Equal("Not a friend", TestGame.Text(Social + "Row0/go/lab1"));
-        Assert.False(TestGame.Shown(Social + "Row0/go/IntimacyStar"));
+        Assert.Equal("Cy", Text(Social + "Row0/go/labName"));
+        Assert.Equal("Not a friend", Text(Social + "Row0/go/lab1"));
+        Assert.False(Shown(Social + "Row0/go/IntimacyStar"));
         // A friend on another tab: online state, no stars.
         Row(0, 2, 0);
-        Assert.Equal("Online", TestGame.Text(Social + "Row0/go/lab1"));
-        Assert.False(TestGame.Shown(Social + "Row0/go/IntimacyStar"));
+        Assert.Equal("Online", Text(Social + "Row0/go/lab1"));
+        Assert.False(Shown(Social + "Row0/go/IntimacyStar"));
         Row(0, 3, 0);
-        Assert.Equal("Dee·Count", TestGame.Text(Social + "Row0/go/labName"));
+        Assert.Equal("Dee·Count", Text(Social + "Row0/go/labName"));
         Row(0, 4, 0);
-        Assert.Equal("Eve", TestGame.Text(Social + "Row0/go/labName"));
+        Assert.Equal("Eve", Text(Social + "Row0/go/labName"));
     }
 
     [Fact]
@@ -100,37 +101,31 @@ public class SocialMailTests
         FriendInfo bo = UnitySingleton<DataManager>.Instance.FriendList[1];
         bo.pname = "Bob";
         bo.online = true;
-        TestGame.Find(Social + "Row0").GetComponent<UIChat1To1>().UpdateData();
-        Assert.Equal("Bob", TestGame.Text(Social + "Row0/go/labName"));
-        Assert.Equal("Online", TestGame.Text(Social + "Row0/go/lab1"));
+        Find(Social + "Row0").GetComponent<UIChat1To1>().UpdateData();
+        Assert.Equal("Bob", Text(Social + "Row0/go/labName"));
+        Assert.Equal("Online", Text(Social + "Row0/go/lab1"));
         Row(0, 1, 7);
-        Assert.Equal("Bob", TestGame.Text(Social + "Row0/go/labName"));
+        Assert.Equal("Bob", Text(Social + "Row0/go/labName"));
 
         Row(1, 1, -1);
-        Assert.False(TestGame.Shown(Social + "Row1"));
+        Assert.False(Shown(Social + "Row1"));
     }
 
     [Fact]
-    public void ContactPopupShowsNameLevelAndMarker()
+    public void ContactPopupShowsNameLevelAndOneMarker()
     {
         OpenSocial();
-        UIChatInfo popup = TestGame.Find(Social.TrimEnd('/')).transform.Find("ChatInfo").GetComponent<UIChatInfo>();
-        popup.Show(2, UnitySingleton<DataManager>.Instance.TempList[1].GetUIRoleInfo());
-
-        Assert.Equal("Cy", TestGame.Text(Social + "ChatInfo/pName"));
-        Assert.Equal("Lv.60", TestGame.Text(Social + "ChatInfo/pLevel"));
-        Assert.False(TestGame.Shown(Social + "ChatInfo/IconLv"));
+        UIChatInfo popup = Find(Social.TrimEnd('/')).transform.Find("ChatInfo").GetComponent<UIChatInfo>();
+        UIChatRoleInfo info = UnitySingleton<DataManager>.Instance.TempList[1].GetUIRoleInfo();
+        popup.Show(2, info);
+        Assert.Equal("Cy", Text(Social + "ChatInfo/pName"));
+        Assert.Equal("Lv.60", Text(Social + "ChatInfo/pLevel"));
+        Assert.False(Shown(Social + "ChatInfo/IconLv"));
         Assert.Equal("LXR", Markers(popup));
-    }
 
-    [Fact]
-    public void ContactPopupMarkersWhenReused()
-    {
-        OpenSocial();
-        UIChatInfo popup = TestGame.Find(Social.TrimEnd('/')).transform.Find("ChatInfo").GetComponent<UIChatInfo>();
-        UIChatRoleInfo info = UnitySingleton<DataManager>.Instance.FriendList[0].GetUIRoleInfo();
+        // Reused: one marker for types 1 to 4, none for another.
         string[] expected = { "", "HY", "LXR", "CR", "HMD", "" };
-        foreach (int type in new int[] { 1, 4, 2, 3, 0, 5 })
+        foreach (int type in new int[] { 1, 4, 3, 0, 5 })
         {
             popup.Show(type, info);
             Assert.Equal(expected[type], Markers(popup));
@@ -142,25 +137,25 @@ public class SocialMailTests
     {
         Open(Mails, UI_ID_NAME.UIMail);
         UIMailPanel.UpdatePage(-9);
-        TestGame.Run(0.1f);
+        Run(0.1f);
 
-        Assert.Equal("05-01", TestGame.Text(Mail + "Item0/go/lab1"));
-        Assert.Equal("Reward of the Arena", TestGame.Text(Mail + "Item0/go/labName"));
-        Assert.Equal("mail_close", TestGame.Find(Mail + "Item0/go/bg_state").GetComponent<UISprite>().spriteName);
-        Assert.True(TestGame.Find(Mail + "Item0/go/bg_fujian").GetComponent<UISprite>().enabled);
-        Assert.Equal("Hi", TestGame.Text(Mail + "Item1/go/labName"));
-        Assert.Equal("mail_open", TestGame.Find(Mail + "Item1/go/bg_state").GetComponent<UISprite>().spriteName);
-        Assert.False(TestGame.Find(Mail + "Item1/go/bg_fujian").GetComponent<UISprite>().enabled);
+        Assert.Equal("05-01", Text(Mail + "Item0/go/lab1"));
+        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
+        Assert.Equal("mail_close", Find(Mail + "Item0/go/bg_state").GetComponent<UISprite>().spriteName);
+        Assert.True(Find(Mail + "Item0/go/bg_fujian").GetComponent<UISprite>().enabled);
+        Assert.Equal("Hi", Text(Mail + "Item1/go/labName"));
+        Assert.Equal("mail_open", Find(Mail + "Item1/go/bg_state").GetComponent<UISprite>().spriteName);
+        Assert.False(Find(Mail + "Item1/go/bg_fujian").GetComponent<UISprite>().enabled);
 
         GameObject marker = new GameObject("ReadMark");
         marker.SetActive(false);
-        TestGame.Find(Mail + "Item0").GetComponent<UIMailItem>().SetRead(marker.transform);
-        Assert.Equal("mail_open", TestGame.Find(Mail + "Item0/go/bg_state").GetComponent<UISprite>().spriteName);
-        Assert.True(TestGame.Shown(Mail + "Item0/go/ReadMark"));
+        Find(Mail + "Item0").GetComponent<UIMailItem>().SetRead(marker.transform);
+        Assert.Equal("mail_open", Find(Mail + "Item0/go/bg_state").GetComponent<UISprite>().spriteName);
+        Assert.True(Shown(Mail + "Item0/go/ReadMark"));
 
-        Swipe(TestGame.Find(Mail + "Item2"), 15f);
-        Assert.Equal("E", TestGame.Text(Mail + "Item0/go/labName"));
-        Assert.False(TestGame.Shown(Mail + "Item1/go"));
+        Swipe(Find(Mail + "Item2"), 15f);
+        Assert.Equal("E", Text(Mail + "Item0/go/labName"));
+        Assert.False(Shown(Mail + "Item1/go"));
     }
 
     private static void Swipe(GameObject row, float y)
@@ -168,7 +163,7 @@ public class SocialMailTests
         row.SendMessage("OnDragStart");
         row.SendMessage("OnDrag", new Vector2(0, y));
         row.SendMessage("OnPress", false);
-        TestGame.Run(0.1f);
+        Run(0.1f);
     }
 
     [Fact]
@@ -176,16 +171,16 @@ public class SocialMailTests
     {
         Open(Mails, UI_ID_NAME.UIMail);
         UIMailPanel.UpdatePage(-9);
-        TestGame.Run(0.1f);
-        Swipe(TestGame.Find(Mail + "Item0"), 10f);
-        Assert.Equal("Reward of the Arena", TestGame.Text(Mail + "Item0/go/labName"));
-        Swipe(TestGame.Find(Mail + "Item0"), -15f);
-        Assert.Equal("Reward of the Arena", TestGame.Text(Mail + "Item0/go/labName"));
+        Run(0.1f);
+        Swipe(Find(Mail + "Item0"), 10f);
+        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
+        Swipe(Find(Mail + "Item0"), -15f);
+        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
         UIMailPanel.UpdatePage(5);
-        TestGame.Run(0.1f);
-        Assert.Equal("E", TestGame.Text(Mail + "Item0/go/labName"));
-        Swipe(TestGame.Find(Mail + "Item0"), -15f);
-        Assert.Equal("Reward of the Arena", TestGame.Text(Mail + "Item0/go/labName"));
+        Run(0.1f);
+        Assert.Equal("E", Text(Mail + "Item0/go/labName"));
+        Swipe(Find(Mail + "Item0"), -15f);
+        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
     }
 
     [Fact]

@@ -1,5 +1,3 @@
-using System.IO;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -18,30 +16,10 @@ public class StartTests
 
         Player main = UnitySingleton<PlayerManager>.Instance.MainPlayer;
         Assert.Equal("Hero", main.DisName);
-        Assert.Contains("recv MSGC2S_PLAYER_INFO {\"playerid\":" + GameSetting.Load().RoleID + "}", TestGame.Server.Received);
+        Assert.Equal(1, TestGame.Sent("MSGC2S_PLAYER_INFO {\"playerid\":" + GameSetting.Load().RoleID + "}"));
 
         UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIMail);
         TestGame.Run(0.1f);
         Assert.True(UnitySingleton<UIManager>.Instance.HasThisUI(UI_ID_NAME.UIMail));
-    }
-
-    [Fact]
-    public void AnotherPlayersReplyFillsCheckPlayer()
-    {
-        TestGame.Start(Script);
-        UIOtherInfo.CheckInfo(777);
-        TestGame.RunUntil(delegate { return UnitySingleton<PlayerManager>.Instance.CheckPlayer != null; });
-
-        Assert.Equal(777u, UnitySingleton<PlayerManager>.Instance.CheckPlayer.ID);
-        Assert.Equal((uint)GameSetting.Load().RoleID, UnitySingleton<PlayerManager>.Instance.MainPlayer.ID);
-    }
-
-    [Fact]
-    public void AWindowWithoutAViewIsNotOpened()
-    {
-        TestGame.Start(Script);
-        UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIRank);
-        TestGame.Run(0.1f);
-        Assert.Null(UnitySingleton<UIManager>.Instance.GetUIByID(UI_ID_NAME.UIRank));
     }
 }

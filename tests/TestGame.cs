@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Threading;
+using ProtoBuf;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +11,12 @@ using UnityEngine;
 public static class TestGame
 {
     public static GameServerStub Server;
+
+    // No message class of the game has this name: the server logs it and does not answer.
+    [ProtoContract]
+    private class Probe
+    {
+    }
 
     public static void Start(string script)
     {
@@ -34,32 +43,89 @@ public static class TestGame
         }
     }
 
+    /// <summary>
+    /// Runs the loop until done. Replies take real time, so it gives up only when maxSeconds have
+    /// passed both in game time and in real time.
+    /// </summary>
     public static void RunUntil(Func<bool> done, float maxSeconds = 5f)
     {
-        for (float t = 0; t < maxSeconds && !done(); t += 0.02f)
+        Stopwatch clock = Stopwatch.StartNew();
+        float end = Time.time + maxSeconds;
+        while (!done())
         {
+            if (Time.time >= end && clock.Elapsed.TotalSeconds >= maxSeconds)
+            {
+                throw new TimeoutException("the game did not get there in " + maxSeconds + " s");
+            }
             Run(0.02f);
-        }
-        if (!done())
-        {
-            throw new TimeoutException("the game did not get there in " + maxSeconds + " s");
         }
         Run(0.1f);
         Settle();
     }
 
     /// <summary>
-    /// Waits until the server has read what the game sent.
+    /// Waits until the server has read all that the game sent: it reads in order, so a probe sent
+    /// last is read last.
     /// </summary>
     private static void Settle()
     {
-        int count;
-        do
+        UnitySingleton<NetManager>.Instance.SendMsg(new Probe());
+        Stopwatch clock = Stopwatch.StartNew();
+        while (true)
         {
-            count = Server.Received.Count;
-            Thread.Sleep(10);
+            lock (Server.Received)
+            {
+                if (Server.Received.Remove("recv Probe (unknown message)"))
+                {
+                    return;
+                }
+            }
+            if (clock.Elapsed.TotalSeconds > 5)
+            {
+                throw new TimeoutException("the server did not read what the game sent");
+            }
+            Thread.Sleep(1);
         }
-        while (count != Server.Received.Count);
+    }
+
+    /// <summary>
+    /// Hands a message to the game's dispatch as the network does, and runs a few frames.
+    /// </summary>
+    public static void Receive(object msg)
+    {
+        UnitySingleton<NetManager>.Instance.Dispatch(msg, msg.GetType().Name);
+        Run(0.1f);
+    }
+
+    /// <summary>
+    /// How many requests the server has read of that name, or that are exactly "NAME {json}".
+    /// </summary>
+    public static int Sent(string request)
+    {
+        Settle();
+        lock (Server.Received)
+        {
+            return Server.Received.FindAll(delegate(string l) { return l == "recv " + request || l.StartsWith("recv " + request + " "); }).Count;
+        }
+    }
+
+    /// <summary>
+    /// What the game logs while act runs (a window that has no view logs its opening).
+    /// </summary>
+    public static string Log(Action act)
+    {
+        TextWriter old = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            act();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return log.ToString();
     }
 
     public static void Click(string path)

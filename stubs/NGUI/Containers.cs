@@ -8,19 +8,12 @@ public class UIPanel : UIRect
 }
 
 /// <summary>
-/// Sits beside a UIPanel. Scrolling moves the panel and its clip the opposite ways, as NGUI does,
-/// and lets the UIWrapContent beneath re-lay its pooled items.
+/// Sits beside a UIPanel and scrolls vertically. Scrolling moves the panel and its clip the opposite
+/// ways, as NGUI does, and lets the UIWrapContent beneath re-lay its pooled items.
 /// </summary>
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement
-    {
-        Horizontal,
-        Vertical,
-    }
-
-    public Movement movement = Movement.Vertical;
-    // How far the content has been scrolled from its start (down or right).
+    // How far the content has been scrolled down from its start.
     internal float offset;
 
     public void ResetPosition()
@@ -33,16 +26,8 @@ public class UIScrollView : MonoBehaviour
         UIPanel panel = GetComponent<UIPanel>();
         Vector3 p = panel.transform.localPosition;
         Vector2 clip = panel.clipOffset;
-        if (movement == Movement.Vertical)
-        {
-            p.y += delta;
-            clip.y -= delta;
-        }
-        else
-        {
-            p.x -= delta;
-            clip.x += delta;
-        }
+        p.y += delta;
+        clip.y -= delta;
         panel.transform.localPosition = p;
         panel.clipOffset = clip;
         offset += delta;
@@ -58,8 +43,8 @@ public class SpringPanel : MonoBehaviour
 }
 
 /// <summary>
-/// Reuses its children as the rows of a long list. Row k from the top sits at k * itemSize (down for
-/// a vertical scroll view, where its real index is -k; right for a horizontal one, index k).
+/// Reuses its children as the rows of a long list. Row k from the top sits k * itemSize down, and its
+/// real index is -k, as in NGUI's vertical lists.
 /// </summary>
 public class UIWrapContent : MonoBehaviour
 {
@@ -70,12 +55,12 @@ public class UIWrapContent : MonoBehaviour
     public int maxIndex = 0;
     public OnInitializeItem onInitializeItem;
 
-    protected virtual void Start()
+    void Start()
     {
         SortBasedOnScrollMovement();
     }
 
-    public virtual void SortBasedOnScrollMovement()
+    public void SortBasedOnScrollMovement()
     {
         WrapContent();
     }
@@ -84,7 +69,7 @@ public class UIWrapContent : MonoBehaviour
     /// Gives each child the row it shows at the scroll view's offset and calls onInitializeItem for
     /// it; when minIndex &lt; maxIndex, children whose row is outside [minIndex, maxIndex] are hidden.
     /// </summary>
-    public virtual void WrapContent()
+    public void WrapContent()
     {
         UIScrollView scroll = null;
         for (Transform t = transform; t != null && scroll == null; t = t.parent)
@@ -95,7 +80,6 @@ public class UIWrapContent : MonoBehaviour
         {
             return;
         }
-        bool vertical = scroll.movement == UIScrollView.Movement.Vertical;
         int n = transform.childCount;
         int first = (int)Math.Floor(scroll.offset / itemSize);
         for (int k = first; k < first + n; k++)
@@ -103,8 +87,8 @@ public class UIWrapContent : MonoBehaviour
             int wrapIndex = (k % n + n) % n;
             Transform child = transform.GetChild(wrapIndex);
             Vector3 p = child.localPosition;
-            child.localPosition = vertical ? new Vector3(p.x, -k * itemSize, p.z) : new Vector3(k * itemSize, p.y, p.z);
-            int realIndex = vertical ? -k : k;
+            child.localPosition = new Vector3(p.x, -k * itemSize, p.z);
+            int realIndex = -k;
             bool inRange = minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex);
             if (minIndex < maxIndex)
             {
@@ -123,8 +107,7 @@ public class UIWidgetContainer : MonoBehaviour
 }
 
 /// <summary>
-/// Lays its active children out in cells, row by row (Horizontal) or column by column (Vertical),
-/// maxPerLine to a line (0: one line).
+/// Lays its active children out in one row (Horizontal) or one column (Vertical).
 /// </summary>
 public class UIGrid : UIWidgetContainer
 {
@@ -135,17 +118,16 @@ public class UIGrid : UIWidgetContainer
     }
 
     public Arrangement arrangement = Arrangement.Horizontal;
-    public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
     public bool repositionNow = false;
 
-    protected virtual void Start()
+    void Start()
     {
         Reposition();
     }
 
-    protected virtual void Update()
+    void Update()
     {
         if (repositionNow)
         {
@@ -157,18 +139,16 @@ public class UIGrid : UIWidgetContainer
     public void Reposition()
     {
         int i = 0;
-        foreach (Transform child in transform.children.ToArray())
+        foreach (Transform child in transform.children)
         {
             if (!child.gameObject.activeSelf)
             {
                 continue;
             }
-            int along = maxPerLine > 0 ? i % maxPerLine : i;
-            int line = maxPerLine > 0 ? i / maxPerLine : 0;
             float z = child.localPosition.z;
             child.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(along * cellWidth, -line * cellHeight, z)
-                : new Vector3(line * cellWidth, -along * cellHeight, z);
+                ? new Vector3(i * cellWidth, 0f, z)
+                : new Vector3(0f, -i * cellHeight, z);
             i++;
         }
     }

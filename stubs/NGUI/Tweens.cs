@@ -1,4 +1,4 @@
-// Stand-in for NGUI's tweens (NGUI): while enabled they move their transform from `from` to `to` over `duration`, then stop.
+// Stand-in for NGUI's tweens (NGUI): while enabled, TweenRotation and TweenScale move their transform from `from` to `to` over `duration`, then stop.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -13,12 +13,7 @@ public abstract class UITweener : MonoBehaviour
         OnUpdate(0f);
     }
 
-    public void PlayForward()
-    {
-        enabled = true;
-    }
-
-    protected virtual void Update()
+    void Update()
     {
         elapsed += Time.deltaTime;
         float factor = duration > 0f && elapsed < duration ? elapsed / duration : 1f;
@@ -37,14 +32,13 @@ public abstract class UITweener : MonoBehaviour
     }
 }
 
+/// <summary>
+/// The HUD holds one but never plays it, so it has nothing to move.
+/// </summary>
 public class TweenPosition : UITweener
 {
-    public Vector3 from;
-    public Vector3 to;
-
     protected override void OnUpdate(float factor)
     {
-        transform.localPosition = Lerp(from, to, factor);
     }
 }
 

@@ -21,12 +21,8 @@ public class UIButton : MonoBehaviour
         }
         for (Transform t = transform; t != null; t = t.parent)
         {
-            foreach (Component c in t.gameObject.components.ToArray())
+            foreach (Component c in t.gameObject.components)
             {
-                if (!(c is MonoBehaviour))
-                {
-                    continue;
-                }
                 MethodInfo m = GameLoop.FindMethod(c.GetType(), method, 1);
                 if (m != null)
                 {

@@ -7,9 +7,6 @@ public static class NGUIText
     {
         Automatic,
         Left,
-        Center,
-        Right,
-        Justified,
     }
 }
 
@@ -20,7 +17,6 @@ public class UIRect : MonoBehaviour
 public class UIWidget : UIRect
 {
     public int width = 100;
-    public int height = 100;
 
     /// <summary>
     /// Snaps the position to whole pixels and the scale to 1 (keeping its sign), as NGUI's UIWidget does.
@@ -38,7 +34,6 @@ public class UILabel : UIWidget
 {
     public string text = "";
     public int fontSize = 20;
-    public Color color = new Color(1f, 1f, 1f, 1f);
 
     /// <summary>
     /// The size the text takes on screen: each character half the font size wide, one line high.
@@ -55,8 +50,6 @@ public class UIBasicSprite : UIWidget
     {
         Nothing,
         Horizontally,
-        Vertically,
-        Both,
     }
 
     public Flip flip = Flip.Nothing;

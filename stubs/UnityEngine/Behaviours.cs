@@ -31,30 +31,10 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        internal bool m_Enabled = true;
+        /// <summary>Only enabled behaviours get Start, Update and FixedUpdate.</summary>
+        public bool enabled = true;
         internal bool awoken;
         internal bool started;
-
-        /// <summary>
-        /// Only enabled behaviours get Start, Update and FixedUpdate; switching calls OnEnable/OnDisable
-        /// while the object is active.
-        /// </summary>
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set
-            {
-                if (m_Enabled == value)
-                {
-                    return;
-                }
-                m_Enabled = value;
-                if (m_GameObject != null && m_GameObject.activeState)
-                {
-                    GameLoop.Call(this, value ? "OnEnable" : "OnDisable");
-                }
-            }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -101,11 +81,9 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
+        // Effects are not drawn.
         public void Play()
         {
-            isPlaying = true;
         }
     }
 

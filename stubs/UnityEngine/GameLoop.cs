@@ -1,6 +1,5 @@
 // Stand-in for the Unity player loop (Unity engine): Awake/OnEnable/OnDisable, Start, FixedUpdate, Update, coroutines, destroys.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
@@ -13,7 +12,7 @@ namespace UnityEngine
     public static class GameLoop
     {
         /// <summary>The root GameObjects of the scene.</summary>
-        public static readonly List<GameObject> Roots = new List<GameObject>();
+        internal static List<GameObject> Roots = new List<GameObject>();
         internal static List<Object> pendingDestroy = new List<Object>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         private static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
@@ -98,7 +97,7 @@ namespace UnityEngine
 
         private static bool Live(Behaviour b)
         {
-            return !b.destroyed && b.m_Enabled && b.m_GameObject.activeState;
+            return !b.destroyed && b.enabled && b.m_GameObject.activeState;
         }
 
         private static List<MonoBehaviour> Behaviours()
@@ -120,7 +119,7 @@ namespace UnityEngine
             foreach (Component c in go.components)
             {
                 MonoBehaviour b = c as MonoBehaviour;
-                if (b != null && b.m_Enabled)
+                if (b != null && b.enabled)
                 {
                     list.Add(b);
                 }
@@ -176,7 +175,7 @@ namespace UnityEngine
                 b.awoken = true;
                 Call(b, "Awake");
             }
-            if (b.m_Enabled && b.m_GameObject.activeState)
+            if (b.enabled && b.m_GameObject.activeState)
             {
                 Call(b, "OnEnable");
             }
@@ -184,7 +183,7 @@ namespace UnityEngine
 
         private static void Deactivate(Behaviour b)
         {
-            if (b.m_Enabled && b.awoken)
+            if (b.enabled && b.awoken)
             {
                 Call(b, "OnDisable");
             }
@@ -260,7 +259,6 @@ namespace UnityEngine
 
         /// <summary>
         /// Calls a parameterless message method; an exception is logged and the loop goes on, as in Unity.
-        /// An IEnumerator result (e.g. IEnumerator Start) runs as a coroutine.
         /// </summary>
         internal static void Call(Component c, string message)
         {
@@ -271,11 +269,7 @@ namespace UnityEngine
             }
             try
             {
-                IEnumerator routine = m.Invoke(c, null) as IEnumerator;
-                if (routine != null)
-                {
-                    ((MonoBehaviour)c).StartCoroutine(routine);
-                }
+                m.Invoke(c, null);
             }
             catch (TargetInvocationException e)
             {

@@ -79,21 +79,16 @@ namespace UnityEngine
             return c;
         }
 
-        public Component GetComponent(Type type)
+        public T GetComponent<T>()
         {
             foreach (Component c in components)
             {
-                if (type.IsInstanceOfType(c))
+                if (c is T)
                 {
-                    return c;
+                    return (T)(object)c;
                 }
             }
-            return null;
-        }
-
-        public T GetComponent<T>()
-        {
-            return (T)(object)GetComponent(typeof(T));
+            return default(T);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -152,47 +147,21 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Finds an active object by name or by a '/' path whose first name may be at any depth;
-        /// a leading '/' starts from the scene roots.
+        /// Finds an active object by its '/' path from a scene root.
         /// </summary>
         public static GameObject Find(string path)
         {
-            bool rooted = path.StartsWith("/");
-            string[] parts = path.TrimStart('/').Split(new char[] { '/' }, 2);
-            foreach (GameObject root in GameLoop.Roots.ToArray())
+            string[] parts = path.Split(new char[] { '/' }, 2);
+            foreach (GameObject root in GameLoop.Roots)
             {
-                GameObject go = Find(root, parts, rooted);
-                if (go != null)
+                if (root.name != parts[0] || !root.activeSelf)
                 {
-                    return go;
+                    continue;
                 }
-            }
-            return null;
-        }
-
-        private static GameObject Find(GameObject go, string[] parts, bool rooted)
-        {
-            if (!go.activeInHierarchy)
-            {
-                return null;
-            }
-            if (go.name == parts[0])
-            {
-                Transform t = parts.Length == 1 ? go.transform : go.transform.Find(parts[1]);
+                Transform t = parts.Length == 1 ? root.transform : root.transform.Find(parts[1]);
                 if (t != null && t.gameObject.activeInHierarchy)
                 {
                     return t.gameObject;
-                }
-            }
-            if (!rooted)
-            {
-                foreach (Transform child in go.transform.children)
-                {
-                    GameObject found = Find(child.gameObject, parts, false);
-                    if (found != null)
-                    {
-                        return found;
-                    }
                 }
             }
             return null;

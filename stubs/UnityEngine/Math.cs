@@ -1,4 +1,4 @@
-// Stand-in for Unity's Vector2, Vector3, Quaternion, Color and Mathf (Unity engine).
+// Stand-in for Unity's Vector2, Vector3, Quaternion and Mathf (Unity engine).
 using System;
 
 namespace UnityEngine
@@ -100,22 +100,6 @@ namespace UnityEngine
                 (float)(cx * sy * cz - sx * cy * sz),
                 (float)(cx * cy * sz - sx * sy * cz),
                 (float)(cx * cy * cz + sx * sy * sz));
-        }
-    }
-
-    public struct Color
-    {
-        public float r;
-        public float g;
-        public float b;
-        public float a;
-
-        public Color(float r, float g, float b, float a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
         }
     }
 

@@ -11,7 +11,7 @@ namespace UnityEngine
         /// <summary>The frame's length; inside FixedUpdate the fixed step.</summary>
         public static float deltaTime { get; internal set; }
 
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get { return 0.02f; } }
     }
 
     public static class Debug

@@ -16,18 +16,16 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Copies the whole hierarchy into the scene as a new root at the original's position.
+        /// Copies a GameObject's whole hierarchy into the scene as a new root at the original's position.
         /// </summary>
         public static Object Instantiate(Object original)
         {
-            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            Component component = original as Component;
-            GameObject src = component != null ? component.gameObject : (GameObject)original;
-            GameObject copy = Copy(src, map);
+            GameObject src = (GameObject)original;
+            GameObject copy = Copy(src, new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance));
             copy.name = src.name + "(Clone)";
             copy.transform.localPosition = src.transform.position;
             copy.EnterScene();
-            return map[original];
+            return copy;
         }
 
         public static void Destroy(Object obj)
@@ -124,11 +122,6 @@ namespace UnityEngine
                     value = mapped;
                 }
                 f.SetValue(dst, value);
-            }
-            Behaviour behaviour = src as Behaviour;
-            if (behaviour != null)
-            {
-                ((Behaviour)dst).m_Enabled = behaviour.m_Enabled;
             }
         }
     }

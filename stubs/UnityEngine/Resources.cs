@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     /// <summary>
     /// A view file is a GameObject element holding components (elements named after their class,
-    /// attributes setting public fields/properties) and child GameObject elements (name, active,
+    /// attributes setting public fields) and child GameObject elements (name, active,
     /// x/y/z local position, prefab = another view copied in). The loaded view is a prefab: it is
     /// not in the scene and is never updated; Object.Instantiate puts a copy in the scene.
     /// </summary>
@@ -34,11 +34,6 @@ namespace UnityEngine
                 cache[path] = go;
             }
             return go;
-        }
-
-        public static T Load<T>(string path) where T : Object
-        {
-            return Load(path) as T;
         }
 
         private static GameObject Build(XmlElement e, Transform parent, string path)
@@ -116,19 +111,11 @@ namespace UnityEngine
             foreach (XmlAttribute a in e.Attributes)
             {
                 FieldInfo f = type.GetField(a.Name, BindingFlags.Public | BindingFlags.Instance);
-                PropertyInfo p = type.GetProperty(a.Name, BindingFlags.Public | BindingFlags.Instance);
-                if (f != null)
+                if (f == null)
                 {
-                    f.SetValue(c, GameLoop.ToType(a.Value, f.FieldType));
+                    throw new MissingMemberException("view " + path + ": " + e.Name + " has no public field " + a.Name);
                 }
-                else if (p != null)
-                {
-                    p.SetValue(c, GameLoop.ToType(a.Value, p.PropertyType));
-                }
-                else
-                {
-                    throw new MissingMemberException("view " + path + ": " + e.Name + " has no public " + a.Name);
-                }
+                f.SetValue(c, GameLoop.ToType(a.Value, f.FieldType));
             }
         }
     }

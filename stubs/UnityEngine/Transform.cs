@@ -24,26 +24,24 @@ namespace UnityEngine
             set { localPosition = m_Parent == null ? value : value - m_Parent.position; }
         }
 
+        /// <summary>
+        /// Setting it moves this object under another one (null: to the scene roots), keeping its world position.
+        /// </summary>
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value); }
+            set
+            {
+                Vector3 world = position;
+                Attach(value);
+                position = world;
+                GameLoop.Refresh(gameObject);
+            }
         }
 
         public int childCount
         {
             get { return children.Count; }
-        }
-
-        /// <summary>
-        /// Moves this object under another one (null: to the scene roots), keeping its world position.
-        /// </summary>
-        public void SetParent(Transform p)
-        {
-            Vector3 world = position;
-            Attach(p);
-            position = world;
-            GameLoop.Refresh(gameObject);
         }
 
         internal void Attach(Transform p)
