@@ -17,6 +17,7 @@ internal static class Program
             Run(0.02f);
             Thread.Sleep(20);
         }
+        Run(1f);
         string line;
         while ((line = Console.ReadLine()) != null)
         {
