@@ -69,6 +69,7 @@ public class QuizTests
     public void OpenNeedsConfigShowsGoldAndWaitingAndRedrawsOnReopen()
     {
         // A copy of the data without the quiz config table.
+        UseFreePort();
         string real = Application.dataPath;
         string dir = Directory.CreateTempSubdirectory().FullName;
         Directory.CreateDirectory(Path.Combine(dir, "Config"));

@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using ProtoBuf;
 using UnityEngine;
@@ -25,10 +28,40 @@ public static class TestGame
             Server.Stop();
         }
         GameLoop.Reset();
+        UseFreePort();
         Server = new GameServerStub(script);
         Server.Start(GameSetting.Load().ServerPort);
         new GameObject("App").AddComponent<App>();
         RunUntil(delegate { return UnitySingleton<PlayerManager>.Instance.MainPlayer != null; });
+    }
+
+    /// <summary>
+    /// Points the game at a copy of Config/ whose Setting.xml names a free port, so the tests run
+    /// beside a server that holds the configured one.
+    /// </summary>
+    public static void UseFreePort()
+    {
+        if (Application.dataPath != AppContext.BaseDirectory)
+        {
+            return;
+        }
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        string dir = Directory.CreateTempSubdirectory("game-tests-").FullName;
+        Directory.CreateDirectory(Path.Combine(dir, "Config"));
+        foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Config")))
+        {
+            string text = File.ReadAllText(file);
+            if (Path.GetFileName(file) == "Setting.xml")
+            {
+                text = Regex.Replace(text, "ServerPort=\"\\d+\"", "ServerPort=\"" + port + "\"");
+            }
+            File.WriteAllText(Path.Combine(dir, "Config", Path.GetFileName(file)), text);
+        }
+        Directory.CreateSymbolicLink(Path.Combine(dir, "Resources"), Path.Combine(AppContext.BaseDirectory, "Resources"));
+        Application.dataPath = dir;
     }
 
     /// <summary>
