@@ -79,54 +79,98 @@ public class DataManager : UnitySingleton<DataManager>
     public void LoadConfig()
     {
         foreach (StringInfo row in LoadTable<StringInfo>())
+        {
             stringDict[row.id] = row;
+        }
         foreach (FunctionOpenInfo row in LoadTable<FunctionOpenInfo>())
+        {
             functionOpenDict[row.ID] = row;
+        }
         foreach (AcCopyInfo row in LoadTable<AcCopyInfo>())
+        {
             acCopyDict[row.MapID] = row;
+        }
         foreach (BloodBtnScriptInfo row in LoadTable<BloodBtnScriptInfo>())
+        {
             bloodBtnDict[row.Index] = row;
+        }
         foreach (CharmValueDataInfo row in LoadTable<CharmValueDataInfo>())
+        {
             charmValueDict[row.ID] = row;
+        }
         foreach (ElderInfo row in LoadTable<ElderInfo>())
+        {
             elderDict[row.EID] = row;
+        }
         foreach (GameBasePropertyInfo row in LoadTable<GameBasePropertyInfo>())
+        {
             gameBaseProDict[row.ID] = row;
+        }
         foreach (AddtionInfo row in LoadTable<AddtionInfo>())
+        {
             addtionDict[row.Type] = row;
+        }
         foreach (KnightInfo row in LoadTable<KnightInfo>())
+        {
             knightDict[row.KnightID] = row;
+        }
         foreach (OccstageupStageInfo row in LoadTable<OccstageupStageInfo>())
         {
             awakeStageDict[row.Stage] = row;
             maxAwakeStage = Math.Max(maxAwakeStage, row.Stage);
         }
         foreach (RoleTitleInfo row in LoadTable<RoleTitleInfo>())
+        {
             roleTitleDict[row.ID] = row;
+        }
         foreach (KFSeasonList row in LoadTable<KFSeasonList>())
+        {
             seasonDict[row.SeasonID] = row;
+        }
         foreach (KFQY_Active_Config row in LoadTable<KFQY_Active_Config>())
+        {
             kfqyConfigDict[row.id] = row;
+        }
         foreach (OnePetInfo row in LoadTable<OnePetInfo>())
+        {
             petDict[row.Index] = row;
+        }
         foreach (PetTalentInfo row in LoadTable<PetTalentInfo>())
+        {
             petTalentDict[row.ID] = row;
+        }
         foreach (PetGood row in LoadTable<PetGood>())
+        {
             petGoodDict[row.Index] = row;
+        }
         foreach (SkillInfo row in LoadTable<SkillInfo>())
+        {
             skillDict[row.ID] = row;
+        }
         foreach (ModelInfo row in LoadTable<ModelInfo>())
+        {
             modelDict[row.ID] = row;
+        }
         foreach (GoodsInfo row in LoadTable<GoodsInfo>())
+        {
             goodsDict[row.Index] = row;
+        }
         foreach (CurrencyInfo row in LoadTable<CurrencyInfo>())
+        {
             currencyDict[row.Type] = row;
+        }
         foreach (OccupationInfo row in LoadTable<OccupationInfo>())
+        {
             occupationDict[row.ID] = row;
+        }
         foreach (MapInfo row in LoadTable<MapInfo>())
+        {
             mapDict[row.ID] = row;
+        }
         foreach (KFGHZFightTimeInfo row in LoadTable<KFGHZFightTimeInfo>())
+        {
             fightTimeDict[row.ID] = row;
+        }
 
         intimacyList = LoadTable<IntimacyInfo>();
         intimacyList.Sort(delegate(IntimacyInfo a, IntimacyInfo b) { return a.minPoint.CompareTo(b.minPoint); });

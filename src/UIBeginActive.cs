@@ -1,8 +1,8 @@
 namespace GameEvent
 {
     /// <summary>
-    /// Opening-event window. The network handler sets whether the event runs and whether a reward
-    /// waits; the HUD reads both.
+    /// Opening-event window. The rest of the game sets whether the event runs and whether a
+    /// reward waits (the host's `set` stands in for it); the HUD reads both.
     /// </summary>
     public class UIBeginActive : UIWindow
     {

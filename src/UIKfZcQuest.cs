@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Cross-server arena quest window. The network handler stores each quest's state by quest id
-/// (0 running, 1 reward ready, 2 claimed); the red dot shows while a reward is ready.
+/// Cross-server arena quest window. The rest of the game stores each quest's state by quest id
+/// (the host's `set` stands in for it; 0 running, 1 reward ready, 2 claimed); the red dot shows while a reward is ready.
 /// </summary>
 public class UIKfZcQuest : UIWindow
 {

@@ -8,7 +8,7 @@ public class UIKnight : MonoBehaviour
 {
     public static bool HaveRedTip = false;
     /// <summary>
-    /// The knight-rank reward is waiting; the network handler sets it.
+    /// The knight-rank reward is waiting; set by the rest of the game (the host's `set` stands in for it).
     /// </summary>
     public static bool bCanGetReward = false;
 

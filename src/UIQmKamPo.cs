@@ -1,7 +1,7 @@
 namespace GameEvent
 {
     /// <summary>
-    /// Lucky-dial window; HaveThisActive above 0 means the event runs (set by the network handler).
+    /// Lucky-dial window; HaveThisActive above 0 means the event runs (set by the rest of the game (the host's `set` stands in for it)).
     /// </summary>
     public class UIQmKamPo : UIWindow
     {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Mount window. sub_type_id is the page to open next; HaveRedTip is set by the network handler.
+/// Mount window. sub_type_id is the page to open next; HaveRedTip is set by the rest of the game (the host's `set` stands in for it).
 /// </summary>
 public class UIRideSystem : UIWindow
 {

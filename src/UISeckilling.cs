@@ -1,8 +1,8 @@
 namespace GameEvent
 {
     /// <summary>
-    /// Flash-sale window. The network handler stores when the sale ends; CheckHaveActive compares it
-    /// with the server clock.
+    /// Flash-sale window. The rest of the game stores when the sale ends (the host's `set` stands
+    /// in for it); CheckHaveActive compares it with the server clock.
     /// </summary>
     public class UISeckilling : UIWindow
     {

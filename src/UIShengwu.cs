@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Holy-relic window (UI_ID_NAME.UIShengWu). The network handler lists the relics that can be
-/// raised.
+/// Holy-relic window (UI_ID_NAME.UIShengWu). The rest of the game lists the relics that can be
+/// raised (the host's `set` stands in for it).
 /// </summary>
 public class UIShengwu : UIWindow
 {

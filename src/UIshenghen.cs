@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Holy-mark window (UI_ID_NAME.UIShenghen). The network handler lists the marks that can be
-/// raised; SetAllCheckRed turns that into the red dot.
+/// Holy-mark window (UI_ID_NAME.UIShenghen). The rest of the game lists the marks that can be
+/// raised (the host's `set` stands in for it); SetAllCheckRed turns that into the red dot.
 /// </summary>
 public class UIshenghen : UIWindow
 {
