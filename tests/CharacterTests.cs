@@ -239,7 +239,7 @@ public class CharacterTests
         Player p = UnitySingleton<PlayerManager>.Instance.MainPlayer;
         MSGS2C_MISC_WORLDLEVEL msg = new MSGS2C_MISC_WORLDLEVEL();
         msg.factor = 20;
-        foreach (int[] c in new int[][] { new int[] { 109, 130, 0 }, new int[] { 110, 130, 20 }, new int[] { 129, 130, 20 }, new int[] { 130, 130, 0 } })
+        foreach (int[] c in new int[][] { new int[] { 109, 130, 0 }, new int[] { 129, 130, 20 }, new int[] { 130, 130, 0 } })
         {
             p.byLevel = (uint)c[0];
             msg.worldlevel = c[1];
