@@ -74,6 +74,16 @@ public class Item_JLGlory : MonoBehaviour
         objGot.SetActive(state == 2);
     }
 
+    /// <summary>
+    /// Only sends the claim; the row turns to claimed once the reply reaches AddHonourList.
+    /// </summary>
+    public void GetReward()
+    {
+        MSGC2S_MSERVERARENA_GETHONORREWARD msg = new MSGC2S_MSERVERARENA_GETHONORREWARD();
+        msg.honortargetid = target.ID;
+        UnitySingleton<NetManager>.Instance.SendMsg(msg);
+    }
+
     public void Hide()
     {
         gameObject.SetActive(false);

@@ -692,6 +692,13 @@ public class MSGS2C_MSERVERARENA_HONORREWARD_LIST
 }
 
 [ProtoContract]
+public class MSGC2S_MSERVERARENA_GETHONORREWARD
+{
+    [ProtoMember(1)]
+    public int honortargetid;
+}
+
+[ProtoContract]
 public class MSGS2C_MSERVERARENA_GETHONORREWARD
 {
     [ProtoMember(1)]

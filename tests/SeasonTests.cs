@@ -262,12 +262,13 @@ public class SeasonTests
     [Fact]
     public void HonourGoalStateFollowsHonourAndClaims()
     {
-        Start(2026, 12);
+        Start(2026, 12, "MSGC2S_MSERVERARENA_GETHONORREWARD: MSGS2C_MSERVERARENA_GETHONORREWARD {'honortargetid': $req.honortargetid}\n");
         Click(Tab + "JL");
         Assert.True(Shown(JL + "1/Btn_Get"));
         Assert.True(Shown(JL + "4/Sprite_NotReach"));
-        Receive(new MSGS2C_MSERVERARENA_GETHONORREWARD { honortargetid = 401 });
-        Assert.True(Shown(JL + "1/Sprite_Got"));
+        Click(JL + "1/Btn_Get");
+        RunUntil(delegate { return Shown(JL + "1/Sprite_Got"); });
+        Assert.Equal(1, Sent("MSGC2S_MSERVERARENA_GETHONORREWARD {\"honortargetid\":401}"));
         Receive(new MSGS2C_MSERVERARENA_HONORSCORE { score = 1200, honor = 900 });
         Reshow("JL");
         AssertHonours("300", "500", "800", "1200", "2000", "100");
