@@ -9,6 +9,7 @@ namespace Cross
     public class Item_CharmValue : MonoBehaviour
     {
         private int goodsID;
+        private int type;
         private UISprite sprIcon;
         private UILabel labNum;
         private GameObject objCheck;
@@ -32,6 +33,7 @@ namespace Cross
         {
             Init();
             goodsID = goods.GoodsID;
+            this.type = type;
             Goods info = UnitySingleton<GoodsManager>.Instance.GetGoods(goodsID);
             sprIcon.spriteName = info == null ? string.Empty : info.iconName;
             labNum.text = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum(goodsID).ToString();
@@ -42,6 +44,23 @@ namespace Cross
         {
             Init();
             objCheck.SetActive(goodsId != 0 && goodsId == goodsID);
+        }
+
+        /// <summary>
+        /// Selects this slot's goods for its side; the window re-marks that side's slots.
+        /// </summary>
+        public void OnClick()
+        {
+            if (type == 1)
+            {
+                UICharmValue.NowBadUpGoodsID = goodsID;
+                UICharmValue.bBadChick = true;
+            }
+            else
+            {
+                UICharmValue.NowGoodUpGoodsID = goodsID;
+                UICharmValue.bGoodChick = true;
+            }
         }
     }
 }

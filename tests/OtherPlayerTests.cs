@@ -167,12 +167,16 @@ public class OtherPlayerTests
     [Fact]
     public void CharmGoodsCheckPerSide()
     {
-        OpenCharm(Flowers);
+        OpenCharm("[{'index': 710201, 'count': 1}, {'index': 710202, 'count': 3}]");
         Click(Charm + "Btn_bad");
         Assert.Equal("You have no Rotten Egg", Text("UIRoot/UITip/Label_Text"));
 
+        Click(Charm + "Good/Props/Goods2");
+        Assert.True(Shown(Charm + "Good/Props/Goods2/Sprite_Check"));
+        Assert.False(Shown(Charm + "Good/Props/Goods1/Sprite_Check"));
         Click(Charm + "Btn_good");
         RunUntil(delegate { return Text(Charm + "Lab_Value") == "Charm: 98"; });
+        Assert.Equal(1, Sent("MSGC2LOGIC_PLACE_FLOWERS {\"id\":20001,\"goodsid\":710202}"));
         Assert.Equal("You gave it. Their charm went up!", Text("UIRoot/UITip/Label_Text"));
         Assert.Equal(0, Sent("MSGC2LOGIC_THROW_EGG"));
     }
