@@ -1,3 +1,4 @@
+using Cross;
 using UnityEngine;
 
 /// <summary>
@@ -6,6 +7,7 @@ using UnityEngine;
 /// </summary>
 public class IntimacyGiftButton : MonoBehaviour
 {
+    private uint playerId;
     private int goodsIndex;
 
     private UILabel labAdd;
@@ -23,11 +25,12 @@ public class IntimacyGiftButton : MonoBehaviour
     }
 
     /// <summary>
-    /// playerId is the friend the gift is for; showing the button does not need it.
+    /// playerId is the friend the gift is for.
     /// </summary>
     public void SetData(uint playerId, int goodsIndex, int addValue)
     {
         Init();
+        this.playerId = playerId;
         this.goodsIndex = goodsIndex;
         labAdd.text = "+" + addValue;
         RefreshCount();
@@ -37,5 +40,23 @@ public class IntimacyGiftButton : MonoBehaviour
     {
         Init();
         labCount.text = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum(goodsIndex).ToString();
+    }
+
+    /// <summary>
+    /// Gives the flower as the charm window does, or shows the no-goods tip when the player holds none.
+    /// </summary>
+    public void OnClick()
+    {
+        if (UnitySingleton<PlayerManager>.Instance.MainPlayer.GetSameGoodsNum(goodsIndex) > 0)
+        {
+            MSGC2LOGIC_PLACE_FLOWERS cm = new MSGC2LOGIC_PLACE_FLOWERS();
+            cm.id = playerId;
+            cm.goodsid = goodsIndex;
+            UnitySingleton<NetManager>.Instance.SendMsg(cm);
+        }
+        else
+        {
+            UnitySingleton<UIManager>.Instance.ShowNoGoodTip(goodsIndex, 0, null);
+        }
     }
 }

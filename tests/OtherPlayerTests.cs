@@ -200,6 +200,12 @@ public class OtherPlayerTests
         Assert.Equal("Intimacy exp+3%\nAttack+100", Text(Grade + "Lab_CurrentProperty"));
         Assert.Equal("Intimacy exp+5%\nAttack+200", Text(Grade + "Lab_NextProperty"));
         Assert.True(Shown(Grade + "Frame/PropertyArrow/1"));
+
+        Click(Grade + "GiftButtonList/GiftButton_1");
+        Assert.Equal(1, Sent("MSGC2LOGIC_PLACE_FLOWERS {\"id\":20001,\"goodsid\":710201}"));
+        Click(Grade + "GiftButtonList/GiftButton_2");
+        Assert.Equal("You have no Bouquet", Text("UIRoot/UITip/Label_Text"));
+        Assert.Equal(1, Sent("MSGC2LOGIC_PLACE_FLOWERS"));
     }
 
     [Fact]
