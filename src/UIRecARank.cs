@@ -3,9 +3,8 @@ using GameDefine;
 using UnityEngine;
 
 /// <summary>
-/// Recharge and spending ranking panel of the recharge-activity window: the ranking, the player's
-/// own place and whether the player's ranking reward waits. The replies stay in statics, so the
-/// tabs and red dots work while the panel is closed.
+/// Recharge and spending ranking panel of the recharge-activity window: the ranking and the player's
+/// own place. The replies stay in statics, so the tabs and red dots work while the panel is closed.
 /// </summary>
 public class UIRecARank : MonoBehaviour
 {
@@ -34,8 +33,6 @@ public class UIRecARank : MonoBehaviour
     private UIRecAcitve_Type curShowType = UIRecAcitve_Type.NULL;
     private UILabel labMyRank;
     private UILabel labMyValue;
-    private GameObject btnGet;
-    private GameObject objGot;
     private List<Transform> rows = new List<Transform>();
     private bool bInit = false;
 
@@ -46,8 +43,6 @@ public class UIRecARank : MonoBehaviour
         bInit = true;
         labMyRank = transform.FindChild("Label_MyRank").GetComponent<UILabel>();
         labMyValue = transform.FindChild("Label_MyValue").GetComponent<UILabel>();
-        btnGet = transform.FindChild("Btn_Get").gameObject;
-        objGot = transform.FindChild("Sprite_Got").gameObject;
         // Each child of List is a ranking row, in rank order.
         Transform list = transform.FindChild("List");
         for (int i = 0; i < list.childCount; i++)
@@ -78,7 +73,6 @@ public class UIRecARank : MonoBehaviour
     private void SetUI()
     {
         MSGS2C_PRE_QUESTRANKINFO rankMsg = curShowType == UIRecAcitve_Type.CostRankActive ? costRankMsg : rechargeRankMsg;
-        MSGS2C_PRE_QUESTRANKREWARD rewardMsg = curShowType == UIRecAcitve_Type.CostRankActive ? myCostRankRewardM : myRechareRankR;
         int count = rankMsg != null ? rankMsg.data.Count : 0;
         for (int i = 0; i < rows.Count; i++)
         {
@@ -96,8 +90,6 @@ public class UIRecARank : MonoBehaviour
         }
         labMyRank.text = rankMsg != null && rankMsg.selfrank > 0 ? rankMsg.selfrank.ToString() : "-";
         labMyValue.text = rankMsg != null ? rankMsg.selfvalue.ToString() : "0";
-        btnGet.SetActive(rewardMsg != null && rewardMsg.nState == 1);
-        objGot.SetActive(rewardMsg != null && rewardMsg.nState == 2);
     }
 
     private void FixedUpdate()
