@@ -6,4 +6,13 @@ using UnityEngine;
 public class UISocialNew : MonoBehaviour
 {
     public static int SelectType = 1;
+
+    /// <summary>
+    /// A click on a row opens the contact popup for that row's person, typed by the list shown.
+    /// </summary>
+    public void _OnClick(string name)
+    {
+        UIChat1To1 row = transform.FindChild(name).GetComponent<UIChat1To1>();
+        transform.FindChild("ChatInfo").GetComponent<UIChatInfo>().Show(SelectType, row.info);
+    }
 }

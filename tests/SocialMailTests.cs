@@ -43,11 +43,11 @@ public class SocialMailTests
         return row;
     }
 
-    private static string Markers(UIChatInfo popup)
+    private static string Markers()
     {
         string s = "";
         foreach (string m in new string[] { "HY", "LXR", "CR", "HMD" })
-            if (popup.transform.Find(m).gameObject.activeSelf)
+            if (Shown(Social + "ChatInfo/" + m))
                 s += m;
         return s;
     }
@@ -115,21 +115,23 @@ public class SocialMailTests
     public void ContactPopupShowsNameLevelAndOneMarker()
     {
         OpenSocial();
-        UIChatInfo popup = Find(Social.TrimEnd('/')).transform.Find("ChatInfo").GetComponent<UIChatInfo>();
-        UIChatRoleInfo info = UnitySingleton<DataManager>.Instance.TempList[1].GetUIRoleInfo();
-        popup.Show(2, info);
+        Row(0, 2, 1);
+        Click(Social + "Row0");
         Assert.Equal("Cy", Text(Social + "ChatInfo/pName"));
         Assert.Equal("Lv.60", Text(Social + "ChatInfo/pLevel"));
         Assert.False(Shown(Social + "ChatInfo/IconLv"));
-        Assert.Equal("LXR", Markers(popup));
+        Assert.Equal("LXR", Markers());
 
         // Reused: one marker for types 1 to 4, none for another.
-        string[] expected = { "", "HY", "LXR", "CR", "HMD", "" };
-        foreach (int type in new int[] { 1, 4, 3, 0, 5 })
+        string[] expected = { "", "HY", "LXR", "CR", "HMD" };
+        foreach (int type in new int[] { 1, 4, 3, 0 })
         {
-            popup.Show(type, info);
-            Assert.Equal(expected[type], Markers(popup));
+            Row(0, type, 0);
+            Click(Social + "Row0");
+            Assert.Equal(expected[type], Markers());
         }
+        Click(Social + "ChatInfo/Btn_Close");
+        Assert.False(Shown(Social + "ChatInfo"));
     }
 
     [Fact]
