@@ -67,6 +67,10 @@ internal static class Program
                     throw new Exception("no UIButton on " + arg);
                 button.Click();
                 break;
+            case "drag":
+                Vector2 delta = new Vector2(float.Parse(w[2], CultureInfo.InvariantCulture), float.Parse(w[3], CultureInfo.InvariantCulture));
+                UICamera.Drag(Find(arg), delta);
+                break;
             case "send":
                 object value = null;
                 if (w.Length > 3)

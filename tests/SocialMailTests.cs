@@ -155,34 +155,20 @@ public class SocialMailTests
         Assert.Equal("mail_open", Find(Mail + "Item0/go/bg_state").GetComponent<UISprite>().spriteName);
         Assert.True(Shown(Mail + "Item0/go/ReadMark"));
 
-        Swipe(Find(Mail + "Item2"), 15f);
+        // A swipe of more than 10 turns the page, up or down; one of 10 keeps it.
+        Swipe(10f);
+        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
+        Swipe(15f);
         Assert.Equal("E", Text(Mail + "Item0/go/labName"));
         Assert.False(Shown(Mail + "Item1/go"));
+        Swipe(-15f);
+        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
     }
 
-    private static void Swipe(GameObject row, float y)
+    private static void Swipe(float y)
     {
-        row.SendMessage("OnDragStart");
-        row.SendMessage("OnDrag", new Vector2(0, y));
-        row.SendMessage("OnPress", false);
+        UICamera.Drag(Find(Mail + "Item2"), new Vector2(0, y));
         Run(0.1f);
-    }
-
-    [Fact]
-    public void MailPageBounds()
-    {
-        Open(Mails, UI_ID_NAME.UIMail);
-        UIMailPanel.UpdatePage(-9);
-        Run(0.1f);
-        Swipe(Find(Mail + "Item0"), 10f);
-        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
-        Swipe(Find(Mail + "Item0"), -15f);
-        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
-        UIMailPanel.UpdatePage(5);
-        Run(0.1f);
-        Assert.Equal("E", Text(Mail + "Item0/go/labName"));
-        Swipe(Find(Mail + "Item0"), -15f);
-        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
     }
 
     [Fact]

@@ -121,7 +121,7 @@ namespace UnityEngine
         /// Calls the method of that name (private too) on every MonoBehaviour of this active object:
         /// with the value when the method takes one parameter, without it when it takes none.
         /// </summary>
-        public void SendMessage(string methodName, object value = null)
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             if (!activeInHierarchy)
             {
@@ -140,7 +140,7 @@ namespace UnityEngine
                 m.Invoke(c, ps.Length == 0 ? null : new object[] { GameLoop.ToType(value, ps[0].ParameterType) });
                 received = true;
             }
-            if (!received)
+            if (!received && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
             }

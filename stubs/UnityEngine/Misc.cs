@@ -1,4 +1,4 @@
-// Stand-in for Unity's Time, Debug, Application, RuntimePlatform and Texture (Unity engine).
+// Stand-in for Unity's Time, Debug, Application, RuntimePlatform, SendMessageOptions and Texture (Unity engine).
 using System;
 
 namespace UnityEngine
@@ -37,6 +37,12 @@ namespace UnityEngine
         IPhonePlayer = 8,
         Android = 11,
         LinuxPlayer = 13,
+    }
+
+    public enum SendMessageOptions
+    {
+        RequireReceiver = 0,
+        DontRequireReceiver = 1,
     }
 
     public static class Application
