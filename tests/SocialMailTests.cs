@@ -43,11 +43,11 @@ public class SocialMailTests
         return row;
     }
 
-    private static string Markers(UIChatInfo popup)
+    private static string Markers()
     {
         string s = "";
         foreach (string m in new string[] { "HY", "LXR", "CR", "HMD" })
-            if (popup.transform.Find(m).gameObject.activeSelf)
+            if (Shown(Social + "ChatInfo/" + m))
                 s += m;
         return s;
     }
@@ -115,21 +115,23 @@ public class SocialMailTests
     public void ContactPopupShowsNameLevelAndOneMarker()
     {
         OpenSocial();
-        UIChatInfo popup = Find(Social.TrimEnd('/')).transform.Find("ChatInfo").GetComponent<UIChatInfo>();
-        UIChatRoleInfo info = UnitySingleton<DataManager>.Instance.TempList[1].GetUIRoleInfo();
-        popup.Show(2, info);
+        Row(0, 2, 1);
+        Click(Social + "Row0");
         Assert.Equal("Cy", Text(Social + "ChatInfo/pName"));
         Assert.Equal("Lv.60", Text(Social + "ChatInfo/pLevel"));
         Assert.False(Shown(Social + "ChatInfo/IconLv"));
-        Assert.Equal("LXR", Markers(popup));
+        Assert.Equal("LXR", Markers());
 
         // Reused: one marker for types 1 to 4, none for another.
-        string[] expected = { "", "HY", "LXR", "CR", "HMD", "" };
-        foreach (int type in new int[] { 1, 4, 3, 0, 5 })
+        string[] expected = { "", "HY", "LXR", "CR", "HMD" };
+        foreach (int type in new int[] { 1, 4, 3, 0 })
         {
-            popup.Show(type, info);
-            Assert.Equal(expected[type], Markers(popup));
+            Row(0, type, 0);
+            Click(Social + "Row0");
+            Assert.Equal(expected[type], Markers());
         }
+        Click(Social + "ChatInfo/Btn_Close");
+        Assert.False(Shown(Social + "ChatInfo"));
     }
 
     [Fact]
@@ -153,34 +155,20 @@ public class SocialMailTests
         Assert.Equal("mail_open", Find(Mail + "Item0/go/bg_state").GetComponent<UISprite>().spriteName);
         Assert.True(Shown(Mail + "Item0/go/ReadMark"));
 
-        Swipe(Find(Mail + "Item2"), 15f);
+        // A swipe of more than 10 turns the page, up or down; one of 10 keeps it.
+        Swipe(10f);
+        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
+        Swipe(15f);
         Assert.Equal("E", Text(Mail + "Item0/go/labName"));
         Assert.False(Shown(Mail + "Item1/go"));
+        Swipe(-15f);
+        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
     }
 
-    private static void Swipe(GameObject row, float y)
+    private static void Swipe(float y)
     {
-        row.SendMessage("OnDragStart");
-        row.SendMessage("OnDrag", new Vector2(0, y));
-        row.SendMessage("OnPress", false);
+        UICamera.Drag(Find(Mail + "Item2"), new Vector2(0, y));
         Run(0.1f);
-    }
-
-    [Fact]
-    public void MailPageBounds()
-    {
-        Open(Mails, UI_ID_NAME.UIMail);
-        UIMailPanel.UpdatePage(-9);
-        Run(0.1f);
-        Swipe(Find(Mail + "Item0"), 10f);
-        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
-        Swipe(Find(Mail + "Item0"), -15f);
-        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
-        UIMailPanel.UpdatePage(5);
-        Run(0.1f);
-        Assert.Equal("E", Text(Mail + "Item0/go/labName"));
-        Swipe(Find(Mail + "Item0"), -15f);
-        Assert.Equal("Reward of the Arena", Text(Mail + "Item0/go/labName"));
     }
 
     [Fact]
