@@ -176,6 +176,7 @@ public partial class NetManager
             UIFirstRecharge.State = msg.info.nStatus;
             UIFirstRecharge.bUpdate = true;
             UITopRight_Btn.up_red_tip = true;
+            ChargeChanged();
         });
         On<MSGS2C_MC_FSTCHARGE_REWARD>(delegate(MSGS2C_MC_FSTCHARGE_REWARD msg)
         {
@@ -186,6 +187,7 @@ public partial class NetManager
             UIFirstRecharge.State = 2;
             UIFirstRecharge.bUpdateReward = true;
             UITopRight_Btn.up_red_tip = true;
+            ChargeChanged();
         });
         On<MSGS2C_PRE_QUESTCUMURECHARGEINFO>(delegate(MSGS2C_PRE_QUESTCUMURECHARGEINFO msg)
         {
@@ -195,6 +197,7 @@ public partial class NetManager
             {
                 UIRecActives.UITotalCumu = msg;
                 UnitySingleton<DataManager>.Instance.nCumuRechargeEndDay = msg.nEndDay;
+                ChargeChanged();
             }
             UIRecActives.bRefresh = true;
             RecActiveChanged();
@@ -289,6 +292,18 @@ public partial class NetManager
         UIRechargeActive.bRefreshRed = true;
         UITopRight_Btn.refreshRecActiveShow = true;
         UITopRight_Btn.up_red_tip = true;
+    }
+
+    /// <summary>
+    /// The first or the cumulative recharge changed: the HUD picks its charge button again.
+    /// </summary>
+    private static void ChargeChanged()
+    {
+        UITopRight_Btn bar = UIMainHUD.GetTopRight();
+        if (bar != null)
+        {
+            bar.SetChargeBtnState();
+        }
     }
 
     /// <summary>

@@ -8,15 +8,14 @@ namespace GameEvent
     public class UITopRight : MonoBehaviour
     {
         /// <summary>
-        /// The arena shows its leave button; copies, rooms and cross-server scenes show the room
-        /// list; everywhere else shows the function buttons.
+        /// Copies, rooms and cross-server scenes (the arena too) show the room list; everywhere else
+        /// shows the function buttons.
         /// </summary>
         public static TopRightBtnType GetBtnType()
         {
             switch (SceneManager.CurServerSceneType)
             {
                 case ServerSceneType.REGIONAI_TYPE_MSERVERARENA:
-                    return TopRightBtnType.Btn_Arena;
                 case ServerSceneType.REGIONAI_TYPE_NORMALCOPY:
                 case ServerSceneType.REGIONAI_TYPE_THOUSANDTOWERS:
                 case ServerSceneType.REGIONAI_TYPE_LEADERWAR:

@@ -1268,8 +1268,8 @@ public class UITopRight_Btn : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaving a room only clears the countdown and sets Global.LifeTime to 0; no message is sent
-    /// from here. Leaving the arena sends the leave-copy-room request directly.
+    /// Leaving a room or the arena sends the leave-copy-room request; leaving a room also clears the
+    /// countdown and sets Global.LifeTime to 0.
     /// </summary>
     public void OnEvnetSend(MessageDisposType mType, bool bCheck, EBtnType Event)
     {
@@ -1282,6 +1282,7 @@ public class UITopRight_Btn : MonoBehaviour
                     {
                         UnitySingleton<UIManager>.Instance.GetUIByID(UI_ID_NAME.UIBattle_TInfo).GetComponent<UIBattle_TInfo>().Hide();
                     }
+                    UnitySingleton<NetManager>.Instance.SendMsg<MSGC2S_LEAVECOPYROOM>();
                     ExitCountdown = 0;
                     bStartCountDown = false;
 

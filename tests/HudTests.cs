@@ -68,11 +68,9 @@ public class HudTests
         Click(F + "Btn_FirstRecharge");
         Assert.False(On(F + "Btn_FirstRecharge/effect_xuanzhuan"));
         // Charge priority: first recharge, then cumulative while it runs, then recharge.
-        UIFirstRecharge.State = 2;
-        bar.SetChargeBtnState();
+        Receive(new MSGS2C_MC_FSTCHARGE_REWARD());
         Assert.Equal("Btn_CumuRecharge", Charge());
-        UnitySingleton<DataManager>.Instance.nCumuRechargeEndDay = 0;
-        bar.SetChargeBtnState();
+        Receive(new MSGS2C_PRE_QUESTCUMURECHARGEINFO());
         Assert.Equal("Btn_Recharge", Charge());
     }
 
@@ -184,11 +182,18 @@ public class HudTests
         Assert.Equal("Leaving the room in 2s", Text(R + "Time"));
         RunUntil(() => On(F + "Btn_Scale"), 4f);
         Assert.Equal(1, Sent(Leave));
+        // The cross-server arena is a room: its Btn_leave asks and OK leaves.
+        Receive(new MSGS2C_SCENE_INFO { mapid = 7001, scenetype = ServerSceneType.REGIONAI_TYPE_MSERVERARENA });
+        Assert.True(On(R + "Btn_leave"));
+        Click(R + "Btn_leave");
+        Assert.Equal(S(150319), BoxText());
+        TestGame.Click(Box + "/Btn_OK");
+        RunUntil(() => Sent(Leave) == 2 && On(F + "Btn_Scale"));
         bar.BtnScaleServerType(true, TopRightBtnType.Btn_Arena);
         Click(R + "Btn_LeaveArena");
         Assert.Equal(S(150253), BoxText());
         TestGame.Click(Box + "/Btn_OK");
-        RunUntil(() => Sent(Leave) == 2);
+        RunUntil(() => Sent(Leave) == 3);
         // Both timers step once a second.
         UITopRight_Btn.KFQY_QuestionTimer(2);
         TestGame.Run(0.9f);
