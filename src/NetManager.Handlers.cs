@@ -270,10 +270,18 @@ public partial class NetManager
             DataManager data = UnitySingleton<DataManager>.Instance;
             switch (msg.nType)
             {
-                case 1: data.FriendList = msg.data; break;
-                case 2: data.TempList = msg.data; break;
-                case 3: data.FoeList = msg.data; break;
-                case 4: data.BlackList = msg.data; break;
+                case 1:
+                    data.FriendList = msg.data;
+                    break;
+                case 2:
+                    data.TempList = msg.data;
+                    break;
+                case 3:
+                    data.FoeList = msg.data;
+                    break;
+                case 4:
+                    data.BlackList = msg.data;
+                    break;
             }
         });
         On<MSGS2C_MAIL_LIST>(delegate(MSGS2C_MAIL_LIST msg)
