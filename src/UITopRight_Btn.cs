@@ -1268,8 +1268,8 @@ public class UITopRight_Btn : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaving a room or the arena sends the leave-copy-room request; leaving a room also clears the
-    /// countdown and sets Global.LifeTime to 0.
+    /// Leaving a room or the arena sends the leave-copy-room request and clears the countdown;
+    /// leaving a room also sets Global.LifeTime to 0.
     /// </summary>
     public void OnEvnetSend(MessageDisposType mType, bool bCheck, EBtnType Event)
     {
