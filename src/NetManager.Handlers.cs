@@ -176,6 +176,7 @@ public partial class NetManager
             UIFirstRecharge.State = msg.info.nStatus;
             UIFirstRecharge.bUpdate = true;
             UITopRight_Btn.up_red_tip = true;
+            ChargeChanged();
         });
         On<MSGS2C_MC_FSTCHARGE_REWARD>(delegate(MSGS2C_MC_FSTCHARGE_REWARD msg)
         {
@@ -186,6 +187,7 @@ public partial class NetManager
             UIFirstRecharge.State = 2;
             UIFirstRecharge.bUpdateReward = true;
             UITopRight_Btn.up_red_tip = true;
+            ChargeChanged();
         });
         On<MSGS2C_PRE_QUESTCUMURECHARGEINFO>(delegate(MSGS2C_PRE_QUESTCUMURECHARGEINFO msg)
         {
@@ -195,6 +197,7 @@ public partial class NetManager
             {
                 UIRecActives.UITotalCumu = msg;
                 UnitySingleton<DataManager>.Instance.nCumuRechargeEndDay = msg.nEndDay;
+                ChargeChanged();
             }
             UIRecActives.bRefresh = true;
             RecActiveChanged();
@@ -267,10 +270,18 @@ public partial class NetManager
             DataManager data = UnitySingleton<DataManager>.Instance;
             switch (msg.nType)
             {
-                case 1: data.FriendList = msg.data; break;
-                case 2: data.TempList = msg.data; break;
-                case 3: data.FoeList = msg.data; break;
-                case 4: data.BlackList = msg.data; break;
+                case 1:
+                    data.FriendList = msg.data;
+                    break;
+                case 2:
+                    data.TempList = msg.data;
+                    break;
+                case 3:
+                    data.FoeList = msg.data;
+                    break;
+                case 4:
+                    data.BlackList = msg.data;
+                    break;
             }
         });
         On<MSGS2C_MAIL_LIST>(delegate(MSGS2C_MAIL_LIST msg)
@@ -289,6 +300,18 @@ public partial class NetManager
         UIRechargeActive.bRefreshRed = true;
         UITopRight_Btn.refreshRecActiveShow = true;
         UITopRight_Btn.up_red_tip = true;
+    }
+
+    /// <summary>
+    /// The first or the cumulative recharge changed: the HUD picks its charge button again.
+    /// </summary>
+    private static void ChargeChanged()
+    {
+        UITopRight_Btn bar = UIMainHUD.GetTopRight();
+        if (bar != null)
+        {
+            bar.SetChargeBtnState();
+        }
     }
 
     /// <summary>
