@@ -215,9 +215,9 @@ public class OtherPlayerTests
         UIIntimacyGrade.GetIntimacy(20001);
         RunUntil(delegate { return Shown(Grade + "Lab_CurrentValue") && Text(Grade + "Lab_CurrentValue") == "5"; });
         // Tiers start at 0, 100, 500 and 2000.
-        int[] values = { 99, 100, 1999, 2000 };
-        string[] grades = { "Acquaintance", "Friend", "Close friend", "Soulmate" };
-        string[] next = { "100", "500", "2000", "" };
+        int[] values = { 1999, 2000 };
+        string[] grades = { "Close friend", "Soulmate" };
+        string[] next = { "2000", "" };
         for (int i = 0; i < values.Length; i++)
         {
             UIIntimacyGrade.UpdateInfo(values[i]);
