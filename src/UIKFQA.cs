@@ -23,12 +23,12 @@ public class UIKFQA : UIWindow
 
     private uint _lastTime;
 
-    private int _totalquestcount;               // 总题数
-    private float _ackTime;                 // 作答结束时间
-    private float _statTime;                // 统计结束时间
-    private int _ackColor;                      // 作答时间计时文本颜色
-    private int _statColor;                     // 统计时间计时文本颜色
-    private int _tipInterval;                   // 无法改变答案时Tip弹出间隔
+    private static int _totalquestcount;        // 总题数
+    private static float _ackTime;          // 作答结束时间
+    private static float _statTime;         // 统计结束时间
+    private static int _ackColor;               // 作答时间计时文本颜色
+    private static int _statColor;              // 统计时间计时文本颜色
+    private static int _tipInterval;            // 无法改变答案时Tip弹出间隔
     private float _tipIntervalTimer;            // 无法改变答案Tip时间计时器
 
     private static uint _durationTime;          // 整场活动持续时间
@@ -104,6 +104,8 @@ public class UIKFQA : UIWindow
         {
             return;
         }
+        // The timer starts full, so the first tip appears as soon as the window is entered.
+        _tipIntervalTimer = _tipInterval;
 
         // Reopening during a question redraws it and restores the check mark if an answer was
         // already picked.
@@ -208,7 +210,7 @@ public class UIKFQA : UIWindow
         }
     }
 
-    private bool KFQY_QA_Setting()
+    private static bool KFQY_QA_Setting()
     {
         bool result = false;
         KFQY_Active_Config _actConfig = DataManager.Instance.KFQY_GetActiveConfigByID(1);
@@ -224,8 +226,6 @@ public class UIKFQA : UIWindow
             _ackColor = _actConfig.ackColor;
             _statColor = _actConfig.statColor;
             _tipInterval = _actConfig.tipInterval;
-            // The timer starts full, so the first tip appears as soon as the window is entered.
-            _tipIntervalTimer = _tipInterval;
             _durationTime = _actConfig.durationTime;
             _oneAnswerTime = _actConfig.oneAnswerTime;
 
@@ -478,6 +478,7 @@ public class UIKFQA : UIWindow
         Question[3] = msg.answer3;
         Question[4] = msg.answer4;
 
+        KFQY_QA_Setting();
         QuestionUiInit();
 
         if (_questionIndex % 1 != 0 && !_firstGetQuestion)

@@ -202,6 +202,7 @@ public class UIKFQY_Rank : UIWindow {
             canOpen = true;
             refreshRank = true;
             rankData = msg.data;
+            rankLength = msg.data.Length;
         }
         else if (msg.type == 0 && msg.num > 0)
         {

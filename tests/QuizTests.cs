@@ -110,7 +110,7 @@ public class QuizTests
     public void QuestionShowsCountTextAnswersAndTimeInBandColours()
     {
         Open("");
-        // The question comes while the window is open: the select colour is read when it shows.
+        // The question comes while the window is open.
         MSGS2C_MSERVERANSWER_QUESTION q = new MSGS2C_MSERVERANSWER_QUESTION { seq = 3, endtime = Global.ServerTimeForSecond + 20,
             questionid = 540201, answer1 = 540202, answer2 = 540203, answer3 = 540204, answer4 = 540205 };
         Receive(q);
@@ -187,10 +187,13 @@ public class QuizTests
     [Fact]
     public void TheWindowClearsWhenTheQuestionTimerRunsOut()
     {
-        // The last question: the event's time left is this question's.
-        Open(Question(10, 5));
+        // Question 9 of 10 comes before the window was ever opened: the quiz has 30 s more than
+        // its 20, and the time shows in the select colour.
+        Open(Question(9, 20));
+        Assert.StartsWith("Time left: [00ff00]", Text(W + "Frame/labTime"));
+        Run(25);
         Assert.True(Shown(A + "0"));
-        RunUntil(delegate { return !Shown(A + "0"); }, 10);
+        RunUntil(delegate { return !Shown(A + "0"); }, 30);
         Assert.Equal("", Text(W + "Frame/labTime"));
         Assert.Equal("", Text(W + "Frame/labQCount"));
         Assert.Equal("Waiting for the next question", Text(W + "Frame/labQDesc"));
@@ -199,7 +202,7 @@ public class QuizTests
     [Fact]
     public void RankingListsAndWindow()
     {
-        Open(Ranks(0, "P", 50) + Ranks(1, "S", 3) + Ranks(2, "Q", 50)
+        Open(Ranks(0, "P", 50) + Ranks(1, "S", 3) + Ranks(2, "Q", 60)
             + "connect: MSGS2C_MSERVERANSWER_SELFINFO {'selfrank': 3}\n", UI_ID_NAME.UIKFQY_Rank);
         Assert.Equal(3, UIKFQY_Rank.leftRankData.Length);
         Assert.True(UIKFQY_Rank.canOpen);
@@ -209,6 +212,9 @@ public class QuizTests
         Assert.Equal(-88 * 6, Find(R + "Panel/Item_Player6").transform.localPosition.y);
         Find(R + "Panel").GetComponent<UIScrollView>().Scroll(88 * 3);
         Assert.Equal("10", Text(R + "Panel/Item_Player2/Label_Rank"));
+        // Scrolled to the end of the type 2 list: rank 60 is the last row.
+        Find(R + "Panel").GetComponent<UIScrollView>().Scroll(88 * 56);
+        Assert.Equal("60", Text(R + "Panel/Item_Player3/Label_Rank"));
     }
 
     [Fact]
