@@ -67,11 +67,13 @@ public class Helper : MySingleton<Helper>
     public static void SetGoodQualityName(UISprite spr, int quality)
     {
         spr.spriteName = "GoodQuality" + quality;
+        spr.enabled = true;
     }
 
     public static void SetSkillQualityName(UISprite spr, int quality)
     {
         spr.spriteName = "SkillQuality" + quality;
+        spr.enabled = true;
     }
 
     /// <summary>

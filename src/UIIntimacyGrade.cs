@@ -173,8 +173,14 @@ public class UIIntimacyGrade : UIWindow
 		gradeList_panel.clipOffset = Vector2.zero;
 
 		List<Flower> flowerList = UnitySingleton<DataManager>.Instance.flowerList;
-		// A fresh set of gift buttons is cloned on every Show and parented under the grid; the
-		// array only holds the latest set.
+		// A fresh set of gift buttons is cloned on every Show and parented under the grid. The
+		// previous set is taken off the grid first, so the grid lays out only the new one.
+		while (giftButtonList.transform.childCount > 0)
+		{
+			GameObject oldButton = giftButtonList.transform.GetChild(0).gameObject;
+			oldButton.transform.parent = null;
+			GameObject.Destroy(oldButton);
+		}
 		intimacyGiftButton = new IntimacyGiftButton[flowerList.Count];
 		for (int i = 0; i < flowerList.Count; i++)
 		{

@@ -123,6 +123,7 @@ public class OtherPlayerTests
         Assert.False(Shown(Pet + "PetModel/Skill2"));
         Assert.Equal("PetEq_Collar", Sprite(Pet + "PetModel/Equip0/icon").spriteName);
         Assert.Equal("+3", Text(Pet + "PetModel/Equip0/lab"));
+        Assert.True(Sprite(Pet + "PetModel/Equip0/quan").enabled);
         Assert.Equal("", Text(Pet + "PetModel/Equip2/lab"));
         Assert.False(Shown(Pet + "PetModel/Equip1"));
         Assert.Equal("Swift", Text(Pet + "PetZizhi/I1/Show/LabName"));
@@ -196,6 +197,12 @@ public class OtherPlayerTests
         Assert.Equal("Intimacy exp+3%\nAttack+100", Text(Grade + "Lab_CurrentProperty"));
         Assert.Equal("Intimacy exp+5%\nAttack+200", Text(Grade + "Lab_NextProperty"));
         Assert.True(Shown(Grade + "Frame/PropertyArrow/1"));
+
+        // Shown again: one button per flower, laid out from the start of the grid.
+        UIIntimacyGrade.GetIntimacy(20001);
+        Run(0.1f);
+        Assert.Equal(2, Find(Grade + "GiftButtonList").transform.childCount);
+        Assert.Equal(100f, Find(Grade + "GiftButtonList/GiftButton_2").transform.localPosition.x);
     }
 
     [Fact]
