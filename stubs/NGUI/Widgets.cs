@@ -32,8 +32,15 @@ public class UIWidget : UIRect
 
 public class UILabel : UIWidget
 {
-    public string text = "";
+    // The text as NGUI's label serializes it; the text property keeps "" for null, as NGUI's does.
+    public string mText = "";
     public int fontSize = 20;
+
+    public string text
+    {
+        get { return mText; }
+        set { mText = value ?? ""; }
+    }
 
     /// <summary>
     /// The size the text takes on screen: each character half the font size wide, one line high.
