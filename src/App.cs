@@ -13,6 +13,7 @@ public class App : UnitySingleton<App>
     {
         UnitySingleton<DataManager>.Instance.LoadConfig();
         setting = GameSetting.Load();
+        LoginInfo.CurChoseServerName = setting.ServerName;
         UnitySingleton<NetManager>.Instance.Connect(setting.ServerHost, setting.ServerPort);
         MSGC2S_PLAYER_INFO msg = new MSGC2S_PLAYER_INFO();
         msg.playerid = (int)setting.RoleID;

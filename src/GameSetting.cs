@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 using UnityEngine;
 
 /// <summary>
-/// Settings of this client: where the game server is and which role to play. Read from Config/Setting.xml.
+/// Settings of this client: where the game server is, its name and which role to play. Read from Config/Setting.xml.
 /// </summary>
 [XmlRoot("Setting")]
 public class GameSetting
@@ -12,6 +12,8 @@ public class GameSetting
     public string ServerHost;
     [XmlAttribute("ServerPort")]
     public int ServerPort;
+    [XmlAttribute("ServerName")]
+    public string ServerName;
     [XmlAttribute("RoleID")]
     public uint RoleID;
 
