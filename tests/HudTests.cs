@@ -221,7 +221,7 @@ public class HudTests
         Assert.Equal("-240,0", Pos(AllBtns + "Btn_Auction"));
         Assert.Equal("-240,-80", Pos(AllBtns + "Btn_Rank"));
         Assert.Equal("-240,-160", Pos(AllBtns + "Btn_MoneyPurchase"));
-        // AllBtns listed button is only switched; a new one goes in at pos, or last past the end.
+        // A listed button is only switched; a new one goes in at pos, or last past the end.
         GameObject first = new GameObject("Btn_First"), last = new GameObject("Btn_Last");
         first.transform.parent = last.transform.parent = Go("FunctionBtnList/Btn_All").transform;
         bar.SetFBtnPos(Go(AllBtns + "Btn_Auction"), false, 9);
