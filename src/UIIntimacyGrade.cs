@@ -146,7 +146,7 @@ public class UIIntimacyGrade : UIWindow
 			for (int i = 0; i < intimacyGradeArray.Length; i++)
 			{
 				// Rows are spaced 76 units apart from the top; row i sits at y = -76*i.
-				intimacyGradeArray[i].transform.position = new Vector3(0, 0 - i * 76, 0);
+				intimacyGradeArray[i].transform.localPosition = new Vector3(0, 0 - i * 76, 0);
 				intimacyGradeArray[i].SetData(intimacyList[i]);
 			}
 		}
@@ -160,7 +160,7 @@ public class UIIntimacyGrade : UIWindow
 					intimacyGradeArray[i].gameObject.SetActive(false);
 					continue;
 				}
-				intimacyGradeArray[i].transform.position = new Vector3(0, 0 - i * 76, 0);
+				intimacyGradeArray[i].transform.localPosition = new Vector3(0, 0 - i * 76, 0);
 				intimacyGradeArray[i].SetData(intimacyList[i]);
 			}
 		}

@@ -167,7 +167,7 @@ public class UIKfbf_JL : MonoBehaviour
 
     /// <summary>
     /// Order: claimable (1) first, then unclaimable (0), then claimed (2), with ascending Honor
-    /// inside each state. Equal pairs return 1 rather than 0, so this comparer is not symmetric.
+    /// inside each state. Equal pairs return 0.
     /// </summary>
     private int Compare(KFSeaHonorTarget a, KFSeaHonorTarget b)
     {
@@ -201,7 +201,7 @@ public class UIKfbf_JL : MonoBehaviour
                 return -1;
             }
         }
-        return 1;
+        return a.RewardState == b.RewardState && a.Honor == b.Honor ? 0 : 1;
     }
 
     public void Hide()

@@ -175,6 +175,7 @@ public class UIKfbf_MRT : MonoBehaviour
             }
             subclassBtn.SetActive(false);
             sprFZ.flip = UIBasicSprite.Flip.Horizontally;
+            bchoice = false;
             btnChoseSeason.SetActive(true);
         }
         CheckRedTip();

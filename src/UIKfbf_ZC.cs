@@ -119,8 +119,8 @@ public class UIKfbf_ZC : MonoBehaviour
     }
     private void UpDataMatch()
     {
-        // State 1 means matching is in progress; any other value restores the idle layout and
-        // hides the match panel.
+        // State 1 means matching is in progress; any other value restores the idle layout, hides
+        // the match panel and stops its countdown and placeholder cycle.
         if (MyKFBattleFieldInfo.CurrRankMatchState == 1)
         {//匹配中
             ShowMatch();
@@ -131,6 +131,8 @@ public class UIKfbf_ZC : MonoBehaviour
             btnKSPP.SetActive(true);
             btnQXPP.SetActive(false);
             uiKfbfMatch.SetActive(false);
+            bTimeGo1 = false;
+            bMatch = false;
         }
     }
     private void UpdateRedTip()
@@ -214,7 +216,7 @@ public class UIKfbf_ZC : MonoBehaviour
         if (LocalSetting.GetOnlineSetting(Key_buy) < 0)
         {
             //{0}钻石购买1次挑战次数，确定购买吗？（剩余购买次数：{1}）
-            int resLeft = UnitySingleton<PlayerManager>.Instance.MainPlayer.GetIntData(UnitySingleton<DataManager>.Instance.KfBattleFieldConfig.kfBattleFMiscInfo.goumaiCiSuVar);
+            int resLeft = UnitySingleton<DataManager>.Instance.KfBattleFieldConfig.kfBattleFMiscInfo.MaxBuyCount - UnitySingleton<PlayerManager>.Instance.MainPlayer.GetIntData(UnitySingleton<DataManager>.Instance.KfBattleFieldConfig.kfBattleFMiscInfo.goumaiCiSuVar);
             UnitySingleton<UIManager>.Instance.ShowMyMessageTip(MessageTipType.TipCanel, string.Format(UnitySingleton<DataManager>.Instance.GetString(532036), OneCost, resLeft), MessageDisposType.KfzcBuyCount, this.OnMessageEvent);
         }
         else

@@ -40,8 +40,8 @@ public class UIKfzcSystem : UIWindow
         uiKfzc_MB = transform.FindChild("UIKfbf_MB").GetComponent<UIKfbf_MB>();
         uiKfzc_MRT = transform.FindChild("UIKfbf_MRT").GetComponent<UIKfbf_MRT>();
 
-        // Podium slots are ordered by rank: first place sits in the middle item (Podium1), second
-        // on the left, third on the right.
+        // Podium slots are ordered by rank: first place sits in the middle item (Podium2), second
+        // on the left (Podium1), third on the right.
         Podium[0] = uiKfzc_ZC.transform.FindChild("RankList/Item_ZcPodium2").GetComponent<Item_ZcPodium>();
         Podium[1] = uiKfzc_ZC.transform.FindChild("RankList/Item_ZcPodium1").GetComponent<Item_ZcPodium>();
         Podium[2] = uiKfzc_ZC.transform.FindChild("RankList/Item_ZcPodium3").GetComponent<Item_ZcPodium>();

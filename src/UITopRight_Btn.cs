@@ -1424,8 +1424,7 @@ public class UITopRight_Btn : MonoBehaviour
     #endregion
     /// <summary>
     /// Sets the effect flag from the player's own grade first. If that grade can't join, it falls
-    /// back to the grade of the player's union. If neither can join, showKFA keeps its previous
-    /// value.
+    /// back to the grade of the player's union. If neither can join, showKFA is cleared.
     /// </summary>
     void ShowKFAEffect()
     {
@@ -1462,6 +1461,7 @@ public class UITopRight_Btn : MonoBehaviour
             showKFA = true;
             return;
         }
+        showKFA = false;
     }
 
     void ShowSpecialEffect()

@@ -114,9 +114,18 @@ public class SeasonTests
         Click(Tab + "ZC");
         Click(Btns + "btnKSPP");
         RunUntil(delegate { return Shown(Btns + "btnQXPP"); });
+        // Cancelled: the countdown, now hidden, stops with the match state.
+        Click(Btns + "btnQXPP");
+        RunUntil(delegate { return Shown(Btns + "btnKSPP"); });
+        UILabel countdown = Find(ZC + "BtnList").transform.FindChild("btnQXPP/Lab1").GetComponent<UILabel>();
+        string stopped = countdown.text;
+        Run(3);
+        Assert.Equal(stopped, countdown.text);
+        Click(Btns + "btnKSPP");
+        RunUntil(delegate { return Shown(Btns + "btnQXPP"); });
         Click(W + "btn_Close");
         Assert.False(Shown("UIRoot/UIKFBattleField"));
-        Assert.True(Sent("MSGC2S_MSERVERARENA_CANCELMATCH") > 0);
+        Assert.True(Sent("MSGC2S_MSERVERARENA_CANCELMATCH") > 1);
     }
 
     [Fact]
@@ -175,7 +184,7 @@ public class SeasonTests
     {
         Start(2026, 12);
         Click(Btns + "btnAddNum");
-        Assert.Equal("Buy 1 attempt for 50 gems? (Bought so far: 2)", Text(Box + "Label_Text"));
+        Assert.Equal("Buy 1 attempt for 50 gems? (Purchases left: 1)", Text(Box + "Label_Text"));
         Click(Box + "Btn_Check");
         Click(Box + "Btn_OK");
         Assert.Equal(1, Sent("MSGC2S_MSERVERARENA_BUYCOUNT"));
