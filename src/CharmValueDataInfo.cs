@@ -11,5 +11,5 @@ public class CharmValueDataInfo
     [XmlAttribute("ID")]
     public int ID;
     [XmlElement("Goods")]
-    public List<CharmGoodsInfo> GoodsDateInfo = new List<CharmGoodsInfo>();
+    public List<CharmGoodsInfo> GoodsDataInfo = new List<CharmGoodsInfo>();
 }

@@ -54,12 +54,12 @@ namespace Cross
             if (type == 1)
             {
                 UICharmValue.NowBadUpGoodsID = goodsID;
-                UICharmValue.bBadChick = true;
+                UICharmValue.bBadCheck = true;
             }
             else
             {
                 UICharmValue.NowGoodUpGoodsID = goodsID;
-                UICharmValue.bGoodChick = true;
+                UICharmValue.bGoodCheck = true;
             }
         }
     }

@@ -126,7 +126,7 @@ public class MyKFBattleFieldInfo
     /// <summary>
     /// 发送世界排名界面消息
     /// </summary>
-    public static void SendTopMSg(int season)
+    public static void SendTopMsg(int season)
     {
         MSGC2S_MSERVERARENA_WORLDTOP100_LIST msg = new MSGC2S_MSERVERARENA_WORLDTOP100_LIST();
         msg.seasonid = season;

@@ -33,9 +33,9 @@ public class PropertyBase
 
     }
 
-    public PropertyBase(int pInde, int pV)
+    public PropertyBase(int pType, int pV)
     {
-        Type = pInde;
+        Type = pType;
         Value = pV;
     }
 }

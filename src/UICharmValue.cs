@@ -20,8 +20,8 @@ using UnityEngine;
         /// Flags set from outside and consumed once in FixedUpdate, so the UI work runs on the main
         /// thread.
         /// </summary>
-        public static bool bBadChick = false;
-        public static bool bGoodChick = false;
+        public static bool bBadCheck = false;
+        public static bool bGoodCheck = false;
         public static bool bRefreshbad = false;
         public static bool bRefreshgood = false;
         /// <summary>
@@ -94,14 +94,14 @@ using UnityEngine;
 
         void FixedUpdate()
         {
-            if (bBadChick)
+            if (bBadCheck)
             {
-                bBadChick = false;
+                bBadCheck = false;
                 CheckBad();
             }
-            if(bGoodChick)
+            if(bGoodCheck)
             {
-                bGoodChick = false;
+                bGoodCheck = false;
                 CheckGood();
             }
             // A refresh shows a tip, reloads the slots and labels, then re-marks the selected
@@ -184,27 +184,27 @@ using UnityEngine;
             }
             if (type == 1)
             {
-                NowBadUpGoodsID = info.GoodsDateInfo[0].GoodsID;
+                NowBadUpGoodsID = info.GoodsDataInfo[0].GoodsID;
             }
             else
             {
-                NowGoodUpGoodsID = info.GoodsDateInfo[0].GoodsID;
+                NowGoodUpGoodsID = info.GoodsDataInfo[0].GoodsID;
             }
             for (int i = 0; i < MAXGOODNUM; i++)
             {
                 // The config may list fewer than MAXGOODNUM goods, and extra slots keep whatever
                 // they showed before.
-                if (i >= info.GoodsDateInfo.Count)
+                if (i >= info.GoodsDataInfo.Count)
                 {
                     continue;
                 }
                 if (type == 1)
                 {
-                    badGoods[i].Show(info.GoodsDateInfo[i], type);
+                    badGoods[i].Show(info.GoodsDataInfo[i], type);
                 }
                 else
                 {
-                    goodGoods[i].Show(info.GoodsDateInfo[i], type);
+                    goodGoods[i].Show(info.GoodsDataInfo[i], type);
                 }
             }
             if (type == 1)
@@ -236,17 +236,17 @@ using UnityEngine;
             lab_Value.text = string.Format(UnitySingleton<DataManager>.Instance.GetString(532557), CurrValue);
             for (int i = 0; i < MAXGOODNUM; i++)
             {
-                if (i >= info.GoodsDateInfo.Count)
+                if (i >= info.GoodsDataInfo.Count)
                 {
                     continue;
                 }
                 if (type == 1)
                 {
-                    badGoods[i].Show(info.GoodsDateInfo[i], type);
+                    badGoods[i].Show(info.GoodsDataInfo[i], type);
                 }
                 else
                 {
-                    goodGoods[i].Show(info.GoodsDateInfo[i], type);
+                    goodGoods[i].Show(info.GoodsDataInfo[i], type);
                 }
             }
         }

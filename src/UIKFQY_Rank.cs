@@ -10,7 +10,7 @@ public class UIKFQY_Rank : UIWindow {
     /// Number of item instances laid out directly. It must not exceed the Item_PlayerN children
     /// under the wrap content.
     /// </summary>
-    private const int RANKlIST_MAX = 7;
+    private const int RANKLIST_MAX = 7;
     private bool bInit = false;
     private UIKFQY_Rank_Item[] rankItem;
     private UIScrollView rankPanel_Scroll;
@@ -128,10 +128,10 @@ public class UIKFQY_Rank : UIWindow {
 
         rankPanel_Wrap.maxIndex = 0;
         rankPanel_Wrap.minIndex = 1 - rankLength;
-        if (rankList.Count > RANKlIST_MAX)
+        if (rankList.Count > RANKLIST_MAX)
         {
             //排行榜数据数量大于列表实例数量
-            for (int i = 0; i < RANKlIST_MAX; i++)
+            for (int i = 0; i < RANKLIST_MAX; i++)
             {
                 KFQY_Rank_Data data = rankList[i];
                 rankItem[i].SetData(data.rank, data.rolename.ToString(), data.occ, data.occstage, data.lucky);
@@ -142,7 +142,7 @@ public class UIKFQY_Rank : UIWindow {
         else
         {
             //排行榜数据数量小于或等于列表实例数量
-            for (int i = 0; i < RANKlIST_MAX; i++)
+            for (int i = 0; i < RANKLIST_MAX; i++)
             {
                 rankItem[i].transform.localPosition = new Vector3(0, (-88 * i), 0);
                 if (i >= rankList.Count)

@@ -181,7 +181,7 @@ public class UIKfbf_MRT : MonoBehaviour
         CheckRedTip();
         ChoseSeasonRedTip.SetActive(bHaveTip);
 
-        MyKFBattleFieldInfo.SendTopMSg(CurrChoiceSeason);
+        MyKFBattleFieldInfo.SendTopMsg(CurrChoiceSeason);
 
         gameObject.SetActive(true);
     }
@@ -366,7 +366,7 @@ public class UIKfbf_MRT : MonoBehaviour
             }
             if (tempID != CurrChoiceSeason)
             {
-                MyKFBattleFieldInfo.SendTopMSg(tempID);
+                MyKFBattleFieldInfo.SendTopMsg(tempID);
             }
             subclassBtn.SetActive(false);
             sprFZ.flip = UIBasicSprite.Flip.Horizontally;

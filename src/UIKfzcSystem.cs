@@ -125,11 +125,11 @@ public class UIKfzcSystem : UIWindow
         wanShowUI = UIKFZC_TYPE.NULL;
     }
 
-    private void ShowByType(UIKFZC_TYPE tYpe)
+    private void ShowByType(UIKFZC_TYPE type)
     {
         // Reselecting the open tab does nothing, so it is not rebuilt.
-        if (curShowUIType == tYpe) { return; }
-        curShowUIType = tYpe;
+        if (curShowUIType == type) { return; }
+        curShowUIType = type;
         // Uses the new type, hiding every tab except the one about to be shown.
         CloseTypeUI();
         SetCheckPos(curShowUIType);

@@ -121,7 +121,7 @@ public class UIOtherInfo : UIWindow
 			pRole = UnitySingleton<PlayerManager>.Instance.CreatePlayerClone(
                                       UnitySingleton<PlayerManager>.Instance.CheckPlayer.ID,
                                       UnitySingleton<PlayerManager>.Instance.CheckPlayer, RoleState.STATE_PEACE, ModelSpecialType.Type_UIRole, 180, false, true);
-			OnModelCraeteEnd(pRole.transform);
+			OnModelCreateEnd(pRole.transform);
 		}
 		
 		for (EQUIP_POS eqPos = EQUIP_POS.EPOS_WEAPON; (int)eqPos <= 13; eqPos++)
@@ -236,7 +236,7 @@ public class UIOtherInfo : UIWindow
 	/// <summary>
 	/// Parents the clone under the model anchor at unit scale, turned 180 degrees about Y.
 	/// </summary>
-	void OnModelCraeteEnd(Transform tran)
+	void OnModelCreateEnd(Transform tran)
 	{
 		if (tran != null)
 		{

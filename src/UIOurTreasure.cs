@@ -14,7 +14,7 @@ public class UIOurTreasure : MonoBehaviour
     private UILabel m_labServerRecharge;
     private UILabel m_labActivityTime;
     private UIMyWrapContent m_uiWrapRechargeList;
-    private static Dictionary<int, OurTreasureRwdInfo> m_dicTreaureItem;
+    private static Dictionary<int, OurTreasureRwdInfo> m_dicTreasureItem;
     private static bool m_bHasRedTip;
     /// <summary>
     /// Recomputed on every read, so it follows the latest server data.
@@ -102,7 +102,7 @@ public class UIOurTreasure : MonoBehaviour
     public static void OnTreasureInfo()
     {
         if (s_TreasureInfo == null) return;
-        m_dicTreaureItem = GetRewardInfoData();
+        m_dicTreasureItem = GetRewardInfoData();
         s_bRefresh = true;
         UIRechargeActive.bRefreshRed = true;
     }
@@ -123,12 +123,12 @@ public class UIOurTreasure : MonoBehaviour
     {
         if (s_TreasureInfo == null) return;
         // Rebuilt lazily if a claim reply arrives before any info reply was processed.
-        if (m_dicTreaureItem == null || m_dicTreaureItem.Count == 0) m_dicTreaureItem = GetRewardInfoData();
-        if (m_dicTreaureItem != null && getRewardInfoResult.result == 1)
+        if (m_dicTreasureItem == null || m_dicTreasureItem.Count == 0) m_dicTreasureItem = GetRewardInfoData();
+        if (m_dicTreasureItem != null && getRewardInfoResult.result == 1)
         {
             // Assigning through the indexer compiles only for a class, so this changes the same
             // entry that the list and CheckRed read. An unknown id throws.
-            m_dicTreaureItem[getRewardInfoResult.id].nState = 2;
+            m_dicTreasureItem[getRewardInfoResult.id].nState = 2;
 
             s_bRefresh = true;
             UIRechargeActive.bRefreshRed = true;

@@ -191,14 +191,14 @@ public class UIRechargeActive : UIWindow
         }
         togglesGrid.repositionNow = true;
     }
-    void ShowByType(UIRecAcitve_Type tYpe)
+    void ShowByType(UIRecAcitve_Type type)
     { 
         // Selecting the already shown tab sends no new request. If no tab is visible, wantOpenUI
         // stays NULL and equals the initial curShowUIType, so nothing is shown.
-        if (curShowUIType == tYpe)return;
-        curShowUIType = tYpe ;
+        if (curShowUIType == type)return;
+        curShowUIType = type ;
 
-        switch (tYpe)
+        switch (type)
         {
             case UIRecAcitve_Type.DayCost:
                 var tDayCost = new MSGC2S_PRE_QUESTCUMUCOSTINFO();

@@ -71,7 +71,7 @@ public class UIRoleMainCtrl : UIWindow
 	{
 		// Components are found before the base init runs, so the base code can already rely on
 		// them.
-		this.InitCompent();
+		this.InitComponent();
 		base.InitUI();
 	}
 
@@ -80,7 +80,7 @@ public class UIRoleMainCtrl : UIWindow
 	}
 
 	/// <summary>
-	/// Does nothing until InitCompent has run, because the dot objects are still null before then.
+	/// Does nothing until InitComponent has run, because the dot objects are still null before then.
 	/// </summary>
 	private void SetRedTip()
 	{
@@ -99,7 +99,7 @@ public class UIRoleMainCtrl : UIWindow
 		}
 	}
 
-	private void InitCompent()
+	private void InitComponent()
 	{
 		if (this.bInit)
 		{

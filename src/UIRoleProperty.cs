@@ -66,7 +66,7 @@ public class UIRoleProperty : UIWindow
 
 	private bool WorldLvIsSet;
 
-	private void InitCompent()
+	private void InitComponent()
 	{
 		if (this.bInit)
 		{
@@ -103,7 +103,7 @@ public class UIRoleProperty : UIWindow
 	public override void InitUI()
 	{
 		base.InitUI();
-		this.InitCompent();
+		this.InitComponent();
 	}
 
 	private void _ShowProInfo()

@@ -809,12 +809,12 @@ public class UITopRight_Btn : MonoBehaviour
                 return;
             if (BloodJudgeCurrency(BloodGGInfo.BuyType, BloodGGInfo.BuyValue))
             {
-                _SendBloodBtnMSg(1);
+                _SendBloodBtnMsg(1);
             }
         }
         else if (index == 2)
         {
-            _SendBloodBtnMSg(2);
+            _SendBloodBtnMsg(2);
         }
         else if (index == 4)
         {
@@ -822,7 +822,7 @@ public class UITopRight_Btn : MonoBehaviour
                 return;
             if (BloodJudgeCurrency(BloodCBInfo.BuyType, BloodCBInfo.BuyValue))
             {
-                _SendBloodBtnMSg(4);
+                _SendBloodBtnMsg(4);
             }
         }
     }
@@ -868,7 +868,7 @@ public class UITopRight_Btn : MonoBehaviour
 
     }
 
-    void _SendBloodBtnMSg(int type)
+    void _SendBloodBtnMsg(int type)
     {
         MSGC2S_COPYROOM_RUN_BLOODWAR_SCRIPT msg = new MSGC2S_COPYROOM_RUN_BLOODWAR_SCRIPT();
         msg.type = type;
@@ -951,7 +951,7 @@ public class UITopRight_Btn : MonoBehaviour
                         _text = 150319;
                     else if (SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_ISLAND || SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_ANSWER)
                         _text = 532268;
-                    UnitySingleton<UIManager>.Instance.ShowMyMessageTip(MessageTipType.MessageCanel, _text, MessageDisposType.LeaveRoom, OnEvnetSend);
+                    UnitySingleton<UIManager>.Instance.ShowMyMessageTip(MessageTipType.MessageCanel, _text, MessageDisposType.LeaveRoom, OnEventSend);
 
                 }
                 break;
@@ -991,7 +991,7 @@ public class UITopRight_Btn : MonoBehaviour
             #region Runoffarena
             case "Btn_LeaveArena":
                 {
-                    UnitySingleton<UIManager>.Instance.ShowMyMessageTip(MessageTipType.MessageCanel, 150253, MessageDisposType.LeaveArena, OnEvnetSend);
+                    UnitySingleton<UIManager>.Instance.ShowMyMessageTip(MessageTipType.MessageCanel, 150253, MessageDisposType.LeaveArena, OnEventSend);
                 }
                 break;
             #endregion
@@ -1103,7 +1103,7 @@ public class UITopRight_Btn : MonoBehaviour
                 if (BloodGGInfo == null)
                     return;
                 if (BloodGGInfo.BuyType == 0)
-                    _SendBloodBtnMSg(1);
+                    _SendBloodBtnMsg(1);
                 else
                 {
                     // A stored value below zero counts as not confirmed yet, so the cost dialog is
@@ -1138,7 +1138,7 @@ public class UITopRight_Btn : MonoBehaviour
                 else
                 {
                     if (BloodCBInfo.BuyType == 0)
-                        _SendBloodBtnMSg(4);
+                        _SendBloodBtnMsg(4);
                     else
                     {
                         if (LocalSetting.GetOnlineSetting(Key_BloodRoomCB) < 0)
@@ -1271,7 +1271,7 @@ public class UITopRight_Btn : MonoBehaviour
     /// Leaving a room or the arena sends the leave-copy-room request and clears the countdown;
     /// leaving a room also sets Global.LifeTime to 0.
     /// </summary>
-    public void OnEvnetSend(MessageDisposType mType, bool bCheck, EBtnType Event)
+    public void OnEventSend(MessageDisposType mType, bool bCheck, EBtnType Event)
     {
         switch (mType)
         {
