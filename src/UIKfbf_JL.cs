@@ -85,17 +85,17 @@ public class UIKfbf_JL : MonoBehaviour
     {
         if (go.name.StartsWith("Item_JLGlory"))
         {
-            int tempIEnd = 0;
-            int.TryParse(go.name.Replace("Item_JLGlory", string.Empty), out tempIEnd);
+            int itemNum = 0;
+            int.TryParse(go.name.Replace("Item_JLGlory", string.Empty), out itemNum);
             int nsub = Mathf.Abs(realIndex);
             // Positions past the end of the list hide the row instead of showing stale data.
             if (nsub > showList.Count - 1)
             {
-                Item_JLGlory[tempIEnd - 1].Hide();
+                Item_JLGlory[itemNum - 1].Hide();
             }
             else
             {
-                Item_JLGlory[tempIEnd - 1].SetData(showList[nsub]);
+                Item_JLGlory[itemNum - 1].SetData(showList[nsub]);
             }
         }
     }

@@ -45,16 +45,16 @@ public class UIKfbf_MB : MonoBehaviour
     {
         if (go.name.StartsWith("Item_MBGlory"))
         {
-            int tempIEnd = 0;
-            int.TryParse(go.name.Replace("Item_MBGlory", string.Empty), out tempIEnd);
+            int itemNum = 0;
+            int.TryParse(go.name.Replace("Item_MBGlory", string.Empty), out itemNum);
             int nsub = Mathf.Abs(realIndex);
             if (nsub > showList.Count - 1)
             {
-                Item_MBGlory[tempIEnd - 1].Hide();
+                Item_MBGlory[itemNum - 1].Hide();
             }
             else
             {
-                Item_MBGlory[tempIEnd - 1].SetData(showList[nsub]);
+                Item_MBGlory[itemNum - 1].SetData(showList[nsub]);
             }
         }
     }

@@ -113,16 +113,16 @@ public class UIKfbf_MRT : MonoBehaviour
     {
         if (go.name.StartsWith("Item_MRTrank"))
         {
-            int tempIEnd = 0;
-            int.TryParse(go.name.Replace("Item_MRTrank", string.Empty), out tempIEnd);
+            int itemNum = 0;
+            int.TryParse(go.name.Replace("Item_MRTrank", string.Empty), out itemNum);
             int nsub = Mathf.Abs(realIndex);
             if (nsub > showList.Count - 1)
             {
-                Item_MRTrank[tempIEnd - 1].Hide();
+                Item_MRTrank[itemNum - 1].Hide();
             }
             else
             {
-                Item_MRTrank[tempIEnd - 1].SetData(showList[nsub]);
+                Item_MRTrank[itemNum - 1].SetData(showList[nsub]);
             }
         }
     }
@@ -153,7 +153,7 @@ public class UIKfbf_MRT : MonoBehaviour
             {
                 GameObject.Destroy(SubPanel.transform.GetChild(k).gameObject);
             }
-            int nn = 0;
+            int btnCount = 0;
             for (int k = 0; k < CurrChoiceSeason; k++)
             {
                 if (CurrChoiceSeason - k <= 0)
@@ -167,8 +167,8 @@ public class UIKfbf_MRT : MonoBehaviour
                 gotemp.transform.parent = SubPanel.transform;
                 gotemp.transform.localScale = Vector3.one;
                 // Buttons step 50 units down from y 250, newest season on top.
-                gotemp.transform.localPosition = new Vector3(0, 250 - nn * 50, 0);
-                nn++;
+                gotemp.transform.localPosition = new Vector3(0, 250 - btnCount * 50, 0);
+                btnCount++;
                 gotemp.transform.FindChild("Lab").GetComponent<UILabel>().text = string.Format(UnitySingleton<DataManager>.Instance.GetString(532030), CurrChoiceSeason - k);
                 gotemp.transform.FindChild("RedTip").gameObject.SetActive(MyKFBattleFieldInfo.GetSeasonRewardInfo(CurrChoiceSeason - k) == 0);
                 gotemp.SetActive(true);

@@ -231,8 +231,8 @@ public class UIOtherPet : MonoBehaviour
             tEquip[j].gameObject.SetActive(false);
         }
 
-        int v = 0;
-        int s = 0;
+        int goodIndex = 0;
+        int upLevel = 0;
         for (int i = 0; i < ls.Count; i++)
         {
             // EquipPos is 1-based. Positions outside 1 to 4 are skipped.
@@ -240,17 +240,17 @@ public class UIOtherPet : MonoBehaviour
             if (index >= 0 && index < 4)
             {
                 tEquip[index].gameObject.SetActive(true);
-                s = (int)ls[i].upLevel;
-                v = (int)ls[i].eIndex;
+                upLevel = (int)ls[i].upLevel;
+                goodIndex = (int)ls[i].eIndex;
 
                 if (UnitySingleton<DataManager>.Instance.GameHaveThisPetGood((int)ls[i].eIndex))
                 {
                     tEquip[index].FindChild("icon").GetComponent<UISprite>().enabled = true;
                     tEquip[index].FindChild("quan").GetComponent<UISprite>().enabled = false;
                     // An upgrade level of 0 shows no label, and 3 shows "+3".
-                    tEquip[index].FindChild("lab").GetComponent<UILabel>().text = s == 0 ? string.Empty : "+" + s.ToString();
-                    tEquip[index].FindChild("icon").GetComponent<UISprite>().spriteName = UnitySingleton<DataManager>.Instance.GetPetGood(v).IconName;
-                    Helper.SetGoodQualityName(tEquip[index].FindChild("quan").GetComponent<UISprite>(), UnitySingleton<DataManager>.Instance.GetPetGood(v).quality);
+                    tEquip[index].FindChild("lab").GetComponent<UILabel>().text = upLevel == 0 ? string.Empty : "+" + upLevel.ToString();
+                    tEquip[index].FindChild("icon").GetComponent<UISprite>().spriteName = UnitySingleton<DataManager>.Instance.GetPetGood(goodIndex).IconName;
+                    Helper.SetGoodQualityName(tEquip[index].FindChild("quan").GetComponent<UISprite>(), UnitySingleton<DataManager>.Instance.GetPetGood(goodIndex).quality);
                 }
             }
         }        
