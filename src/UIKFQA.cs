@@ -504,29 +504,29 @@ public class UIKFQA : UIWindow
     {
         NeedClear = false;
         // Clamped the same way as in QuestionState.
-        var lastTim = _questionEndTime <= Global.ServerTimeForSecond ?
+        var lastTime = _questionEndTime <= Global.ServerTimeForSecond ?
                            0 : (_questionEndTime - Global.ServerTimeForSecond);
         // Event time left = duration minus the full questions before this one minus the elapsed
         // part of this one. With 600, 30 per question, question 3 and 20 s left: 600 - 60 - 10 =
         // 530. The sum is unsigned, so it wraps if the subtracted terms exceed the duration.
-        uint tim = _durationTime - _oneAnswerTime * (uint)(_questionIndex - 1) - (_oneAnswerTime - lastTim);
+        uint remainTime = _durationTime - _oneAnswerTime * (uint)(_questionIndex - 1) - (_oneAnswerTime - lastTime);
 
-        UITopRight_Btn.KFQY_QuestionTimer(tim);
+        UITopRight_Btn.KFQY_QuestionTimer(remainTime);
     }
 
     public static void S2C_AnswerSupportRate(MSGS2C_MSERVERANSWER_SUPPORT msg)
     {
         // If every count is 0 the message is ignored and the previous rates stay.
-        float SuptSum = msg.support1 + msg.support2 + msg.support3 + msg.support4;
-        if (SuptSum != 0)
+        float supportSum = msg.support1 + msg.support2 + msg.support3 + msg.support4;
+        if (supportSum != 0)
         {
             _supportQuestionIndex = (int)msg.seq;
             // Each share is rounded on its own, so the four need not total 100. Counts 1, 1, 1, 0
             // give 33, 33, 33, 0.
-            Support[0] = new SupportRate(0, msg.support1 == 0 ? 0 : Mathf.RoundToInt((float)msg.support1 / SuptSum * 100f));
-            Support[1] = new SupportRate(1, msg.support2 == 0 ? 0 : Mathf.RoundToInt((float)msg.support2 / SuptSum * 100f));
-            Support[2] = new SupportRate(2, msg.support3 == 0 ? 0 : Mathf.RoundToInt((float)msg.support3 / SuptSum * 100f));
-            Support[3] = new SupportRate(3, msg.support4 == 0 ? 0 : Mathf.RoundToInt((float)msg.support4 / SuptSum * 100f));
+            Support[0] = new SupportRate(0, msg.support1 == 0 ? 0 : Mathf.RoundToInt(msg.support1 / supportSum * 100f));
+            Support[1] = new SupportRate(1, msg.support2 == 0 ? 0 : Mathf.RoundToInt(msg.support2 / supportSum * 100f));
+            Support[2] = new SupportRate(2, msg.support3 == 0 ? 0 : Mathf.RoundToInt(msg.support3 / supportSum * 100f));
+            Support[3] = new SupportRate(3, msg.support4 == 0 ? 0 : Mathf.RoundToInt(msg.support4 / supportSum * 100f));
             _refreshSupportRate = true;
         }
     }

@@ -66,8 +66,8 @@ public class UIKfbf_ZC : MonoBehaviour
     {
         bHaveTip = false;
 
-        Player Instance = UnitySingleton<PlayerManager>.Instance.MainPlayer;
-        if (Instance == null)
+        Player mainPlayer = UnitySingleton<PlayerManager>.Instance.MainPlayer;
+        if (mainPlayer == null)
         {
             return;
         }
@@ -75,7 +75,7 @@ public class UIKfbf_ZC : MonoBehaviour
         // window only the quest tip can raise the flag.
         if (UnitySingleton<ActiveManager>.Instance.GetActiveState(58) == 4)
         {//乱斗战场	58	
-            if (Instance.GetIntData(UnitySingleton<DataManager>.Instance.KfBattleFieldConfig.kfBattleFMiscInfo.shenyuCiSuVar) > 0)
+            if (mainPlayer.GetIntData(UnitySingleton<DataManager>.Instance.KfBattleFieldConfig.kfBattleFMiscInfo.shenyuCiSuVar) > 0)
             {
                 bHaveTip = true;
                 return;
@@ -228,7 +228,7 @@ public class UIKfbf_ZC : MonoBehaviour
     {
         // Either currency covering the cost is enough to send the request; the server decides
         // which one is spent.
-        if ((long)GameCurrency.Coupons >= OneCost || (long)GameCurrency.Gem >= OneCost)
+        if (GameCurrency.Coupons >= OneCost || GameCurrency.Gem >= OneCost)
         {
             UnitySingleton<NetManager>.Instance.GetGameNet().Send(MySerializer.Serialize(new MSGC2S_MSERVERARENA_BUYCOUNT()));
         }

@@ -836,21 +836,21 @@ public class UITopRight_Btn : MonoBehaviour
     {
         if (_type == 53)
         {
-            if ((long)GameCurrency.Coupons >= _value || (long)GameCurrency.Gem >= _value)
+            if (GameCurrency.Coupons >= _value || GameCurrency.Gem >= _value)
                 return true;
             UnitySingleton<UIManager>.Instance.ShowNoGoodTip(GameCurrency.GetCurrencyGoodsIndex(52), 0, null);
             return false;
         }
         else if (_type == 52)
         {
-            if ((long)GameCurrency.Gem >= _value)
+            if (GameCurrency.Gem >= _value)
                 return true;
             UnitySingleton<UIManager>.Instance.ShowNoGoodTip(GameCurrency.GetCurrencyGoodsIndex(52), 0, null);
             return false;
         }
         else if (_type == 51)
         {
-            if ((long)GameCurrency.Gold >= _value)
+            if (GameCurrency.Gold >= _value)
                 return true;
             UnitySingleton<UIManager>.Instance.ShowNoGoodTip(GameCurrency.GetCurrencyGoodsIndex(51), 0, null);
             return false;
@@ -928,7 +928,7 @@ public class UITopRight_Btn : MonoBehaviour
 
             case "Btn_leave":
                 {
-                    int _text = 0;
+                    int textId = 0;
                     if (SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_NORMALCOPY
                         || SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_THOUSANDTOWERS
                         || SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_LEADERWAR 
@@ -941,17 +941,17 @@ public class UITopRight_Btn : MonoBehaviour
                         || SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_CRYSTALMARK)
                     {
                         // Uses the map's own leave-text id and falls back to 150137 when it is 0.
-                        // Scene types not listed keep _text 0.
+                        // Scene types not listed keep textId 0.
                         if (UnitySingleton<SceneManager>.Instance.GetMapRoomOutTipDes((int)SceneManager.CurMapID) == 0)
-                            _text = 150137;
+                            textId = 150137;
                         else
-                            _text = UnitySingleton<SceneManager>.Instance.GetMapRoomOutTipDes((int)SceneManager.CurMapID);
+                            textId = UnitySingleton<SceneManager>.Instance.GetMapRoomOutTipDes((int)SceneManager.CurMapID);
                     }
                     else if (SceneManager.NowInCrossBattlefield || SceneManager.IsKFTradeWarType)
-                        _text = 150319;
+                        textId = 150319;
                     else if (SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_ISLAND || SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_MSERVER_ANSWER)
-                        _text = 532268;
-                    UnitySingleton<UIManager>.Instance.ShowMyMessageTip(MessageTipType.MessageCanel, _text, MessageDisposType.LeaveRoom, OnEventSend);
+                        textId = 532268;
+                    UnitySingleton<UIManager>.Instance.ShowMyMessageTip(MessageTipType.MessageCanel, textId, MessageDisposType.LeaveRoom, OnEventSend);
 
                 }
                 break;
@@ -1309,14 +1309,14 @@ public class UITopRight_Btn : MonoBehaviour
     }
     void OpenRolePro()
     {
-        UnitySingleton<UIManager>.Instance.AddOpenEvent(16, OnUIOpen);
+        UnitySingleton<UIManager>.Instance.AddOpenEvent((int)UI_ID_NAME.UIRoleMain, OnUIOpen);
         UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIRoleMain);
     }
     void OnUIOpen(int uID)
     {
         switch (uID)
         {
-            case 16:
+            case (int)UI_ID_NAME.UIRoleMain:
                 UIRoleMainCtrl.OpenUIByType(EMainUIType.UIRoleProperty);
                 break;
 
@@ -1364,7 +1364,7 @@ public class UITopRight_Btn : MonoBehaviour
                 btnLeaveRoomScene.transform.localPosition = new Vector3(220f, 68f, 0f);
         }
         if (SceneManager.CurServerSceneType == ServerSceneType.REGIONAI_TYPE_NORMALCOPY
-            && (long)SceneManager.CurMapID == UnitySingleton<DataManager>.Instance.miscConfig.bloodyBattleInfo.MapID)
+            && SceneManager.CurMapID == UnitySingleton<DataManager>.Instance.miscConfig.bloodyBattleInfo.MapID)
         {
             btnRoomHelp.SetActive(true);
             // The help window opens on its own until hotkey slot 10 holds 1.
@@ -1447,9 +1447,9 @@ public class UITopRight_Btn : MonoBehaviour
             showKFA = true;
             return;
         }
-        TradeLeagueWarInfo gild = UnitySingleton<TradeManager>.Instance.GetTradeLeagueInfoByID(UnitySingleton<TradeManager>.Instance.myTradeLWInfo.nUnionID);
-        // gild is used without a null check, unlike _info and _ginfo.
-        KFGHZFightTimeInfo _ginfo = UnitySingleton<TradeManager>.Instance.GetKFZFightTimeInfoByID((int)gild.nGrade);
+        TradeLeagueWarInfo leagueInfo = UnitySingleton<TradeManager>.Instance.GetTradeLeagueInfoByID(UnitySingleton<TradeManager>.Instance.myTradeLWInfo.nUnionID);
+        // leagueInfo is used without a null check, unlike _info and _ginfo.
+        KFGHZFightTimeInfo _ginfo = UnitySingleton<TradeManager>.Instance.GetKFZFightTimeInfoByID((int)leagueInfo.nGrade);
         if (_ginfo == null)
         {
             showKFA = false;
@@ -1725,8 +1725,8 @@ public class UITopRight_Btn : MonoBehaviour
     {
         // The effect and red dot show once the timer is at or below 0.01; after that the label
         // shows fixed text.
-        effect.SetActive(UIManager.TimeForNPG > 0.01f ? false : true);
-        NPGRed.SetActive(UIManager.TimeForNPG > 0.01f ? false : true);
+        effect.SetActive(UIManager.TimeForNPG <= 0.01f);
+        NPGRed.SetActive(UIManager.TimeForNPG <= 0.01f);
         Lab_CountDown.text = UIManager.TimeForNPG > 0.01f ? MySingleton<Helper>.Instance.SetLastTimeShow(UIManager.TimeForNPG) : UnitySingleton<DataManager>.Instance.GetString(190700);
     }
 
