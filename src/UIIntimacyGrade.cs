@@ -185,7 +185,7 @@ public class UIIntimacyGrade : UIWindow
 		for (int i = 0; i < flowerList.Count; i++)
 		{
 			GameObject giftButtonClone = (GameObject)GameObject.Instantiate(giftButton);
-			intimacyGiftButton[i] = giftButtonClone.GetComponent<IntimacyGiftButton>() as IntimacyGiftButton;
+			intimacyGiftButton[i] = giftButtonClone.GetComponent<IntimacyGiftButton>();
 			intimacyGiftButton[i].SetData(SelectedPlayerId, flowerList[i].goodsIndex, flowerList[i].addValue);
 
 			giftButtonClone.transform.Find("bg").GetComponent<UISprite>().spriteName = flowerList[i].iconName;

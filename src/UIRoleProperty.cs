@@ -73,12 +73,12 @@ public class UIRoleProperty : UIWindow
 			return;
 		}
 		this.bInit = true;
-		Transform transform = base.transform.FindChild("UIPropertyGeneral");
-		this.labCurTitle = transform.FindChild("Btn_LookTitle/Label_CurTitile").GetComponent<UILabel>();
-		this.sliHp = transform.FindChild("ProgressHP").GetComponent<UISlider>();
-		this.sliExp = transform.FindChild("ProgressExp").GetComponent<UISlider>();
-		this.sliEp = transform.FindChild("ProgressMP").GetComponent<UISlider>();
-		this.labFP = transform.transform.FindChild("Label_FightPower").GetComponent<UILabel>();
+		Transform tranGeneral = base.transform.FindChild("UIPropertyGeneral");
+		this.labCurTitle = tranGeneral.FindChild("Btn_LookTitle/Label_CurTitile").GetComponent<UILabel>();
+		this.sliHp = tranGeneral.FindChild("ProgressHP").GetComponent<UISlider>();
+		this.sliExp = tranGeneral.FindChild("ProgressExp").GetComponent<UISlider>();
+		this.sliEp = tranGeneral.FindChild("ProgressMP").GetComponent<UISlider>();
+		this.labFP = tranGeneral.FindChild("Label_FightPower").GetComponent<UILabel>();
 		this.labHp = this.sliHp.transform.FindChild("Label_PNum").GetComponent<UILabel>();
 		this.labMp = this.sliEp.transform.FindChild("Label_PNum").GetComponent<UILabel>();
 		this.labExp = this.sliExp.transform.FindChild("Label_PNum").GetComponent<UILabel>();
@@ -95,7 +95,7 @@ public class UIRoleProperty : UIWindow
 		{
 			this.proHigh[i] = base.transform.FindChild("UIProPertyDetail/HighProperty/Item_Base" + (i + 1)).GetComponent<Item_PropertyInfo>();
 		}
-		this.objWorld = transform.FindChild("ObjWorldInfo").gameObject;
+		this.objWorld = tranGeneral.FindChild("ObjWorldInfo").gameObject;
 		this.labWorldLv = this.objWorld.transform.FindChild("labWorldLv").GetComponent<UILabel>();
 		this.labWorldExpUp = this.objWorld.transform.FindChild("LabExpUp").GetComponent<UILabel>();
 	}
@@ -249,26 +249,25 @@ public class UIRoleProperty : UIWindow
 
 	private void SetData()
 	{
-		Transform transform = base.transform.FindChild("UIPropertyGeneral");
+		Transform tranGeneral = base.transform.FindChild("UIPropertyGeneral");
 		// A title id with no table entry shows an empty title.
 		RoleTitleInfo roleTitleByID = UnitySingleton<DataManager>.Instance.GetRoleTitleByID((int)UnitySingleton<PlayerManager>.Instance.MainPlayer.ShowTitleID);
 		this.labFP.text = UnitySingleton<PlayerManager>.Instance.MainPlayer.PowerValue.ToString();
 		this.labCurTitle.text = ((roleTitleByID == null) ? string.Empty : MyColor.GetColor(roleTitleByID.NameIndex, (EMyColor)roleTitleByID.Quality));
-		Helper.SetProp(transform, UnitySingleton<PlayerManager>.Instance.MainPlayer, false);
+		Helper.SetProp(tranGeneral, UnitySingleton<PlayerManager>.Instance.MainPlayer, false);
 	}
 
 	public void OnClick(string btnName)
 	{
-		string text = btnName;
-		if (text != null)
+		if (btnName != null)
 		{
-			if (!(text == "Btn_LookTitle"))
+			if (btnName != "Btn_LookTitle")
 			{
-				if (!(text == "Btn_HelpD"))
+				if (btnName != "Btn_HelpD")
 				{
-					if (!(text == "Btn_ShowKnight"))
+					if (btnName != "Btn_ShowKnight")
 					{
-						if (!(text == "Btn_AddProperty"))
+						if (btnName != "Btn_AddProperty")
 						{
 							return;
 						}
