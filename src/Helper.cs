@@ -9,7 +9,7 @@ public class Helper : MySingleton<Helper>
     /// <summary>
     /// Levels above this cap are "supreme" levels: the supreme icon plus the level over the cap.
     /// </summary>
-    private const uint SupremeLvCap = 370;
+    public const uint SupremeLvCap = 370;
 
     // Server ids of the fight properties that the role bars show.
     private const uint PROP_HP = 1;

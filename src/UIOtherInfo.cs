@@ -184,9 +184,9 @@ public class UIOtherInfo : UIWindow
 		labName.text = UnitySingleton<PlayerManager>.Instance.CheckPlayer.DisName;
 
 		labSmallLv.text = string.Empty;
-		// Levels up to 370 show inline as "(Lv.N)". Higher levels use the icon plus the value
-		// returned by Helper.SupremeLvNum.
-		if (UnitySingleton<PlayerManager>.Instance.CheckPlayer.byLevel <= 370)
+		// Levels up to the supreme cap show inline as "(Lv.N)". Higher levels use the icon plus the
+		// value returned by Helper.SupremeLvNum.
+		if (UnitySingleton<PlayerManager>.Instance.CheckPlayer.byLevel <= Helper.SupremeLvCap)
 		{
 			labSmallLv.text = "(Lv." + UnitySingleton<PlayerManager>.Instance.CheckPlayer.byLevel + ")";
 			labSmallLv.transform.localPosition = new Vector3(labName.printedSize.x/2 + 5,

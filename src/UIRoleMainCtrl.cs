@@ -292,47 +292,44 @@ public class UIRoleMainCtrl : UIWindow
 			return;
 		}
 		UIRoleMainCtrl.nowHaveUIOpen = true;
-		EMainUIType eMainUIType = type;
-		switch (eMainUIType)
+		switch (type)
 		{
 		case EMainUIType.UIRoleProperty:
-			// The ids registered here and stored in curOpenUIID must match the UI_ID_NAME values
-			// opened beside them.
-			UnitySingleton<UIManager>.Instance.AddOpenEvent(17, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
+			UnitySingleton<UIManager>.Instance.AddOpenEvent((int)UI_ID_NAME.UIRoleProperty, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
 			// The sub-page is handed over before Open, so the panel can read it in its own Show.
 			UIRoleProperty.sub_type_id = UIRoleMainCtrl.sub_type_id;
 			UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIRoleProperty);
-			UIRoleMainCtrl.curOpenUIID = 17;
+			UIRoleMainCtrl.curOpenUIID = (int)UI_ID_NAME.UIRoleProperty;
 			UIRoleMainCtrl.sub_type_id = 0;
 			break;
 		case EMainUIType.UIMedel:
-			UnitySingleton<UIManager>.Instance.AddOpenEvent(146, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
+			UnitySingleton<UIManager>.Instance.AddOpenEvent((int)UI_ID_NAME.UIMedal, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
 			UIMedal.NowMedalID = (uint)UIRoleMainCtrl.sub_type_id;
 			UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIMedal);
-			UIRoleMainCtrl.curOpenUIID = 146;
+			UIRoleMainCtrl.curOpenUIID = (int)UI_ID_NAME.UIMedal;
 			UIRoleMainCtrl.sub_type_id = 0;
 			break;
 		case EMainUIType.UIRide:
 			UIRideSystem.sub_type_id = UIRoleMainCtrl.sub_type_id;
-			UnitySingleton<UIManager>.Instance.AddOpenEvent(126, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
+			UnitySingleton<UIManager>.Instance.AddOpenEvent((int)UI_ID_NAME.UIRideSystem, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
 			UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIRideSystem);
-			UIRoleMainCtrl.curOpenUIID = 126;
+			UIRoleMainCtrl.curOpenUIID = (int)UI_ID_NAME.UIRideSystem;
 			UIRoleMainCtrl.sub_type_id = 0;
 			break;
 		case EMainUIType.UIFashion:
-			UnitySingleton<UIManager>.Instance.AddOpenEvent(90, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
+			UnitySingleton<UIManager>.Instance.AddOpenEvent((int)UI_ID_NAME.UIFashion, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
 			UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIFashion);
-			UIRoleMainCtrl.curOpenUIID = 90;
+			UIRoleMainCtrl.curOpenUIID = (int)UI_ID_NAME.UIFashion;
 			break;
 		case EMainUIType.UIShengHen:
-			UnitySingleton<UIManager>.Instance.AddOpenEvent(235, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
+			UnitySingleton<UIManager>.Instance.AddOpenEvent((int)UI_ID_NAME.UIShenghen, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
 			UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIShenghen);
-			UIRoleMainCtrl.curOpenUIID = 235;
+			UIRoleMainCtrl.curOpenUIID = (int)UI_ID_NAME.UIShenghen;
 			break;
 		case EMainUIType.UIShengwu:
-			UnitySingleton<UIManager>.Instance.AddOpenEvent(242, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
+			UnitySingleton<UIManager>.Instance.AddOpenEvent((int)UI_ID_NAME.UIShengWu, new OnUIOpenEventHandler(UIRoleMainCtrl.OnUIOpen));
 			UnitySingleton<UIManager>.Instance.Open(UI_ID_NAME.UIShengWu);
-			UIRoleMainCtrl.curOpenUIID = 242;
+			UIRoleMainCtrl.curOpenUIID = (int)UI_ID_NAME.UIShengWu;
 			break;
 		}
 	}
@@ -355,22 +352,22 @@ public class UIRoleMainCtrl : UIWindow
 			switch (UIRoleMainCtrl.curShowType)
 			{
 			case EMainUIType.UIRoleProperty:
-				this.tranCheck.localPosition = new Vector3(-550f, (float)(230 - ((int)UIRoleMainCtrl.curShowType - 1) * 90), 0f);
+				this.tranCheck.localPosition = new Vector3(-550f, 230 - ((int)UIRoleMainCtrl.curShowType - 1) * 90, 0f);
 				break;
 			case EMainUIType.UIFashion:
-				this.tranCheck.localPosition = new Vector3(-550f, (float)(230 - ((int)UIRoleMainCtrl.curShowType + 1) * 90), 0f);
+				this.tranCheck.localPosition = new Vector3(-550f, 230 - ((int)UIRoleMainCtrl.curShowType + 1) * 90, 0f);
 				break;
 			case EMainUIType.UIRide:
-				this.tranCheck.localPosition = new Vector3(-550f, (float)(230 - ((int)UIRoleMainCtrl.curShowType - 2) * 90), 0f);
+				this.tranCheck.localPosition = new Vector3(-550f, 230 - ((int)UIRoleMainCtrl.curShowType - 2) * 90, 0f);
 				break;
 			case EMainUIType.UIMedel:
-				this.tranCheck.localPosition = new Vector3(-550f, (float)(230 - ((int)UIRoleMainCtrl.curShowType - 2) * 90), 0f);
+				this.tranCheck.localPosition = new Vector3(-550f, 230 - ((int)UIRoleMainCtrl.curShowType - 2) * 90, 0f);
 				break;
 			case EMainUIType.UIShengHen:
-				this.tranCheck.localPosition = new Vector3(-550f, (float)(230 - ((int)UIRoleMainCtrl.curShowType - 1) * 90), 0f);
+				this.tranCheck.localPosition = new Vector3(-550f, 230 - ((int)UIRoleMainCtrl.curShowType - 1) * 90, 0f);
 				break;
 			case EMainUIType.UIShengwu:
-				this.tranCheck.localPosition = new Vector3(-550f, (float)(230 - ((int)UIRoleMainCtrl.curShowType - 1) * 90), 0f);
+				this.tranCheck.localPosition = new Vector3(-550f, 230 - ((int)UIRoleMainCtrl.curShowType - 1) * 90, 0f);
 				break;
 			}
 		}
