@@ -27,7 +27,7 @@ namespace Logic
             modelRotY = rotY;
             modelActive = bActive;
             modelName = UnitySingleton<DataManager>.Instance.GetModelName(modelId);
-            UnitySingleton<PoolManager>.Instance.TryGetPoolObjct(modelName, AssetType.Model, OnModelLoadEnd);
+            UnitySingleton<PoolManager>.Instance.TryGetPoolObject(modelName, AssetType.Model, OnModelLoadEnd);
         }
 
         private void OnModelLoadEnd(Pool modelPool)

@@ -225,7 +225,7 @@ public partial class NetManager
             if (msg.nType == 1)
                 UIRecARank.myCostRankRewardM = msg;
             else
-                UIRecARank.myRechareRankR = msg;
+                UIRecARank.myRechargeRankR = msg;
             UIRecARank.bRefresh = true;
             RecActiveChanged();
         });

@@ -8,7 +8,7 @@ public class PoolManager : UnitySingleton<PoolManager>
 {
     private Dictionary<string, Pool> pools = new Dictionary<string, Pool>();
 
-    public void TryGetPoolObjct(string name, AssetType type, PoolLoadCallback done)
+    public void TryGetPoolObject(string name, AssetType type, PoolLoadCallback done)
     {
         if (string.IsNullOrEmpty(name))
         {

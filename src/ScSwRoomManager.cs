@@ -12,7 +12,7 @@ namespace GameEvent
         /// <summary>
         /// Null when the server has reported no NPC at that index.
         /// </summary>
-        public static ServerScSwNpcState GetNpsInfoByIndex(int id)
+        public static ServerScSwNpcState GetNpcInfoByIndex(int id)
         {
             ServerScSwNpcState state;
             NpcStates.TryGetValue(id, out state);

@@ -241,7 +241,7 @@ public class UIManager : UnitySingleton<UIManager>
 
     // The item price popup, the currency bar, the equipment and activity windows and the NPC head
     // belong to the rest of the game.
-    public void HideItemPirce()
+    public void HideItemPrice()
     {
         Debug.Log("UIManager: the item price popup belongs to the rest of the game");
     }

@@ -25,8 +25,8 @@ public class UIOtherPet : MonoBehaviour
     Transform[] tSkill = new Transform[3];
     Transform[] tEquip = new Transform[4];
 
-    string curPetModleName = string.Empty;
-    int curshowModleID = 0;
+    string curPetModelName = string.Empty;
+    int curShowModelID = 0;
     float posY = 0;
     float fScale = 1f;
 
@@ -109,30 +109,30 @@ public class UIOtherPet : MonoBehaviour
         
         // Reloads only when the model ID changes. ClearModel resets the ID to 0, so the next call
         // always reloads.
-        if (curshowModleID != info.baseinfo.ModelID)
+        if (curShowModelID != info.baseinfo.ModelID)
         {
             ClearModel();
-            curshowModleID = info.baseinfo.ModelID;
-            curPetModleName = UnitySingleton<DataManager>.Instance.GetModelName(curshowModleID);
+            curShowModelID = info.baseinfo.ModelID;
+            curPetModelName = UnitySingleton<DataManager>.Instance.GetModelName(curShowModelID);
             fScale = info.baseinfo.PetFcubage;
             posY = info.baseinfo.PetHighOffset;
-            UnitySingleton<PoolManager>.Instance.TryGetPoolObjct(curPetModleName, AssetType.Model, OnModelLoadEnd);    
+            UnitySingleton<PoolManager>.Instance.TryGetPoolObject(curPetModelName, AssetType.Model, OnModelLoadEnd);    
         }
     }
 
     void ClearModel()
     {
-        curshowModleID = 0;
+        curShowModelID = 0;
         if (objModel != null)
         {
             // A model with no pool name cannot be returned to a pool, so it is destroyed instead.
-            if (string.IsNullOrEmpty(curPetModleName))
+            if (string.IsNullOrEmpty(curPetModelName))
             {
                 DestroyObject(objModel);
             }
             else
             {
-                UnitySingleton<PoolManager>.Instance.BackPool(curPetModleName, objModel);
+                UnitySingleton<PoolManager>.Instance.BackPool(curPetModelName, objModel);
             }
             objModel = null;
         }
@@ -148,7 +148,7 @@ public class UIOtherPet : MonoBehaviour
         {
             if (LOG.LogError)
             {
-                Debug.LogError("创建模型错误：" + curPetModleName);
+                Debug.LogError("创建模型错误：" + curPetModelName);
             }
             return;
         }

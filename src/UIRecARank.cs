@@ -10,7 +10,7 @@ public class UIRecARank : MonoBehaviour
 {
     public static MSGS2C_PRE_QUESTRANKINFO rechargeRankMsg;
     public static MSGS2C_PRE_QUESTRANKINFO costRankMsg;
-    public static MSGS2C_PRE_QUESTRANKREWARD myRechareRankR;
+    public static MSGS2C_PRE_QUESTRANKREWARD myRechargeRankR;
     public static MSGS2C_PRE_QUESTRANKREWARD myCostRankRewardM;
     /// <summary>
     /// Set with a new reply; the open panel redraws on its next FixedUpdate.
@@ -22,7 +22,7 @@ public class UIRecARank : MonoBehaviour
     /// </summary>
     public static bool haveRechargeRankRed
     {
-        get { return myRechareRankR != null && myRechareRankR.nState == 1; }
+        get { return myRechargeRankR != null && myRechargeRankR.nState == 1; }
     }
 
     public static bool haveCostRankRed

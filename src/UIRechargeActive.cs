@@ -66,7 +66,7 @@ public class UIRechargeActive : UIWindow
         UIRecARank.costRankMsg = null;
         UIRecARank.myCostRankRewardM = null;
         UIRecARank.rechargeRankMsg = null;
-        UIRecARank.myRechareRankR = null;
+        UIRecARank.myRechargeRankR = null;
         UIRevelry.RevelryMsg = null;
     }
     private void InitComponent()

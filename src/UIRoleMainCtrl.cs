@@ -133,7 +133,7 @@ public class UIRoleMainCtrl : UIWindow
 	{
 		// The child panel and the package are closed before the base hide. Static state is then
 		// reset so the next Show starts with no panel open.
-		UnitySingleton<UIManager>.Instance.HideItemPirce();
+		UnitySingleton<UIManager>.Instance.HideItemPrice();
 		UIRoleMainCtrl.CloseCurUI(true);
 		// Also closes a panel whose open was requested but whose callback has not come yet, which
 		// CloseCurUI would miss.

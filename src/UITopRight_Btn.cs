@@ -892,7 +892,7 @@ public class UITopRight_Btn : MonoBehaviour
         if (id > 3 || id < 0)
             return;
 
-        ServerScSwNpcState npc = ScSwRoomManager.GetNpsInfoByIndex(id);
+        ServerScSwNpcState npc = ScSwRoomManager.GetNpcInfoByIndex(id);
         int _i = id - 1;
         ScswBtn[_i].SetActive(npc != null);
         if (npc != null)
